@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class ButtonSpeed : MonoBehaviour
+{
+    [SerializeField] SpriteRenderer spriteRenderer;
+    [SerializeField] Collider2D c;
+
+    bool Active { set { spriteRenderer.enabled = value; c.enabled = value; } }
+
+    void Awake()
+    {
+        // The speed button is hidden and unclickable on maps 1 to 3.
+        Active = GameSetup.map > 3;
+    }
+}

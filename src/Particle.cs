@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class Particle : MonoBehaviour
+{
+    void Update()
+    {
+        // Advances every particle system below this object by unscaled time each frame, so effects
+        // keep playing while timeScale is 0.
+        SetUnscaleTimeParticle(transform);
+    }
+    void SetUnscaleTimeParticle(Transform target)
+    {
+        if (target.GetComponent<ParticleSystem>())
+        {
+            target.GetComponent<ParticleSystem>().Simulate(Time.unscaledDeltaTime, true, false);
+        }
+        for (int i = 0; i < target.childCount; i++)
+        {
+            SetUnscaleTimeParticle(target.GetChild(i));
+        }
+    }
+}
