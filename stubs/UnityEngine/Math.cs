@@ -16,7 +16,7 @@ namespace UnityEngine
         public static Vector2 right => new Vector2(1f, 0f);
 
         float sqrMagnitude => x * x + y * y;
-        float magnitude => (float)Math.Sqrt(x * x + y * y);
+        internal float magnitude => (float)Math.Sqrt(x * x + y * y);
 
         public void Normalize()
         {
@@ -118,9 +118,9 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        float x, y, z, w;
+        internal float x, y, z, w;
 
-        Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
         public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
@@ -131,7 +131,7 @@ namespace UnityEngine
             Quaternion qx = new Quaternion((float)Math.Sin(hx), 0f, 0f, (float)Math.Cos(hx));
             Quaternion qy = new Quaternion(0f, (float)Math.Sin(hy), 0f, (float)Math.Cos(hy));
             Quaternion qz = new Quaternion(0f, 0f, (float)Math.Sin(hz), (float)Math.Cos(hz));
-            return Mul(Mul(qy, qx), qz);
+            return qy * qx * qz;
         }
 
         // Degrees in [0, 360), inverse of Euler.
@@ -179,7 +179,12 @@ namespace UnityEngine
             return m < 1e-6f ? identity : new Quaternion(r.x / m, r.y / m, r.z / m, r.w / m);
         }
 
-        static Quaternion Mul(Quaternion a, Quaternion b) => new Quaternion(
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * new Quaternion(-q.x, -q.y, -q.z, q.w);
+            return new Vector3(r.x, r.y, r.z);
+        }
+        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
             a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
             a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
