@@ -1,0 +1,6 @@
+namespace upgradeTower
+{
+    public interface IUpgradeTower
+    {
+    }
+}
