@@ -7,6 +7,8 @@ using UnityEngine;
 public class CallEffect : MonoBehaviour
 {
     static CallEffect Instance = null;
+    // The failed-drop effect, index 0, as HellFireObj and AdditionSoldierGirlDefense use it.
+    public enum TypeEffect { throwShit = 0 }
 
     [SerializeField] GameObject[] allEffectSource;
     [SerializeField] List<GameObject>[] allListEffect;

@@ -56,7 +56,7 @@ namespace soldier
             // killed earlier skips both.
             if (soldier_Control.isLife())
             {
-                var effect = CallEffect.Call(EnumEffect.EnumEffect.defenseEffect);
+                var effect = CallEffect.Call((int)EnumEffect.EnumEffect.defenseEffect);
                 effect.SetActive(true);
                 // Small negative z puts the effect in front of the soldier.
                 effect.transform.position = transform.position + new Vector3(0, 0, -0.1f);

@@ -30,7 +30,7 @@ public class TowerAddition : MonoBehaviour, IAddition
         {
             // When it cannot be built, a throw effect plays where the tower was and the dragged
             // copy is hidden.
-            var effectM = CallEffect.Call(CallEffect.TypeEffect.throwShit);
+            var effectM = CallEffect.Call((int)CallEffect.TypeEffect.throwShit);
             effectM.SetActive(true);
             effectM.transform.position = transform.position;
             gameObject.SetActive(false);

@@ -1,0 +1,2 @@
+// Indexes NextWave_Display's sprites.
+public enum TypeCharacterMove { walk, fly }

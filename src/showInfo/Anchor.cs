@@ -1,0 +1,5 @@
+namespace showInfo
+{
+    // Indexes FollowObj.offsetsDirect.
+    public enum Anchor { left, right, up, down }
+}
