@@ -22,7 +22,7 @@ public class Board : MonoBehaviour
     /// <summary>
     /// The callback does not run here; it runs when the open animation fires its OnOpen event.
     /// </summary>
-    public void Open(Action onOpen)
+    public void Open(Action onOpen = null)
     {
         this.onOpen = onOpen;
         open = true;

@@ -1,4 +1,3 @@
-using MapChooseWhere;
 using UnityEngine;
 
 public class BoardSelectMap_Handle : MonoBehaviour

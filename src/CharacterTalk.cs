@@ -14,7 +14,7 @@ public class CharacterTalk : MonoBehaviour
     private int index;
     private System.Action onContinue;
     public bool closeTalk { get; set; }
-    public void Talk(string describe, System.Action onContinue, int index = 0)
+    public void Talk(string describe, System.Action onContinue = null, int index = 0)
     {
         this.index = index;
         // Turning it off then on restarts it even if it was showing.

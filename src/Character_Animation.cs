@@ -65,12 +65,12 @@ public class Character_Animation : MonoBehaviour
         return skeletonAnimation.Skeleton.Data.FindAnimation(animationName).Duration;
     }
 
-    public void AddEvent(AnimationState.TrackEntryEventDelegate onEvent)
+    public void AddEvent(Spine.AnimationState.TrackEntryEventDelegate onEvent)
     {
         skeletonAnimation.AnimationState.Event += onEvent;
     }
 
-    public void AddEventComplete(AnimationState.TrackEntryDelegate onEvent)
+    public void AddEventComplete(Spine.AnimationState.TrackEntryDelegate onEvent)
     {
         skeletonAnimation.AnimationState.Complete += onEvent;
     }

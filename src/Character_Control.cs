@@ -37,7 +37,7 @@ public class Character_Control : MonoBehaviour
         character_Animation.ClearAnimation();
     }
 
-    public void CallAnimation(string animationName, bool loop)
+    public void CallAnimation(string animationName, bool loop = false)
     {
         character_Animation.CallAnimation(animationName, loop);
     }

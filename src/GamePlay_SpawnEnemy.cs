@@ -333,7 +333,7 @@ public class GamePlay_SpawnEnemy : MonoBehaviour
     void Update()
     {
         // Releasing the mouse anywhere off a marker deselects it and hides the road.
-        if(iNextWaveOld != null && iNextWaveOld.isSelected && Input.GetMouseButtonUp(0) && mousePos.GetObjAtPosition<INextWave>() == null)
+        if(iNextWaveOld != null && iNextWaveOld.isSelected && Input.GetMouseButtonUp(0) && StaticFunc.GetObjAtPosition<INextWave>(mousePos) == null)
         {
             SelectNextWave(false);
             OffRoad();

@@ -6,24 +6,15 @@ using static GamePlay_GameState;
 using static StaticFunc;
 using Spine.Unity;
 using language;
-using audioManager;
-using util;
 using enemy;
 using tower;
 using hero;
 using mainCamera;
-using UIAnimation;
 using map;
 using getTower;
-using hiddenBox;
-using getTower.item;
-using towerFarm;
 using upgradeTower;
 using upgradeTowerInGame;
-using GameConfig;
 using soldier;
-using starInGame;
-using blackSmith;
 
 public class Tutorial_Map1 : MonoBehaviour
 {

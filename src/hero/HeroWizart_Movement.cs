@@ -6,7 +6,7 @@ namespace hero{
 	/// Wizard movement that teleports instead of walking when the path is long or cannot be
 	/// measured.
 	/// </summary>
-	public class HeroWizart_Movement : soldier.Army_Movement {
+	public class HeroWizart_Movement : Army_Movement {
 
 		private Hero_Control hero_Control;
 		[SerializeField] [SpineAnimation] private string stateTeleStart;

@@ -5,7 +5,7 @@ namespace hero{
 	/// Exposes hero-only data through IHero by forwarding every member to Hero_Control on the same
 	/// object.
 	/// </summary>
-	public class Hero_Sub : soldier.Army_Sub, IHero {	
+	public class Hero_Sub : Army_Sub, IHero {	
 
 		private Hero_Control hero_Control;
 

@@ -82,7 +82,7 @@ namespace mainCamera
             {
                 if (Input.GetMouseButtonDown(0) || (Input.touchCount > 0 && Input.touchCount != touchCount))
                 {
-                    if (!((Vector2)GetMousePosition(CameraManager.GetCamera("ui"))).HasCollider(layerBlock))
+                    if (!StaticFunc.HasCollider(GetMousePosition(CameraManager.GetCamera("ui")), layerBlock))
                     {
                         touchCount = Input.touchCount;
                         holdMap = true;

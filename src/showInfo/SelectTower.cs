@@ -21,7 +21,7 @@ public class SelectTower : MonoBehaviour
     public bool Active
     {
         // Selection only works in the play or free game states, whatever the active flag says.
-        get => (gamePlay_GameState.gameState == GamePlay_GameState.GameState.play||gamePlay_GameState.gameState == GamePlay_GameState.GameState.free) && active;
+        get => (gamePlay_GameState.gameState == GamePlay_GameState.GameState.playing||gamePlay_GameState.gameState == GamePlay_GameState.GameState.free) && active;
         set => active = value;
     }
     private bool canSelect => !GetObject.isAction && Active;

@@ -92,7 +92,7 @@ namespace towerLand
         /// </summary>
         public void SellTower()
         {
-            gamePlay.Extension.gamePlay_Control(this).Money += costSell;
+            Extension.gamePlay_Control(this).Money += costSell;
             towerLand_BuildTower.DestroyAllTower();
             towerLand_Display.ResetParam();
             towerLand_Data.ResetParam();

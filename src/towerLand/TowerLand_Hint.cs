@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using gamePlay;
 using tower;
 using UnityEngine;
 
@@ -28,7 +27,7 @@ namespace towerLand
             HintHellFire(false);
             HintUpgrade(false);
             // Each money change rechecks the upgrade hint.
-            gamePlay.Extension.gamePlay_Control(this).AddEventOnChangeMoney(CheckHintUpgrade);
+            Extension.gamePlay_Control(this).AddEventOnChangeMoney(CheckHintUpgrade);
         }
         public void HintBuild(TypeTower typeTower, bool hint)
         {
@@ -53,7 +52,7 @@ namespace towerLand
         {
             bool hint = false;
             List<ITower> listT = towerLand.listTower;
-            if (gamePlay.GameSetup.openUpgrade)
+            if (GameSetup.openUpgrade)
             {
                 for (int i = 0; i < listT.Count; i++)
                 {

@@ -55,7 +55,7 @@ namespace upgradeTowerInGame
             // selection.
             if (canControl && UpOver())
             {
-                iItemUpgradeTower = mousePos.GetObjAtPosition<IItemUpgradeTower>();
+                iItemUpgradeTower = StaticFunc.GetObjAtPosition<IItemUpgradeTower>(mousePos);
             }
         }
 
