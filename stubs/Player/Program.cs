@@ -1,0 +1,175 @@
+// Stand-in for the Unity player: registers the scenes and prefabs built in code, loads GameStart, runs frames
+// with a fixed step and plays typed commands from standard input (wait, tap, drag, show, quit).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+static class Program
+{
+    const float Step = 0.02f;
+    static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+
+    static int Main(string[] args)
+    {
+        // The data folder (Application.persistentDataPath, PlayerPrefs): --data DIR, else $GAME_DATA, else ~/.game-data.
+        for (int i = 0; i + 1 < args.Length; i++)
+            if (args[i] == "--data") EngineLoop.SetDataPath(args[i + 1]);
+        EngineLoop.SetScreen(1280, 720);
+
+        SceneStart.Register();
+        SceneMenu.Register();
+        ScenePlay.Register();
+        EngineLoop.SetLayers(Build.layers.ToArray());
+
+        SceneManager.LoadSceneAsync("GameStart");
+        while (SceneManager.GetActiveScene().name != "GameStart") EngineLoop.Step(Step);
+        Console.WriteLine("ready: scene GameStart");
+
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line == "" || line.StartsWith("#")) continue;
+            if (Console.IsInputRedirected) Console.WriteLine("> " + line);
+            string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string rest = line.Substring(words[0].Length).Trim();
+            try
+            {
+                switch (words[0])
+                {
+                    case "wait": Console.WriteLine(Wait(float.Parse(rest, Inv))); break;
+                    case "tap": Console.WriteLine(Press(rest, rest, 0)); break;
+                    case "drag":
+                        string[] ends = Ends(words.Skip(1).ToArray());
+                        Console.WriteLine(Press(ends[0], ends[1], 10));
+                        break;
+                    case "show": Console.Write(Show()); break;
+                    case "quit": Quit(); return 0;
+                    default: Console.WriteLine("unknown command: " + words[0] + " (wait, tap, drag, show, quit)"); break;
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + e.Message);
+            }
+        }
+        Quit();
+        return 0;
+    }
+
+    static void Quit()
+    {
+        EngineLoop.Quit();
+        Console.WriteLine("quit: saved to " + Application.persistentDataPath);
+    }
+
+    static string Wait(float seconds)
+    {
+        int frames = Mathf.RoundToInt(seconds / Step);
+        for (int i = 0; i < frames; i++) EngineLoop.Step(Step);
+        return "waited " + (frames * Step).ToString("0.##", Inv) + " s: scene " + SceneManager.GetActiveScene().name;
+    }
+
+    /// <summary>Drag ends: "X Y X Y", or two words, each an object or "X,Y".</summary>
+    static string[] Ends(string[] w)
+    {
+        if (w.Length == 4) return new[] { w[0] + " " + w[1], w[2] + " " + w[3] };
+        if (w.Length == 2) return new[] { w[0].Replace(',', ' '), w[1].Replace(',', ' ') };
+        throw new ArgumentException("drag FROM TO (objects, X,Y points, or X Y X Y)");
+    }
+
+    /// <summary>Presses at one end, moves over some frames and releases at the other, through the camera that shows each end.</summary>
+    static string Press(string from, string to, int moves)
+    {
+        Vector3 a = ScreenPoint(from, out string what), b = ScreenPoint(to, out string whatTo);
+        string hit = Hit(a);
+        Input.SetMouse(a, true);
+        EngineLoop.Step(Step);
+        for (int i = 1; i <= moves; i++)
+        {
+            Input.SetMouse(Vector3.Lerp(a, b, i / (float)moves), true);
+            EngineLoop.Step(Step);
+        }
+        Input.SetMouse(b, false);
+        EngineLoop.Step(Step);
+        return (moves == 0 ? "tapped " + what : "dragged " + what + " to " + whatTo) + ", pressed " + hit;
+    }
+
+    /// <summary>The screen point of an object (by name or path) or of a world point "X Y".</summary>
+    static Vector3 ScreenPoint(string target, out string what)
+    {
+        string[] xy = target.Split(' ');
+        Vector3 p;
+        if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, Inv, out float x) && float.TryParse(xy[1], NumberStyles.Float, Inv, out float y))
+        {
+            p = new Vector3(x, y, 0);
+            what = "(" + x.ToString(Inv) + ", " + y.ToString(Inv) + ")";
+        }
+        else
+        {
+            Transform t = Find(target) ?? throw new ArgumentException("no active object '" + target + "'");
+            p = t.position;
+            what = Path(t);
+        }
+        Camera cam = CameraFor(p);
+        what += " via " + cam.name;
+        Vector3 s = cam.WorldToScreenPoint(p);
+        return new Vector3(s.x, s.y, 0);
+    }
+
+    /// <summary>The frontmost camera whose view holds the point, else the one at the back.</summary>
+    static Camera CameraFor(Vector3 p)
+    {
+        Camera[] cams = Camera.allCameras.OrderByDescending(c => c.depth).ToArray();
+        foreach (Camera c in cams)
+        {
+            Vector3 d = p - c.transform.position;
+            if (Mathf.Abs(d.x) <= c.orthographicSize * Screen.width / Screen.height && Mathf.Abs(d.y) <= c.orthographicSize)
+                return c;
+        }
+        return cams.Last();
+    }
+
+    /// <summary>The collider that the pointer lands on, trying cameras front first as ButtonEventSystem does.</summary>
+    static string Hit(Vector3 screen)
+    {
+        foreach (Camera c in Camera.allCameras.OrderByDescending(c => c.depth))
+        {
+            Ray ray = c.ScreenPointToRay(screen);
+            RaycastHit2D h = Physics2D.Raycast(ray.origin, ray.direction);
+            if (h.collider) return Path(h.collider.transform);
+        }
+        return "nothing";
+    }
+
+    /// <summary>An active object by path ("A/B/C", or its end) or by name; one with a collider first.</summary>
+    static Transform Find(string target)
+    {
+        var all = UnityEngine.Object.FindObjectsOfType<Transform>()
+            .Where(t => Path(t) == target || Path(t).EndsWith("/" + target) || t.name == target)
+            .ToList();
+        return all.FirstOrDefault(t => t.GetComponent<Collider2D>() != null && t.GetComponent<Collider2D>().enabled) ?? all.FirstOrDefault();
+    }
+
+    static string Path(Transform t)
+    {
+        return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+    }
+
+    /// <summary>The screen as text: scene, time scale, active boards and texts by path.</summary>
+    static string Show()
+    {
+        var s = new System.Text.StringBuilder();
+        s.AppendLine("scene " + SceneManager.GetActiveScene().name + ", time scale " + Time.timeScale.ToString(Inv));
+        var boards = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
+            .Where(b => b.GetType().Name.StartsWith("Board") && b.enabled).Select(b => Path(b.transform)).Distinct();
+        foreach (string b in boards) s.AppendLine("board " + b);
+        foreach (TextMeshPro t in UnityEngine.Object.FindObjectsOfType<TextMeshPro>().Where(t => t.enabled))
+            s.AppendLine("text " + Path(t.transform) + ": " + t.text);
+        return s.ToString();
+    }
+}
