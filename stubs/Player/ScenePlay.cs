@@ -1,10 +1,120 @@
-// Stand-in for the GamePlay scene file: the GamePlay helper replaces this with the real builder.
+// Stand-in for the GamePlay scene file: cameras, the GamePlay object with its parts, the HUD, the next-wave
+// settings, effects, the upgrade ring, the boards and map 1's tutorial. The map, enemies and other prefabs it
+// uses are built in ScenePlayPrefabs.
+using buttonNextWave;
+using mainCamera;
+using TMPro;
 using UnityEngine;
+using upgradeTowerInGame;
 
-static class ScenePlay
+static partial class ScenePlay
 {
+    const int UI = 5;
+
     public static void Register()
     {
-        EngineLoop.RegisterScene("GamePlay", () => { });
+        EngineLoop.RegisterScene("GamePlay", Scene);
+        RegisterPrefabs();
+    }
+
+    static void Scene()
+    {
+        // The main camera sits in a rig that moves, zooms and shakes it; the HUD and the boards have their own.
+        GameObject rig = Build.Obj("CameraRig");
+        rig.transform.position = new Vector3(0, 0, -10);
+        Camera main = Build.Camera("Main Camera", "main", 0, 0, 0);
+        main.transform.SetParent(rig.transform, false);
+        main.transform.localPosition = Vector3.zero;
+        Camera ui = Build.Camera("UI Camera", "ui", 100, 0, 1);
+        Camera board = Build.Camera("Board Camera", "board", 200, 0, 2);
+        Build.EventSystem(board, ui, main);
+        Build.Common(100, 0);
+        rig.Add<Camera_Sub>();
+        rig.Add<Camera_Control>();
+        var move = rig.Add<Camera_Move>("cameraView", main, "layerBlock", (LayerMask)(1 << UI),
+            "bounds", new Bounds { extents = new Vector3(14, 8, 0) });
+        rig.Add<Camera_Zoom>("cameraView", main, "zoomSize", new ZoomSize { min = 3, max = 5 });
+        var vibrate = rig.Add<Camera_Vibrate>("cameraObj", main.gameObject);
+        var zoomStart = rig.Add<Camera_ZoomStart>("cameraView", main);
+
+        // Awake of GamePlay_SpawnEnemy hands its wave call to these settings, so they come first.
+        Build.Obj("NextWaveSettings").Add<NextWaveSettings>("width_height", new Vector2(16, 9),
+            "bounds", new Bounds { center = new Vector3(100, 0, 1), extents = new Vector3(8, 3.5f, 0) }, "cameraView", main, "cameraUI", ui,
+            "layerUI", (LayerMask)(1 << UI), "timeFilled", 8f, "timeLife", 12f);
+        var effects = new GameObject[6];
+        effects[5] = Resources.Load<GameObject>("GamePlay/EffectBonus");
+        Build.Obj("CallEffect").Add<CallEffect>("allEffectSource", effects);
+        GameObject line = Build.Obj("Line").Off();
+        line.Add<UI.Image.CreateLine>();
+
+        // The upgrade ring hides itself at Start; SelectTower closes it on a press away from it.
+        GameObject ring = Build.Obj("CircleUpgradeTower");
+        ring.Add<CircleUpgradeTower_Sub>();
+        ring.Add<CircleUpgradeTower_Control>();
+        var ringSetup = ring.Add<CircleUpgradeTower_Setup>("allItemUpgrade", new GameObject[0], "itemMoveSoldier", Build.Obj("MoveSoldier", ring.transform),
+            "towers", new GameObject[0], "itemUpgradeTowers", new ItemUpgradeTower[0]);
+        ring.Add<CircleUpgradeTower_Handle>();
+        GameObject sell = Build.Obj("ShowInfoSell", ring.transform).Off();
+        ring.Add<CircleUpgradeTower_HandleTower>("showInfoSell", sell.Add<showInfo.ShowInfoSell>("textDescription", Build.Text(sell.transform, "Text")),
+            "extraUpradeObj", Build.Obj("ExtraUpgrade", ring.transform).Off());
+
+        // The HUD, seen by the UI camera.
+        GameObject hud = Build.Obj("HUD", null, 100, 0);
+        Animator animatorUI = Build.Clips<Animator>(hud, Build.Clip("Show:True", 0.3f), Build.Clip("Show:False", 0.3f));
+        TextMeshPro healthy = Build.Text(hud.transform, "Healthy", "", -7.5f, 4.3f);
+        TextMeshPro money = Build.Text(hud.transform, "Money", "", -5.5f, 4.3f);
+        UIButton.ButtonAvatar bgWaves = Build.Button(Build.Obj("Waves", hud.transform, -2, 4.3f), null, null);
+        bgWaves.gameObject.layer = UI;
+        TextMeshPro waves = Build.Text(bgWaves.transform, "Text", "Waves 0");
+        TextMeshPro enemies = Build.Text(hud.transform, "Enemies", "", 1, 4.3f);
+        GameObject playRoot = Build.Obj("GamePlay");
+
+        GameObject boards = Build.Obj("Boards", null, 200, 0);
+        Board boardLose = Build.Board("BoardLose", boards.transform, 0, 0);
+        boardLose.gameObject.Add<BoardLose>("describe", Build.Text(boardLose.transform, "Describe", "", 0, 1));
+
+        var gameState = playRoot.Add<GamePlay_GameState>("circleUpgradeTower_Setup", ringSetup);
+        var control = playRoot.Add<GamePlay_Control>();
+        playRoot.Add<GamePlay_Data>();
+        playRoot.Add<GamePlay_HandleBoard>("boardSettings", Build.Board("BoardSettings", boards.transform, 0, 0),
+            "boardLose", boardLose, "boardWin", Build.Board("BoardWin", boards.transform, 0, 0));
+        playRoot.Add<GamePlay_Display>("textCountEnemies", enemies, "textCountWaves", waves, "textCountHealthy", healthy,
+            "textCountMoney", money, "hintNextWaveObj", Build.Art(hud.transform, "HintNextWave").gameObject.Off(),
+            "animatorUI", animatorUI, "animHealthy", Build.Clips<Animator>(healthy.gameObject, Build.Clip("Clip", 0.3f)),
+            "animMoney", Build.Clips<Animator>(money.gameObject, Build.Clip("Clip", 0.3f)),
+            "sosObj", Build.Art(hud.transform, "Sos").gameObject.Off(), "bgWaves", bgWaves);
+        var endGame = playRoot.Add<GamePlay_EndGame>();
+        var spawn = playRoot.Add<GamePlay_SpawnEnemy>("nextWaveSource", Resources.Load<GameObject>("GamePlay/NextWave"), "line", line);
+        playRoot.Add<GamePlay_LoadMap>();
+        var music = playRoot.Add<GamePlay_MusicBG>("sounds", new[] { new AudioPackClip { audioClip = new AudioClip { name = "GamePlay1", length = 90 } } });
+        Build.Button("Replay", boardLose.transform, -1.5f, -2, control, "Replay", null, "Replay");
+        Build.Button("Map", boardLose.transform, 1.5f, -2, control, "BackToMap", null, "Map");
+
+        Build.Obj("GetObject").Add<GetObject>("allCameraView", new[] { ui, main }, "gamePlay_GameState", gameState, "layerMask", (LayerMask)(1 << UI));
+        Build.Obj("SelectTower").Add<SelectTower>("circleUpgradeTower", ring.GetComponent<CircleUpgradeTower_Sub>(), "gamePlay_GameState", gameState);
+
+        // Map 1's tutorial. Its Skip button shows from the start, so a first run can skip it too.
+        GameObject tutorial = Build.Obj("Tutorial_Map1", null, 100, 0);
+        var tutor = tutorial.AddComponent<Tutorial_Map1>();
+        GameObject skip = Build.Button("Skip", tutorial.transform, 7.5f, -4.3f, tutor, "Skip", null, "Skip").gameObject;
+        skip.layer = UI;
+        GameObject hand = Build.Obj("Hand", tutorial.transform).Off();
+        Build.Set(tutor, "skip", skip, "girlTalk", Talk("GirlTalk", tutorial.transform), "girlTalkCombineTower", Talk("GirlTalkCombineTower", tutorial.transform),
+            "hand", hand.Add<Hand>("circle", Build.Art(hand.transform, "Circle").gameObject, "bg", Build.Art(hand.transform, "Bg").gameObject),
+            "loading", Build.Art(tutorial.transform, "Loading").gameObject, "camera_ZoomStart", zoomStart, "camera_Move", move,
+            "gamePlay_SpawnEnemy", spawn, "gamePlay_EndGame", endGame, "gamePlay_MusicBG", music, "circleUpgradeTower_Setup", ringSetup,
+            "intro", Build.Obj("Intro", tutorial.transform).Add<Intro>(), "sceneBossCallWave", Build.Obj("SceneBossCallWave").Off(),
+            "camera_Vibrate", vibrate);
+    }
+
+    /// <summary>A tutorial speech bubble, hidden until it talks; its Continue button closes it.</summary>
+    static CharacterTalk Talk(string name, Transform parent)
+    {
+        GameObject g = Build.Obj(name, parent, 0, -3).Off();
+        Animator anim = Build.Clips<Animator>(g, Build.Clip("apear", 0.3f), Build.Clip("apear1", 0.3f), Build.Clip("apear2", 0.3f),
+            Build.Clip("disapear", 0.3f), Build.Clip("disapear1", 0.3f), Build.Clip("disapear2", 0.3f));
+        var talk = g.Add<CharacterTalk>("anim", anim, "describeText", Build.Text(g.transform, "Describe"));
+        Build.Button("Continue", g.transform, 3, -1, talk, "OnContinue", null, "Continue").gameObject.layer = UI;
+        return talk;
     }
 }
