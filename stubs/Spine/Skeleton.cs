@@ -1,6 +1,7 @@
 // Stand-in for the Spine runtime's Skeleton, SkeletonData, Animation and Event: the animations a
 // skeleton has, with their durations and named events, as the Player declares them.
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Spine
 {
@@ -20,7 +21,8 @@ namespace Spine
         }
     }
 
-    public class SkeletonData
+    /// <summary>Held like an asset, so a skeleton's clones share its declared animations.</summary>
+    public class SkeletonData : ScriptableObject
     {
         internal readonly Dictionary<string, Animation> animations = new Dictionary<string, Animation>();
 
