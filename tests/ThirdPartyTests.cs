@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Spine.Unity;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The third-party stand-ins, through the game's own classes where one calls them.</summary>
+public class ThirdPartyTests
+{
+    static void Run(float seconds, float dt = 0.05f)
+    {
+        for (float t = 0; t < seconds - dt / 2; t += dt) EngineLoop.Step(dt);
+    }
+
+    static Character_Animation Unit(out SkeletonAnimation skeleton, List<string> log)
+    {
+        var go = new GameObject("unit");
+        skeleton = go.AddComponent<SkeletonAnimation>();
+        skeleton.DeclareAnimation("attack", 1f, (0.5f, "hit"));
+        skeleton.DeclareAnimation("idle", 2f);
+        var animation = go.AddComponent<Character_Animation>();
+        EngineLoop.SetField(animation, "skeletonAnimation", skeleton);
+        animation.AddEvent((entry, e) => log.Add(entry.Animation.Name + ":" + e.Data.Name));
+        animation.AddEventComplete(entry => log.Add(entry.Animation.Name + ":complete"));
+        return animation;
+    }
+
+    [Fact]
+    public void SpineLoopRaisesItsEventAndCompleteOnEveryLoopAtScaledTime()
+    {
+        var log = new List<string>();
+        Character_Animation unit = Unit(out _, log);
+        unit.CallAnimation("attack", true);
+        Run(2.3f);
+        Assert.Equal(new[] { "attack:hit", "attack:complete", "attack:hit", "attack:complete" }, log);
+
+        log.Clear();
+        Time.timeScale = 2;
+        unit.speedAnimation = 0.5f;
+        Run(0.5f);
+        Time.timeScale = 1;
+        Assert.Equal(new[] { "attack:hit" }, log);
+        Assert.Equal(2f, unit.GetDuration("idle"));
+    }
+
+    [Fact]
+    public void SpineQueuedAnimationFollowsAndClearedTracksStayQuiet()
+    {
+        var log = new List<string>();
+        Character_Animation unit = Unit(out _, log);
+        unit.CallAnimation("attack", false);
+        unit.AddAnimation("idle", true);
+        Run(3.2f);
+        Assert.Equal(new[] { "attack:hit", "attack:complete", "idle:complete" }, log);
+
+        log.Clear();
+        unit.ClearAnimation();
+        unit.ForceAnimation("attack", true);
+        Run(3f);
+        Assert.Equal(new[] { "attack:hit", "attack:complete" }, log.FindAll(s => s.StartsWith("attack")));
+        Assert.Throws<ArgumentException>(() => unit.CallAnimation("missing", false));
+    }
+
+    [Fact]
+    public void SpineClonesShareDeclaredAnimationsButNotPlayback()
+    {
+        var log = new List<string>();
+        Unit(out SkeletonAnimation skeleton, log);
+        skeleton.loop = true;
+        skeleton.AnimationName = "attack";
+        SkeletonAnimation clone = UnityEngine.Object.Instantiate(skeleton);
+        Assert.NotSame(skeleton.AnimationState, clone.AnimationState);
+        Assert.Equal(1f, clone.Skeleton.Data.FindAnimation("attack").Duration);
+        Run(0.6f);
+        Assert.Equal(new[] { "attack:hit" }, log);
+    }
+
+    [Fact]
+    public void PolyNavAgentWalksStraightWhileItMayAndReportsTheEnd()
+    {
+        var agent = new GameObject("walker").AddComponent<PolyNavAgent>();
+        bool canMove = true;
+        Vector2 next = default;
+        var results = new List<bool>();
+        agent.MaxSpeed = () => 2f;
+        agent.canMove = () => canMove;
+        agent.nextPos = p => next = p;
+        Assert.Equal(-1f, agent.distanceMove);
+
+        agent.SetDestination(new Vector3(4, 0, 0), results.Add);
+        Assert.True(agent.hasPath);
+        Assert.Equal(4f, agent.distanceMove, 3);
+        Assert.Equal(new Vector2(4, 0), next);
+        Run(1f);
+        Assert.Equal(2f, agent.transform.position.x, 2);
+        canMove = false;
+        Run(1f);
+        Assert.Equal(2f, agent.transform.position.x, 2);
+        canMove = true;
+        Run(1.5f);
+        Assert.Equal(new[] { true }, results);
+        Assert.False(agent.hasPath);
+
+        agent.SetDestination(new Vector3(0, 0, 0), results.Add);
+        Run(0.5f);
+        agent.Stop();
+        Assert.Equal(new[] { true, false }, results);
+        Assert.Equal(3f, agent.transform.position.x, 2);
+    }
+
+    [Fact]
+    public void JsonParseWritesThroughFastJsonAndReadsBack()
+    {
+        string json = JsonParse.ToJson(new Dictionary<string, object> { { "gems", 12 }, { "date", "2020-01-02T03:04:05" } });
+        Assert.Contains("\n", json);
+        var back = JsonParse.FromJson<Dictionary<string, string>>(json);
+        Assert.Equal("12", back["gems"]);
+        Assert.Equal("2020-01-02T03:04:05", back["date"]);
+    }
+
+    [Fact]
+    public void PlayGamesSignsInTheLocalUserFromTheSetting()
+    {
+        Environment.SetEnvironmentVariable("PLAY_GAMES_USER_NAME", "Tester");
+        Environment.SetEnvironmentVariable("PLAY_GAMES_USER_ID", "12345");
+        new GameObject("GooglePlay").AddComponent<GooglePlaySerivceManager>();
+        bool? signedIn = null;
+        GooglePlaySerivceManager.Instance.SignIn(ok => signedIn = ok);
+        Assert.True(signedIn);
+        Assert.True(GooglePlaySerivceManager.Instance.IsSignIn());
+        Assert.Equal("Tester", GooglePlaySerivceManager.Instance.GetUser().userName);
+        Assert.Equal("12345", GooglePlaySerivceManager.Instance.GetUser().id);
+        GooglePlaySerivceManager.Instance.SignOut();
+        Assert.False(GooglePlaySerivceManager.Instance.IsSignIn());
+        Assert.Null(GooglePlaySerivceManager.Instance.GetUser().userName);
+    }
+
+    [Fact]
+    public void RewardedVideoLoadsAfterAMomentRewardsOnShowAndReloads()
+    {
+        var ads = new GameObject("Ads").AddComponent<GoogleMobileAdsScript>();
+        EngineLoop.SetField(ads, "rewardBasedVideoId", "rewarded-video");
+        int loaded = 0;
+        WatchAds.AddEventOnLoadedVideoBasedReward(() => loaded++);
+        Run(0.5f);
+        Assert.False(WatchAds.IsLoadedVideoReward());
+        Run(1f);
+        Assert.Equal(1, loaded);
+        Assert.True(WatchAds.IsLoadedVideoReward());
+
+        bool rewarded = false;
+        WatchAds.WatchRewardVideo(() => rewarded = true);
+        Assert.True(rewarded);
+        Assert.False(WatchAds.IsLoadedVideoReward());
+        Run(1.5f);
+        Assert.Equal(2, loaded);
+
+        string failure = null;
+        GoogleMobileAds.Api.RewardBasedVideoAd.Instance.OnAdFailedToLoad += m => failure = m;
+        GoogleMobileAds.Api.RewardBasedVideoAd.Instance.LoadAd("");
+        Run(1.5f);
+        Assert.Equal("No ad unit id", failure);
+    }
+
+    [Fact]
+    public void FirebaseKeepsBackupsByPathInTheDataFolder()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName());
+        EngineLoop.SetDataPath(dir);
+        new GameObject("Firebase").AddComponent<FirebaseDatabaseManager>();
+        Assert.True(FirebaseDatabaseManager.CanActive());
+        int uploads = 0;
+        FirebaseDatabaseManager.Instance.UploadDatabse("Backup/7/KeyString", "{\"name\":\"Ann\"}", ok => uploads += ok ? 1 : 0);
+        FirebaseDatabaseManager.Instance.UploadDatabse("Backup/7/KeyFloat", "{\"VolumeMusic\":0.5}", ok => uploads += ok ? 1 : 0);
+        Firebase.Database.DataSnapshot snapshot = null;
+        FirebaseDatabaseManager.Instance.DownloadDatabse("Backup/7", s => snapshot = s);
+        Assert.Null(snapshot);
+        Run(0.1f);
+        Assert.Equal(2, uploads);
+        var children = new List<Firebase.Database.DataSnapshot>(snapshot.Children);
+        Assert.Equal("{\"VolumeMusic\":0.5}", children[0].GetRawJsonValue());
+        Assert.Equal("{\"name\":\"Ann\"}", children[1].GetRawJsonValue());
+        Assert.True(File.Exists(Path.Combine(dir, "FirebaseDatabase.json")));
+    }
+
+    [Fact]
+    public void StoreAnswersUnpaidUnlessTheTestPays()
+    {
+        Store.Billing.AddProduct("gems_100", "$0.99");
+        new GameObject("Purchaser").AddComponent<Purchaser>();
+        Assert.Equal("$0.99", Purchaser.instance.GetPrice("gems_100"));
+        var answers = new List<string>();
+        Purchaser.instance.BuyProductID("gems_100", answers.Add);
+        Store.Billing.PayNextPurchase();
+        Purchaser.instance.BuyProductID("gems_100", answers.Add);
+        Purchaser.instance.BuyProductID("gems_100", answers.Add);
+        Assert.Equal(new[] { null, "gems_100", null }, answers);
+    }
+}
