@@ -21,7 +21,7 @@ public class RocketChase : MonoBehaviour
             Collider2D hit = Physics2D.OverlapCircle(transform.position, ranger, layerMask);
             if (hit != null)
             {
-                hit.GetComponent<ICharacter_Receive>().Hit(damage, null, 0);
+                hit.GetComponent<ICharacter_Receive>().Hit(damage);
             }
             gameObject.SetActive(false);
         });
