@@ -19,6 +19,12 @@ namespace UnityEngine
         public Color color = Color.white;
         public Vector2 size = Vector2.one;
     }
+    public class LineRenderer : Renderer
+    {
+        [SerializeField] private Vector3[] positions = new Vector3[0];
+        public int positionCount { get { return positions.Length; } set { Array.Resize(ref positions, value); } }
+        public void SetPositions(Vector3[] positions) { Array.Copy(positions, this.positions, Math.Min(positions.Length, this.positions.Length)); }
+    }
 
     public class ParticleSystem : Component
     {
