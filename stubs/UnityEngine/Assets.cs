@@ -18,7 +18,7 @@ namespace UnityEngine
     public class Sprite : Object { }
     public class AudioClip : Object
     {
-        public float length = 1;
+        public float length = 30;
     }
     public class Material : Object
     {
