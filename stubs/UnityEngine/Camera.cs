@@ -54,3 +54,17 @@ namespace UnityEngine
         internal static void EndFrame() { wasHeld = held; }
     }
 }
+
+namespace UnityEngine
+{
+    public enum TouchScreenKeyboardType { NamePhonePad }
+
+    /// <summary>The device keyboard: there is none here, so an opened keyboard is confirmed at once with its text unchanged.</summary>
+    public class TouchScreenKeyboard
+    {
+        public enum Status { Visible, Done, Canceled }
+        public string text;
+        public Status status = Status.Done;
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType) { return new TouchScreenKeyboard { text = text }; }
+    }
+}

@@ -12,12 +12,14 @@ namespace UnityEngine
         [SerializeField] private Material materialValue;
         public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
         public Material material { get { return materialValue ?? (materialValue = new Material()); } set { materialValue = value; } }
+        public int sortingOrder;
     }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
         public Vector2 size = Vector2.one;
+        public bool flipX;
     }
     public class LineRenderer : Renderer
     {
