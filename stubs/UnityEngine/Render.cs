@@ -12,12 +12,20 @@ namespace UnityEngine
         [SerializeField] private Material materialValue;
         public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
         public Material material { get { return materialValue ?? (materialValue = new Material()); } set { materialValue = value; } }
+        public int sortingOrder;
     }
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
         public Vector2 size = Vector2.one;
+        public bool flipX;
+    }
+    public class LineRenderer : Renderer
+    {
+        [SerializeField] private Vector3[] positions = new Vector3[0];
+        public int positionCount { get { return positions.Length; } set { Array.Resize(ref positions, value); } }
+        public void SetPositions(Vector3[] positions) { Array.Copy(positions, this.positions, Math.Min(positions.Length, this.positions.Length)); }
     }
 
     public class ParticleSystem : Component
