@@ -91,7 +91,7 @@ static class Program
         EngineLoop.Step(Step);
         for (int i = 1; i <= moves; i++)
         {
-            Input.SetMouse(Vector3.Lerp(a, b, i / (float)moves), true);
+            Input.SetMouse(Vector3.LerpUnclamped(a, b, i / (float)moves), true);
             EngineLoop.Step(Step);
         }
         Input.SetMouse(b, false);
@@ -155,6 +155,15 @@ static class Program
         return all.FirstOrDefault(t => t.GetComponent<Collider2D>() != null && t.GetComponent<Collider2D>().enabled) ?? all.FirstOrDefault();
     }
 
+    static bool IsBoard(Transform t)
+    {
+        return t.GetComponents<MonoBehaviour>().Any(b => b.GetType().Name.StartsWith("Board"));
+    }
+    static IEnumerable<Transform> Above(Transform t)
+    {
+        for (t = t.parent; t != null; t = t.parent) yield return t;
+    }
+
     static string Path(Transform t)
     {
         return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
@@ -165,9 +174,9 @@ static class Program
     {
         var s = new System.Text.StringBuilder();
         s.AppendLine("scene " + SceneManager.GetActiveScene().name + ", time scale " + Time.timeScale.ToString(Inv));
-        var boards = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>()
-            .Where(b => b.GetType().Name.StartsWith("Board") && b.enabled).Select(b => Path(b.transform)).Distinct();
-        foreach (string b in boards) s.AppendLine("board " + b);
+        // A board is an object with a Board* component and no such object above it.
+        var boards = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => IsBoard(t) && !Above(t).Any(IsBoard));
+        foreach (Transform b in boards) s.AppendLine("board " + Path(b));
         foreach (TextMeshPro t in UnityEngine.Object.FindObjectsOfType<TextMeshPro>().Where(t => t.enabled))
             s.AppendLine("text " + Path(t.transform) + ": " + t.text);
         return s.ToString();

@@ -15,7 +15,15 @@ namespace UnityEngine
     public class ScriptableObject : Object { }
 
     /// <summary>Art and sound are blank placeholders.</summary>
-    public class Sprite : Object { }
+    public class Sprite : Object
+    {
+        public Texture2D texture = new Texture2D();
+        public float pixelsPerUnit = 100;
+    }
+    public class Texture2D : Object
+    {
+        public int width = 100, height = 100;
+    }
     public class AudioClip : Object
     {
         public float length = 30;

@@ -18,6 +18,7 @@ namespace UnityEngine
         public Sprite sprite;
         public Color color = Color.white;
         public Vector2 size = Vector2.one;
+        public bool flipX;
     }
     public class LineRenderer : Renderer
     {

@@ -134,7 +134,7 @@ namespace UnityEngine.Events
                 int n = c.argument == null ? 0 : 1;
                 MethodInfo m = null;
                 for (Type t = c.target.GetType(); t != null && m == null; t = t.BaseType)
-                    foreach (MethodInfo x in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    foreach (MethodInfo x in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         if (x.Name == c.methodName && x.GetParameters().Length == n) m = x;
                 if (m == null) throw new MissingMethodException(c.target.GetType().Name, c.methodName);
                 EngineLoop.Call(c.target, m, n == 0 ? null : new[] { c.argument });
