@@ -12,6 +12,7 @@ namespace UnityEngine
         [SerializeField] private Material materialValue;
         public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
         public Material material { get { return materialValue ?? (materialValue = new Material()); } set { materialValue = value; } }
+        public int sortingOrder;
     }
     public class SpriteRenderer : Renderer
     {
