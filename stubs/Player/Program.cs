@@ -8,7 +8,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-static class Program
+public static class Program
 {
     const float Step = 0.02f;
     static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
@@ -16,55 +16,60 @@ static class Program
     static int Main(string[] args)
     {
         // The data folder (Application.persistentDataPath, PlayerPrefs): --data DIR, else $GAME_DATA, else ~/.game-data.
-        for (int i = 0; i + 1 < args.Length; i++)
-            if (args[i] == "--data") EngineLoop.SetDataPath(args[i + 1]);
-        EngineLoop.SetScreen(1280, 720);
-
-        SceneStart.Register();
-        SceneMenu.Register();
-        ScenePlay.Register();
-        EngineLoop.SetLayers(Build.layers.ToArray());
-
-        SceneManager.LoadSceneAsync("GameStart");
-        while (SceneManager.GetActiveScene().name != "GameStart") EngineLoop.Step(Step);
-        Console.WriteLine("ready: scene GameStart");
-
+        int at = Array.IndexOf(args, "--data");
+        Start(at >= 0 && at + 1 < args.Length ? args[at + 1] : null);
+        Console.WriteLine("ready: scene " + SceneManager.GetActiveScene().name);
         string line;
         while ((line = Console.ReadLine()) != null)
         {
             line = line.Trim();
             if (line == "" || line.StartsWith("#")) continue;
             if (Console.IsInputRedirected) Console.WriteLine("> " + line);
-            string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            string rest = line.Substring(words[0].Length).Trim();
-            try
-            {
-                switch (words[0])
-                {
-                    case "wait": Console.WriteLine(Wait(float.Parse(rest, Inv))); break;
-                    case "tap": Console.WriteLine(Press(rest, rest, 0)); break;
-                    case "drag":
-                        string[] ends = Ends(words.Skip(1).ToArray());
-                        Console.WriteLine(Press(ends[0], ends[1], 10));
-                        break;
-                    case "show": Console.Write(Show()); break;
-                    case "quit": Quit(); return 0;
-                    default: Console.WriteLine("unknown command: " + words[0] + " (wait, tap, drag, show, quit)"); break;
-                }
-            }
-            catch (Exception e)
-            {
-                Console.WriteLine("error: " + e.Message);
-            }
+            Console.WriteLine(Run(line));
+            if (line == "quit") return 0;
         }
-        Quit();
+        Console.WriteLine(Run("quit"));
         return 0;
     }
 
-    static void Quit()
+    /// <summary>Registers the scenes and prefabs and loads GameStart; tests call this too.</summary>
+    public static void Start(string dataPath)
     {
-        EngineLoop.Quit();
-        Console.WriteLine("quit: saved to " + Application.persistentDataPath);
+        if (dataPath != null) EngineLoop.SetDataPath(dataPath);
+        EngineLoop.SetScreen(1280, 720);
+        SceneStart.Register();
+        SceneMenu.Register();
+        ScenePlay.Register();
+        EngineLoop.SetLayers(Build.layers.ToArray());
+        SceneManager.LoadSceneAsync("GameStart");
+        while (SceneManager.GetActiveScene().name != "GameStart") EngineLoop.Step(Step);
+    }
+
+    /// <summary>Plays one command line and returns its answer.</summary>
+    public static string Run(string line)
+    {
+        string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        string rest = line.Substring(words[0].Length).Trim();
+        try
+        {
+            switch (words[0])
+            {
+                case "wait": return Wait(float.Parse(rest, Inv));
+                case "tap": return Press(rest, rest, 0);
+                case "drag":
+                    string[] ends = Ends(words.Skip(1).ToArray());
+                    return Press(ends[0], ends[1], 10);
+                case "show": return Show();
+                case "quit":
+                    EngineLoop.Quit();
+                    return "quit: saved to " + Application.persistentDataPath;
+                default: return "unknown command: " + words[0] + " (wait, tap, drag, show, quit)";
+            }
+        }
+        catch (Exception e)
+        {
+            return "error: " + e.Message;
+        }
     }
 
     static string Wait(float seconds)
@@ -179,6 +184,6 @@ static class Program
         foreach (Transform b in boards) s.AppendLine("board " + Path(b));
         foreach (TextMeshPro t in UnityEngine.Object.FindObjectsOfType<TextMeshPro>().Where(t => t.enabled))
             s.AppendLine("text " + Path(t.transform) + ": " + t.text);
-        return s.ToString();
+        return s.ToString().TrimEnd();
     }
 }
