@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class GamePlayTests : IDisposable
+{
+    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
+    public void Dispose()
+    {
+        Time.timeScale = 1;
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
+        EngineLoop.Step(0.02f);
+    }
+
+    [Fact]
+    public void MapOneWithNoDefenceEndsOnTheLoseBoardAfterTheMarkerPaidItsBonus()
+    {
+        Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
+        foreach (string command in new[] { "tap Play", "wait 5", "tap Map1", "tap Level1", "tap Play", "wait 3", "tap Skip", "wait 1" })
+            Program.Run(command);
+        string start = Program.Run("show");
+        Assert.Contains("text HUD/Healthy: 20", start);
+        Assert.Contains("text HUD/Money: 300", start);
+        Assert.Contains("text HUD/Waves/Text: Waves 1/3", start);
+
+        // The first tap selects the marker and shows its bonus; the second pays it and calls the wave.
+        Program.Run("tap NextWave(Clone)");
+        int bonus = int.Parse(Regex.Match(Program.Run("show"), @"NextWave\(Clone\)/Bonus/Text: (\d+)").Groups[1].Value);
+        Program.Run("tap NextWave(Clone)");
+        Assert.True(bonus > 0);
+        Assert.Equal(300 + bonus, GamePlay_Control.Instance.Money);
+
+        // Later waves come unattended when their markers run out; every enemy walks to the exit.
+        Program.Run("wait 120");
+        string end = Program.Run("show");
+        Assert.Contains("scene GamePlay, time scale 0", end);
+        Assert.Contains("board Boards/BoardLose", end);
+        Assert.Contains("text HUD/Healthy: 0", end);
+        Assert.Contains("text HUD/Money: " + (300 + bonus), end);
+        Assert.Contains("text HUD/Waves/Text: Last wave", end);
+    }
+}
