@@ -117,7 +117,8 @@ public static class Program
         else
         {
             Transform t = Find(target) ?? throw new ArgumentException("no active object '" + target + "'");
-            p = t.position;
+            Collider2D col = t.GetComponent<Collider2D>();
+            p = col != null ? col.bounds.center : t.position;
             what = Path(t);
         }
         Camera cam = CameraFor(p);
