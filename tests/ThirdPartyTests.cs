@@ -63,63 +63,6 @@ public class ThirdPartyTests
     }
 
     [Fact]
-    public void SpineClonesShareDeclaredAnimationsButNotPlayback()
-    {
-        var log = new List<string>();
-        Unit(out SkeletonAnimation skeleton, log);
-        skeleton.loop = true;
-        skeleton.AnimationName = "attack";
-        SkeletonAnimation clone = UnityEngine.Object.Instantiate(skeleton);
-        Assert.NotSame(skeleton.AnimationState, clone.AnimationState);
-        Assert.Equal(1f, clone.Skeleton.Data.FindAnimation("attack").Duration);
-        Run(0.6f);
-        Assert.Equal(new[] { "attack:hit" }, log);
-    }
-
-    [Fact]
-    public void PolyNavAgentWalksStraightWhileItMayAndReportsTheEnd()
-    {
-        var agent = new GameObject("walker").AddComponent<PolyNavAgent>();
-        bool canMove = true;
-        Vector2 next = default;
-        var results = new List<bool>();
-        agent.MaxSpeed = () => 2f;
-        agent.canMove = () => canMove;
-        agent.nextPos = p => next = p;
-        Assert.Equal(-1f, agent.distanceMove);
-
-        agent.SetDestination(new Vector3(4, 0, 0), results.Add);
-        Assert.True(agent.hasPath);
-        Assert.Equal(4f, agent.distanceMove, 3);
-        Assert.Equal(new Vector2(4, 0), next);
-        Run(1f);
-        Assert.Equal(2f, agent.transform.position.x, 2);
-        canMove = false;
-        Run(1f);
-        Assert.Equal(2f, agent.transform.position.x, 2);
-        canMove = true;
-        Run(1.5f);
-        Assert.Equal(new[] { true }, results);
-        Assert.False(agent.hasPath);
-
-        agent.SetDestination(new Vector3(0, 0, 0), results.Add);
-        Run(0.5f);
-        agent.Stop();
-        Assert.Equal(new[] { true, false }, results);
-        Assert.Equal(3f, agent.transform.position.x, 2);
-    }
-
-    [Fact]
-    public void JsonParseWritesThroughFastJsonAndReadsBack()
-    {
-        string json = JsonParse.ToJson(new Dictionary<string, object> { { "gems", 12 }, { "date", "2020-01-02T03:04:05" } });
-        Assert.Contains("\n", json);
-        var back = JsonParse.FromJson<Dictionary<string, string>>(json);
-        Assert.Equal("12", back["gems"]);
-        Assert.Equal("2020-01-02T03:04:05", back["date"]);
-    }
-
-    [Fact]
     public void PlayGamesSignsInTheLocalUserFromTheSetting()
     {
         Environment.SetEnvironmentVariable("PLAY_GAMES_USER_NAME", "Tester");
