@@ -19,9 +19,14 @@ public class GamePlayTests : IDisposable
     public void MapOneWithNoDefenceEndsOnTheLoseBoardAfterTheMarkerPaidItsBonus()
     {
         Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
-        foreach (string command in new[] { "tap Play", "wait 5", "tap Map1", "tap Level1", "tap Play", "wait 3", "tap Skip", "wait 1" })
+        foreach (string command in new[] { "tap Play", "wait 5", "tap Map1", "tap Level2" })
+            Program.Run(command);
+        Assert.Contains("to unlock this level", Program.Run("show"));
+        foreach (string command in new[] { "tap Level1", "tap Play", "wait 3", "tap Skip", "wait 1" })
             Program.Run(command);
         string start = Program.Run("show");
+        Assert.Equal(1, GameSetup.map);
+        Assert.Equal(1, GameSetup.level);
         Assert.Contains("text HUD/Healthy: 20", start);
         Assert.Contains("text HUD/Money: 300", start);
         Assert.Contains("text HUD/Waves/Text: Waves 1/3", start);
