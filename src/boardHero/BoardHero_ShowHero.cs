@@ -108,7 +108,7 @@ namespace boardHero {
         /// upgrade.
         /// </summary>
         private void ShowInfo() {
-            ChangeSpr(changeSprControl, iconPreview, heroDatabase.largeIconHero);
+            ChangeSpr(ref changeSprControl, iconPreview, heroDatabase.largeIconHero);
 
             // show info:
             textLevel.text = levelHero.ToString();
@@ -169,10 +169,9 @@ namespace boardHero {
         }
 
         /// <summary>
-        /// The handle is passed by value, so assigning control does not update the field passed in.
-        /// The stop only affects a coroutine whose handle was already in that argument.
+        /// Stops the flash still running on the field passed in and stores the new one there.
         /// </summary>
-        private void ChangeSpr(Coroutine control, SpriteRenderer render, Sprite sprite) {
+        private void ChangeSpr(ref Coroutine control, SpriteRenderer render, Sprite sprite) {
             if (control != null) {
                 StopCoroutine(control);
             }
@@ -241,11 +240,11 @@ namespace boardHero {
 
                 // Sets the same sprite again, which only plays the flash on that skill's icon.
                 if (skillIndex == 0) {
-                    ChangeSpr(changeSprIconNormal, iconHero, heroDatabase.iconHero);
+                    ChangeSpr(ref changeSprIconNormal, iconHero, heroDatabase.iconHero);
                 }else if(skillIndex == 1) {
-                    ChangeSpr(changeSprIconSkill1, iconSkill1, heroDatabase.iconSkill1);
+                    ChangeSpr(ref changeSprIconSkill1, iconSkill1, heroDatabase.iconSkill1);
                 }else if(skillIndex == 2) {
-                    ChangeSpr(changeSprIconSkill2, iconSkill2, heroDatabase.iconSkill2);
+                    ChangeSpr(ref changeSprIconSkill2, iconSkill2, heroDatabase.iconSkill2);
                 }
 
                 ShowInfoSkill();
@@ -272,9 +271,9 @@ namespace boardHero {
             SetLevelSkill(1, 0);
             SetLevelSkill(2, 0);
 
-            ChangeSpr(changeSprIconNormal, iconHero, heroDatabase.iconHero);
-            ChangeSpr(changeSprIconSkill1, iconSkill1, heroDatabase.iconSkill1);
-            ChangeSpr(changeSprIconSkill2, iconSkill2, heroDatabase.iconSkill2);
+            ChangeSpr(ref changeSprIconNormal, iconHero, heroDatabase.iconHero);
+            ChangeSpr(ref changeSprIconSkill1, iconSkill1, heroDatabase.iconSkill1);
+            ChangeSpr(ref changeSprIconSkill2, iconSkill2, heroDatabase.iconSkill2);
 
             ShowInfoSkill();
 

@@ -4,7 +4,7 @@ using TMPro;
 using UIButton;
 using UnityEngine;
 
-static class SceneMenu
+static partial class SceneMenu
 {
     public static void Register()
     {
@@ -41,6 +41,12 @@ static class SceneMenu
         Build.Button("Play", b.transform, 0, -3, handle, "PlayGame", null, "Play");
 
         var boards = Build.Obj("Menu_BoardManager").Add<Menu_BoardManager>("boardSelectMap", b, "buttons", new GameObject[0]);
+        // The HUD parts that the heroes and tower boards use: the gems (MenuManager), the avatar and their buttons.
+        Build.Obj("MenuManager").Add<MenuManager>();
+        GameObject av = Build.Obj("Avatar", null, 100, 0);
+        ShowAvatarHero avatar = av.Add<ShowAvatarHero>("icon", Build.Art(av.transform, "Icon"));
+        Build.Button("ButtonHero", null, 97, -4, boards, "OpenBoardHero", null, "Heroes");
+        HeroAndTowerBoards(boards, avatar, Build.Button("ButtonTower", null, 99, -4, boards, "OpenBoardTower", null, "Towers"));
 
         // The world map, seen by the main camera; a node's map number is its sibling index + 1.
         GameObject node = Build.Obj("Map1", Build.Obj("WorldMap").transform);

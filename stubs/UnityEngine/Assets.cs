@@ -68,7 +68,7 @@ namespace UnityEngine
             if (Directory.Exists(dir))
                 paths.AddRange(Directory.GetFiles(dir, "*.json", SearchOption.AllDirectories)
                     .Select(f => f.Substring(root.Length + 1, f.Length - root.Length - 6).Replace('\\', '/')));
-            return paths.Where(p => path == "" || p.StartsWith(path.TrimEnd('/') + "/")).Distinct()
+            return paths.Where(p => path == "" || p.StartsWith(path.TrimEnd('/') + "/")).Distinct().OrderBy(p => p, StringComparer.Ordinal)
                 .Select(p => Load(p, typeof(T))).OfType<T>().ToArray();
         }
 

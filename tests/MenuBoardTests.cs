@@ -1,0 +1,46 @@
+using System;
+using System.IO;
+using tower;
+using UnityEngine;
+using Xunit;
+
+public class MenuBoardTests : IDisposable
+{
+    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
+    public void Dispose()
+    {
+        Time.timeScale = 1;
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
+        EngineLoop.Step(0.02f);
+    }
+
+    [Fact]
+    public void GemsUnlockTheWizardForUseAndStarsBuyATowerLevelThatIsSaved()
+    {
+        // Progress of two won maps: 600 gems, and 6 level-1 stars in the tower budget.
+        string data = Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName());
+        Directory.CreateDirectory(data);
+        File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"Gems\":600,\"StarsOfMap1Level1\":3,\"StarsOfMap2Level1\":3,\"CountStarUpgradeTower\":6}");
+        Program.Start(data);
+        foreach (string command in new[] { "tap Play", "wait 5", "tap ButtonHero", "wait 1", "tap Hero2", "tap Unlock" })
+            Program.Run(command);
+        Assert.Contains("text BoardConfirm/Describe: Unlock this hero for\n<size=4.5><color=white>500 gems?", Program.Run("show"));
+
+        // OK pays and closes the question; the bought hero can then be put in use.
+        foreach (string command in new[] { "tap OK", "tap Select" })
+            Program.Run(command);
+        string heroes = Program.Run("show");
+        Assert.DoesNotContain("board BoardConfirm", heroes);
+        Assert.Contains("text BoardHero/Selected: In use", heroes);
+        Assert.Equal(100, StaticData.Gems);
+        Assert.Equal(hero.TypeHero.heroWizart, StaticData.heroUsed);
+
+        foreach (string command in new[] { "tap BoardHero/Close", "wait 1", "tap ButtonTower", "wait 1", "tap towerArcher/Level1", "tap Upgrade", "wait 1" })
+            Program.Run(command);
+        string towers = Program.Run("show");
+        Assert.Contains("text BoardTower/Stars: 2", towers);
+        Assert.Contains("text BoardTower/Own: Owned", towers);
+        Assert.Equal(1, StaticData.GetLevelTower(TypeTower.towerArcher));
+    }
+}
