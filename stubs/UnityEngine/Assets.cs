@@ -61,6 +61,7 @@ namespace UnityEngine
             if (o != null) cache[(path, type)] = o;
             return o;
         }
+        /// <summary>In path order, the same on every machine.</summary>
         public static T[] LoadAll<T>(string path) where T : Object
         {
             var paths = EngineLoop.PrefabPaths.ToList();
