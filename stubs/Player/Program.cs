@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: registers the scenes and prefabs built in code, loads GameStart, runs frames
-// with a fixed step and plays typed commands from standard input (wait, tap, drag, show, quit).
+// with a fixed step and plays typed commands from standard input (wait, tap, drag, pinch, show, quit).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -59,11 +59,12 @@ public static class Program
                 case "drag":
                     string[] ends = Ends(words.Skip(1).ToArray());
                     return Press(ends[0], ends[1], 10);
+                case "pinch": return Pinch(float.Parse(rest, Inv));
                 case "show": return Show();
                 case "quit":
                     EngineLoop.Quit();
                     return "quit: saved to " + Application.persistentDataPath;
-                default: return "unknown command: " + words[0] + " (wait, tap, drag, show, quit)";
+                default: return "unknown command: " + words[0] + " (wait, tap, drag, pinch, show, quit)";
             }
         }
         catch (Exception e)
@@ -102,6 +103,25 @@ public static class Program
         Input.SetMouse(b, false);
         EngineLoop.Step(Step);
         return (moves == 0 ? "tapped " + what : "dragged " + what + " to " + whatTo) + ", pressed " + hit;
+    }
+
+    /// <summary>Two fingers about the screen's centre whose distance grows by SCALE over 20 frames; they stay 40 frames
+    /// more, then lift. The mouse is pressed at their midpoint meanwhile, as Unity simulates it with touches.</summary>
+    static string Pinch(float scale)
+    {
+        Vector2 centre = new Vector2(Screen.width / 2f, Screen.height / 2f), half = new Vector2(Screen.height / 8f, 0);
+        string hit = Hit(centre);
+        Input.SetMouse(centre, true);
+        for (int i = 1; i <= 60; i++)
+        {
+            Vector2 d = half * Mathf.Lerp(1, scale, Mathf.Min(i / 20f, 1));
+            Input.SetTouches(centre - d, centre + d);
+            EngineLoop.Step(Step);
+        }
+        Input.SetTouches();
+        Input.SetMouse(centre, false);
+        EngineLoop.Step(Step);
+        return "pinched by " + scale.ToString(Inv) + " about the screen's centre, pressed " + hit;
     }
 
     /// <summary>The screen point of an object (by name or path) or of a world point "X Y".</summary>
@@ -183,6 +203,9 @@ public static class Program
         // A board is an object with a Board* component and no such object above it.
         var boards = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => IsBoard(t) && !Above(t).Any(IsBoard));
         foreach (Transform b in boards) s.AppendLine("board " + Path(b));
+        Camera main = Camera.allCameras.OrderBy(c => c.depth).First();
+        s.AppendLine("camera " + Path(main.transform) + " at " + main.transform.position.x.ToString("0.##", Inv) + ", "
+            + main.transform.position.y.ToString("0.##", Inv) + ", size " + main.orthographicSize.ToString("0.##", Inv));
         foreach (TextMeshPro t in UnityEngine.Object.FindObjectsOfType<TextMeshPro>().Where(t => t.enabled))
             s.AppendLine("text " + Path(t.transform) + ": " + t.text);
         return s.ToString().TrimEnd();

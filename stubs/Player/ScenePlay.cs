@@ -75,8 +75,9 @@ static partial class ScenePlay
 
         var gameState = playRoot.Add<GamePlay_GameState>("circleUpgradeTower_Setup", ringSetup);
         var control = playRoot.Add<GamePlay_Control>();
+        Controls(hud, control);
         playRoot.Add<GamePlay_Data>();
-        playRoot.Add<GamePlay_HandleBoard>("boardSettings", Build.Board("BoardSettings", boards.transform, 0, 0),
+        playRoot.Add<GamePlay_HandleBoard>("boardSettings", Settings(boards.transform, control),
             "boardLose", boardLose, "boardWin", Build.Board("BoardWin", boards.transform, 0, 0));
         playRoot.Add<GamePlay_Display>("textCountEnemies", enemies, "textCountWaves", waves, "textCountHealthy", healthy,
             "textCountMoney", money, "hintNextWaveObj", Build.Art(hud.transform, "HintNextWave").gameObject.Off(),

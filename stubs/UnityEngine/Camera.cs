@@ -38,9 +38,10 @@ namespace UnityEngine
     public static class Input
     {
         static bool held, wasHeld;
+        static Touch[] touches = new Touch[0];
         public static Vector3 mousePosition;
-        public static int touchCount { get { return 0; } }
-        public static Touch GetTouch(int index) { throw new System.ArgumentOutOfRangeException(nameof(index)); }
+        public static int touchCount { get { return touches.Length; } }
+        public static Touch GetTouch(int index) { return touches[index]; }
         public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && held && !wasHeld; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !held && wasHeld; }
@@ -50,6 +51,11 @@ namespace UnityEngine
         {
             mousePosition = position;
             held = pressed;
+        }
+        /// <summary>Not Unity's: the Player puts fingers on the screen (none lifts them all).</summary>
+        public static void SetTouches(params Vector2[] positions)
+        {
+            touches = positions.Select(p => new Touch { position = p }).ToArray();
         }
         internal static void EndFrame() { wasHeld = held; }
     }
