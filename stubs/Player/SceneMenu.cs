@@ -4,7 +4,7 @@ using TMPro;
 using UIButton;
 using UnityEngine;
 
-static class SceneMenu
+static partial class SceneMenu
 {
     public static void Register()
     {
@@ -41,6 +41,7 @@ static class SceneMenu
         Build.Button("Play", b.transform, 0, -3, handle, "PlayGame", null, "Play");
 
         var boards = Build.Obj("Menu_BoardManager").Add<Menu_BoardManager>("boardSelectMap", b, "buttons", new GameObject[0]);
+        ShopAndSettings(boards);
 
         // The world map, seen by the main camera; a node's map number is its sibling index + 1.
         GameObject node = Build.Obj("Map1", Build.Obj("WorldMap").transform);

@@ -1,0 +1,189 @@
+// Stand-in for the GameMenu scene file, its part with the shop, the settings board and the language board, and
+// the small boards they open (processing, confirm, notice, feedback, profile). The store lists the gem packs.
+using language;
+using TMPro;
+using UIButton;
+using UnityEngine;
+using UnityEngine.Events;
+
+static partial class SceneMenu
+{
+    static readonly (string id, string price, int bonus)[] gemPacks = { ("gems_pack1", "$0.99", 100), ("gems_pack2", "$4.99", 600) };
+    const int FreeGems = 20;
+
+    /// <summary>Builds the boards, hands them to the board manager and makes the MenuManager with its processing board.</summary>
+    static void ShopAndSettings(Menu_BoardManager boards)
+    {
+        // Until the menu's HUD comes: the gems and the buttons that open the boards.
+        GameObject hud = Build.Obj("UIMenu", null, 100, 0);
+        Build.Text(hud.transform, "Gems", "", 6, 4.3f).gameObject.Add<GemsDisplay>();
+        Transform hudShop = Build.Button("Shop", hud.transform, 7, -4, boards, "OpenBoardShop", null, "Shop").transform;
+        Build.Button("Settings", hud.transform, 5, -4, boards, "OpenBoardSettings", null, "Settings");
+        GameObject purchaser = Build.Obj("Purchaser");
+        purchaser.Add<Purchaser>();
+        foreach (var pack in gemPacks) Store.Billing.AddProduct(pack.id, pack.price);
+        Board processing = Build.Board("BoardProcessing", null, 200, 0);
+        Label(processing.transform, "Text", "processing", 0, 0);
+        Build.Obj("MenuManager").Add<MenuManager>("processing", processing);
+        BoardNotice notice = NoticeBoard();
+
+        Build.Set(boards, "boardShop", ShopBoard(notice, hudShop), "boardSettings", SettingsBoard(notice));
+    }
+
+    static GameObject ShopBoard(BoardNotice notice, Transform hudShop)
+    {
+        Board board = Build.Board("BoardShop", null, 200, 0);
+        Transform b = board.transform;
+        BoardShop shop = board.gameObject.Add<BoardShop>();
+        Label(b, "Title", "shop", 0, 4.3f);
+        Build.Text(b, "Gems", "", 5, 4.3f).gameObject.Add<GemsDisplay>();
+        Transform end = Build.Art(b, "GemsIcon").transform;
+        end.localPosition = new Vector3(4, 4.3f, 0);
+        Close(board, 7.5f, 4.3f);
+
+        GameObject gemsTab = Build.Obj("GemsTab", b);
+        GameObject free = Build.Obj("FreeGems", gemsTab.transform, -5, 0);
+        Build.Button(free, shop, "BuyGems", GemsItem(free, FreeGems));
+        Label(free.transform, "Label", "free", 0, 1);
+        ShowItemAds ads = free.gameObject.Add<ShowItemAds>("mask", Build.Art(free.transform, "Mask").gameObject,
+            "notice", Build.Text(free.transform, "Notice", "!", 0.5f, 0.5f).gameObject,
+            "noticeOutSide", Build.Text(hudShop, "NoticeAds", "!", 0.5f, 0.5f).gameObject);
+        for (int i = 0; i < gemPacks.Length; i++)
+        {
+            GameObject pack = Build.Obj("Pack" + (i + 1), gemsTab.transform, 5 * i, 0);
+            pack.Add<ShowPriceItem>("textPrice", Build.Text(pack.transform, "Price", "", 0, -1), "id", gemPacks[i].id);
+            Build.Button(pack, shop, "BuyGems", GemsItem(pack, gemPacks[i].bonus));
+        }
+
+        GameObject itemsTab = Build.Obj("ItemsTab", b).Off();
+        for (int i = 0; i < 3; i++)
+        {
+            TypeItem type = (TypeItem)i;
+            GameObject item = Build.Obj("Item" + type, itemsTab.transform, 5 * i - 5, 0);
+            var itemShop = item.Add<ItemItemsShop>("itemData", Resources.Load<ItemData>("Item" + type), "icon", Build.Art(item.transform, "Icon"),
+                "titleText", Build.Text(item.transform, "Title", "", 0, 1.5f), "costText", Build.Text(item.transform, "Cost", "", 0, -1),
+                "ownText", Build.Text(item.transform, "Own", "", 0, 0.5f), "iconButtonBuy", Build.Art(item.transform, "BuyIcon"), "boardShowInfoItem", notice);
+            Build.Button("Buy", item.transform, 0, -2, shop, "BuyItems", itemShop);
+            Build.Button("Info", item.transform, 1.5f, 1.5f, itemShop, "ShowInfo", null, "?");
+        }
+
+        ButtonAvatar tabGems = Build.Button("TabGems", b, -2, 3, shop, "set_tabShop", 0);
+        Label(tabGems.transform, "Label", "gems", 0, 0);
+        ButtonAvatar tabItems = Build.Button("TabItems", b, 2, 3, shop, "set_tabShop", 1);
+        Label(tabItems.transform, "Label", "items", 0, 0);
+        Build.Set(shop, "allTabShop", new[] { gemsTab, itemsTab }, "buttonTabShops", new[] { tabGems, tabItems }, "end", end, "icon", new Sprite());
+
+        // The badge on the shop button: an item the gems can buy, or a rewarded video ready.
+        hudShop.gameObject.Add<Notification_BoardShop>("noticeObj", Build.Text(hudShop, "Notice", "!", -0.5f, 0.5f).gameObject,
+            "noticeItemObj", Build.Text(tabItems.transform, "Notice", "!", 0.5f, 0.5f).gameObject, "showItemAds", ads);
+        return board.gameObject;
+    }
+
+    static ItemGemsShop GemsItem(GameObject g, int bonus)
+    {
+        return g.Add<ItemGemsShop>("bonus", bonus, "bonusText", Build.Text(g.transform, "Bonus", "", 0, 0.3f), "center", g.transform);
+    }
+
+    static GameObject SettingsBoard(BoardNotice notice)
+    {
+        Board board = Build.Board("BoardSettings", null, 200, 0);
+        Transform b = board.transform;
+        BoardSettings settings = board.gameObject.Add<BoardSettings>();
+        Label(b, "Title", "settings", 0, 4.3f);
+        Close(board, 7.5f, 4.3f);
+        ButtonAvatar sound = Build.Button("Sound", b, -3, 2, settings, "ChangeSound");
+        Label(sound.transform, "Label", "sound", 0, 0);
+        ButtonAvatar music = Build.Button("Music", b, -1, 2, settings, "ChangeMusic");
+        Label(music.transform, "Label", "music", 0, 0);
+        Build.Button("Facebook", b, 1, 2, settings, "GoToFacebook", null, "Facebook");
+        Label(Build.Button("MoreGame", b, 3, 2, settings, "GoToMoregame").transform, "Label", "moregame", 0, 0);
+        Label(Build.Button("Rate", b, -3, 0, settings, "Rate").transform, "Label", "rate", 0, 0);
+        Label(Build.Button("Contact", b, -1, 0, settings, "Contact").transform, "Label", "contact", 0, 0);
+        Label(Build.Button("Backup", b, 1, 0, settings, "GoToBackup").transform, "Label", "backup", 0, 0);
+        Label(Build.Button("Language", b, 3, 0, settings, "GoToLanguage").transform, "Label", "language", 0, 0);
+
+        Board feedback = Build.Board("BoardNoticeFeedback", null, 200, 0);
+        Label(feedback.transform, "Text", "feedbackRequest", 0, -2);
+        Build.Button("FanPage", feedback.transform, -2, -3, feedback.gameObject.Add<BoardNoticeFeedback>(), "GoToFanPage", null, "Facebook");
+        Close(feedback, 2, -3);
+
+        Build.Set(settings, "boardConfirm", ConfirmBoard(), "boardNotice", notice, "muteSound", Build.Text(sound.transform, "MuteSound", "mute", 0, -0.5f).gameObject,
+            "muteMusic", Build.Text(music.transform, "MuteMusic", "mute", 0, -0.5f).gameObject, "boardProfile", ProfileBoard(),
+            "boardLanguage", LanguageBoard(), "boardNoticeFeedback", feedback.gameObject);
+        return board.gameObject;
+    }
+
+    static GameObject LanguageBoard()
+    {
+        Board board = Build.Board("BoardLanguage", null, 200, 0);
+        BoardLanguage boardLanguage = board.gameObject.Add<BoardLanguage>();
+        Label(board.transform, "Title", "language", 0, -1.5f);
+        var buttons = new ButtonSelectLanguage[2];
+        for (int i = 0; i < 2; i++)
+        {
+            Language lang = (Language)i;
+            GameObject g = Build.Obj(lang.ToString(), board.transform, 4 * i - 4, -3);
+            Build.Text(g.transform, "Label", lang == Language.Viet ? "Tiếng Việt" : "English");
+            buttons[i] = g.Add<ButtonSelectLanguage>("language", lang);
+            Build.Set(buttons[i], "buttonAvatar", Build.Button(g, boardLanguage, "SelectLanguage", buttons[i]));
+        }
+        Close(board, 4, -3);
+        Build.Set(boardLanguage, "buttonSelectLanguages", buttons);
+        return board.gameObject;
+    }
+
+    /// <summary>The question board: OK and Cancel each run their answer and close it.</summary>
+    static BoardConfirm ConfirmBoard()
+    {
+        Board board = Build.Board("BoardConfirm", null, 200, 0);
+        var confirm = board.gameObject.Add<BoardConfirm>("textDescribe", Build.Text(board.transform, "Describe", "", 0, -2));
+        string[] answers = { "OK", "Cancel" };
+        for (int i = 0; i < 2; i++)
+        {
+            ButtonAvatar button = Build.Button(answers[i], board.transform, 4 * i - 2, -3, null, null);
+            Label(button.transform, "Label", answers[i].ToLower(), 0, 0);
+            Clicks(button, confirm, answers[i], null, board, "Close", null);
+        }
+        return confirm;
+    }
+
+    static BoardNotice NoticeBoard()
+    {
+        Board board = Build.Board("BoardNotice", null, 200, 0);
+        Close(board, 6, -3);
+        return board.gameObject.Add<BoardNotice>("describeText", Build.Text(board.transform, "Describe", "", 0, -2));
+    }
+
+    /// <summary>A placeholder profile board with the texts that ShowBoard fills; its other parts come with the profile.</summary>
+    static BoardProfile ProfileBoard()
+    {
+        Board board = Build.Board("BoardProfile", null, 200, 0);
+        Transform b = board.transform;
+        GameObject national = Build.Obj("BoardNational", b).Off();
+        Close(board, 7.5f, -4);
+        return board.gameObject.Add<BoardProfile>("boardNational", national.Add<BoardNational>("sprites", new[] { new Sprite() }, "spriteRenderers", new SpriteRenderer[0]),
+            "textWorldMap", Build.Text(b, "WorldMap", "", -3, -1), "textHero", Build.Text(b, "Hero", "", -3, -1.5f), "textMap", Build.Text(b, "Map", "", -3, -2),
+            "textScore", Build.Text(b, "Score", "", -3, -2.5f), "nameText", Build.Text(b, "Name", "", -3, -3), "textId", Build.Text(b, "Id", "", -3, -3.5f),
+            "textVersion", Build.Text(b, "Version", "", -3, -4), "iconRenderer", Build.Art(b, "Icon"));
+    }
+
+    /// <summary>The board's close button.</summary>
+    static void Close(Board board, float x, float y)
+    {
+        Label(Build.Button("Close", board.transform, x, y, board, "Close").transform, "Label", "close", 0, 0);
+    }
+
+    /// <summary>Sets a button's click to call these (target, method, argument) triples in turn.</summary>
+    static void Clicks(ButtonAvatar button, params object[] calls)
+    {
+        var click = new UnityEvent();
+        for (int i = 0; i < calls.Length; i += 3) click.AddPersistentListener((Object)calls[i], (string)calls[i + 1], calls[i + 2]);
+        Build.Set(button, "onClick", click);
+    }
+
+    /// <summary>A text whose LanguageText shows the key's value in the chosen language.</summary>
+    static void Label(Transform parent, string name, string key, float x, float y)
+    {
+        Build.Text(parent, name, "", x, y).gameObject.Add<LanguageText>("key", key);
+    }
+}
