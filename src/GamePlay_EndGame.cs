@@ -78,8 +78,7 @@ public class GamePlay_EndGame : MonoBehaviour
             // The item reward is given only for a three-star win.
             StaticData.SetOwnItem(rewardEndGame.itemReward.typeItem, StaticData.GetOwnItem(rewardEndGame.itemReward.typeItem) + rewardEndGame.itemReward.countItem);
         }
-        // This sets the gem total to the map's reward instead of adding to it.
-        StaticData.Gems = rewardEndGame.countGems;
+        StaticData.Gems += rewardEndGame.countGems;
         boardWin.rewardEndGame = rewardEndGame;
         boardWin.countStar = countStar;
 

@@ -61,17 +61,18 @@ public class StaticData {
     }
 
     /// <summary>
-    /// Spends stored exp on level-ups. The cost stays at the starting level's value for every step;
-    /// only an exact match stops without levelling.
+    /// Spends stored exp on level-ups. Each step costs its own level's exp; only an exact match
+    /// stops without levelling.
     /// </summary>
     public static void SetExpExtra(hero.TypeHero typeHero, int value) {
         int levelHero = GetLevelHero(typeHero);
         int expForLevel = GetExpForLevel(typeHero, levelHero);
 
-        // At level 1 (cost 1000), a value of 2500 gives two level-ups and leaves 500.
+        // At level 1 (cost 1000, then 5000), a value of 2500 gives one level-up and leaves 1500.
         while (value > expForLevel) {
             value -= expForLevel;
             levelHero++;
+            expForLevel = GetExpForLevel(typeHero, levelHero);
         }
 
         SetLevelHero(typeHero, levelHero);

@@ -44,7 +44,9 @@ static partial class ScenePlay
         var effects = new GameObject[6];
         effects[5] = Resources.Load<GameObject>("GamePlay/EffectBonus");
         Build.Obj("CallEffect").Add<CallEffect>("allEffectSource", effects);
-        GameObject line = Build.Obj("Line").Off();
+        // Active at load, so that CreateLine finds its renderer even when its first call is Off.
+        GameObject line = Build.Obj("Line");
+        line.Add<LineRenderer>();
         line.Add<UI.Image.CreateLine>();
 
         // The upgrade ring hides itself at Start; SelectTower closes it on a press away from it.
@@ -77,13 +79,13 @@ static partial class ScenePlay
         var control = playRoot.Add<GamePlay_Control>();
         playRoot.Add<GamePlay_Data>();
         playRoot.Add<GamePlay_HandleBoard>("boardSettings", Build.Board("BoardSettings", boards.transform, 0, 0),
-            "boardLose", boardLose, "boardWin", Build.Board("BoardWin", boards.transform, 0, 0));
+            "boardLose", boardLose, "boardWin", EndBoards(boards.transform, playRoot.AddComponent<GamePlay_EndGame>()));
         playRoot.Add<GamePlay_Display>("textCountEnemies", enemies, "textCountWaves", waves, "textCountHealthy", healthy,
             "textCountMoney", money, "hintNextWaveObj", Build.Art(hud.transform, "HintNextWave").gameObject.Off(),
             "animatorUI", animatorUI, "animHealthy", Build.Clips<Animator>(healthy.gameObject, Build.Clip("Clip", 0.3f)),
             "animMoney", Build.Clips<Animator>(money.gameObject, Build.Clip("Clip", 0.3f)),
             "sosObj", Build.Art(hud.transform, "Sos").gameObject.Off(), "bgWaves", bgWaves);
-        var endGame = playRoot.Add<GamePlay_EndGame>();
+        var endGame = playRoot.GetComponent<GamePlay_EndGame>();
         var spawn = playRoot.Add<GamePlay_SpawnEnemy>("nextWaveSource", Resources.Load<GameObject>("GamePlay/NextWave"), "line", line);
         playRoot.Add<GamePlay_LoadMap>();
         var music = playRoot.Add<GamePlay_MusicBG>("sounds", new[] { new AudioPackClip { audioClip = new AudioClip { name = "GamePlay1", length = 90 } } });
