@@ -15,7 +15,7 @@ public class ShopTests : IDisposable
     }
 
     [Fact]
-    public void AnItemBoughtWithGemsRaisesItsCountAndAGemPackFromTheStoreGivesNothing()
+    public void AnItemBoughtWithGemsRaisesItsCountTheFreePackPaysAndAStorePackGivesNothing()
     {
         Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
         StaticData.Gems = 70;
@@ -31,14 +31,18 @@ public class ShopTests : IDisposable
         Assert.Equal(20, StaticData.Gems);
         Assert.Equal(1, StaticData.GetOwnItem(TypeItem.Bomb));
 
-        // The store answers unpaid: the processing board shows, then closes with no gems.
+        // The free pack plays the rewarded video that loaded in the meantime and adds its gems.
         Program.Run("tap TabGems");
+        Program.Run("tap FreeGems");
+        Assert.Contains("text BoardShop/Gems: 40", Program.Run("show"));
+
+        // The store answers unpaid: the processing board shows, then closes with no gems.
         Program.Run("tap Pack1");
         Assert.Contains("board BoardProcessing", Program.Run("show"));
         Program.Run("wait 1");
         string after = Program.Run("show");
         Assert.DoesNotContain("board BoardProcessing", after);
-        Assert.Contains("text BoardShop/Gems: 20", after);
-        Assert.Equal(20, StaticData.Gems);
+        Assert.Contains("text BoardShop/Gems: 40", after);
+        Assert.Equal(40, StaticData.Gems);
     }
 }
