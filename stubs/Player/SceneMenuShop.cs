@@ -1,5 +1,5 @@
-// Stand-in for the GameMenu scene file, its part with the shop, the settings board and the language board, and
-// the small boards they open (processing, confirm, notice, feedback, profile). The store lists the gem packs.
+// Stand-in for the GameMenu scene file, its part that fills the shop and the settings board, with the language
+// board and the small boards they open (processing, confirm, feedback, profile). The store lists the gem packs.
 using language;
 using TMPro;
 using UIButton;
@@ -11,43 +11,34 @@ static partial class SceneMenu
     static readonly (string id, string price, int bonus)[] gemPacks = { ("gems_pack1", "$0.99", 100), ("gems_pack2", "$4.99", 600) };
     const int FreeGems = 20;
 
-    /// <summary>Builds the boards, hands them to the board manager and makes the MenuManager with its processing board.</summary>
-    static void ShopAndSettings(Menu_BoardManager boards)
+    /// <summary>Fills the shop and the settings board, and gives the MenuManager its processing board.</summary>
+    static void ShopAndSettings(MenuManager menu, Board shop, Board settings, BoardNotice notice, ButtonAvatar shopButton)
     {
-        // Until the menu's HUD comes: the gems and the buttons that open the boards.
-        GameObject hud = Build.Obj("UIMenu", null, 100, 0);
-        Build.Text(hud.transform, "Gems", "", 6, 4.3f).gameObject.Add<GemsDisplay>();
-        Transform hudShop = Build.Button("Shop", hud.transform, 7, -4, boards, "OpenBoardShop", null, "Shop").transform;
-        Build.Button("Settings", hud.transform, 5, -4, boards, "OpenBoardSettings", null, "Settings");
         GameObject purchaser = Build.Obj("Purchaser");
         purchaser.Add<Purchaser>();
         foreach (var pack in gemPacks) Store.Billing.AddProduct(pack.id, pack.price);
         Board processing = Build.Board("BoardProcessing", null, 200, 0);
         Label(processing.transform, "Text", "processing", 0, 0);
-        Build.Obj("MenuManager").Add<MenuManager>("processing", processing);
-        BoardNotice notice = NoticeBoard();
-
-        Build.Set(boards, "boardShop", ShopBoard(notice, hudShop), "boardSettings", SettingsBoard(notice));
+        Build.Set(menu, "processing", processing);
+        ShopBoard(shop, notice, shopButton.transform);
+        SettingsBoard(settings, notice);
     }
 
-    static GameObject ShopBoard(BoardNotice notice, Transform hudShop)
+    static void ShopBoard(Board board, BoardNotice notice, Transform hudShop)
     {
-        Board board = Build.Board("BoardShop", null, 200, 0);
         Transform b = board.transform;
         BoardShop shop = board.gameObject.Add<BoardShop>();
         Label(b, "Title", "shop", 0, 4.3f);
         Build.Text(b, "Gems", "", 5, 4.3f).gameObject.Add<GemsDisplay>();
         Transform end = Build.Art(b, "GemsIcon").transform;
         end.localPosition = new Vector3(4, 4.3f, 0);
-        Close(board, 7.5f, 4.3f);
 
         GameObject gemsTab = Build.Obj("GemsTab", b);
         GameObject free = Build.Obj("FreeGems", gemsTab.transform, -5, 0);
         Build.Button(free, shop, "BuyGems", GemsItem(free, FreeGems));
         Label(free.transform, "Label", "free", 0, 1);
         ShowItemAds ads = free.gameObject.Add<ShowItemAds>("mask", Build.Art(free.transform, "Mask").gameObject,
-            "notice", Build.Text(free.transform, "Notice", "!", 0.5f, 0.5f).gameObject,
-            "noticeOutSide", Build.Text(hudShop, "NoticeAds", "!", 0.5f, 0.5f).gameObject);
+            "notice", Badge(free.transform), "noticeOutSide", Badge(hudShop, "Ads"));
         for (int i = 0; i < gemPacks.Length; i++)
         {
             GameObject pack = Build.Obj("Pack" + (i + 1), gemsTab.transform, 5 * i, 0);
@@ -74,9 +65,7 @@ static partial class SceneMenu
         Build.Set(shop, "allTabShop", new[] { gemsTab, itemsTab }, "buttonTabShops", new[] { tabGems, tabItems }, "end", end, "icon", new Sprite());
 
         // The badge on the shop button: an item the gems can buy, or a rewarded video ready.
-        hudShop.gameObject.Add<Notification_BoardShop>("noticeObj", Build.Text(hudShop, "Notice", "!", -0.5f, 0.5f).gameObject,
-            "noticeItemObj", Build.Text(tabItems.transform, "Notice", "!", 0.5f, 0.5f).gameObject, "showItemAds", ads);
-        return board.gameObject;
+        hudShop.gameObject.Add<Notification_BoardShop>("noticeObj", Badge(hudShop), "noticeItemObj", Badge(tabItems.transform), "showItemAds", ads);
     }
 
     static ItemGemsShop GemsItem(GameObject g, int bonus)
@@ -84,13 +73,11 @@ static partial class SceneMenu
         return g.Add<ItemGemsShop>("bonus", bonus, "bonusText", Build.Text(g.transform, "Bonus", "", 0, 0.3f), "center", g.transform);
     }
 
-    static GameObject SettingsBoard(BoardNotice notice)
+    static void SettingsBoard(Board board, BoardNotice notice)
     {
-        Board board = Build.Board("BoardSettings", null, 200, 0);
         Transform b = board.transform;
         BoardSettings settings = board.gameObject.Add<BoardSettings>();
         Label(b, "Title", "settings", 0, 4.3f);
-        Close(board, 7.5f, 4.3f);
         ButtonAvatar sound = Build.Button("Sound", b, -3, 2, settings, "ChangeSound");
         Label(sound.transform, "Label", "sound", 0, 0);
         ButtonAvatar music = Build.Button("Music", b, -1, 2, settings, "ChangeMusic");
@@ -110,7 +97,6 @@ static partial class SceneMenu
         Build.Set(settings, "boardConfirm", ConfirmBoard(), "boardNotice", notice, "muteSound", Build.Text(sound.transform, "MuteSound", "mute", 0, -0.5f).gameObject,
             "muteMusic", Build.Text(music.transform, "MuteMusic", "mute", 0, -0.5f).gameObject, "boardProfile", ProfileBoard(),
             "boardLanguage", LanguageBoard(), "boardNoticeFeedback", feedback.gameObject);
-        return board.gameObject;
     }
 
     static GameObject LanguageBoard()
@@ -145,13 +131,6 @@ static partial class SceneMenu
             Clicks(button, confirm, answers[i], null, board, "Close", null);
         }
         return confirm;
-    }
-
-    static BoardNotice NoticeBoard()
-    {
-        Board board = Build.Board("BoardNotice", null, 200, 0);
-        Close(board, 6, -3);
-        return board.gameObject.Add<BoardNotice>("describeText", Build.Text(board.transform, "Describe", "", 0, -2));
     }
 
     /// <summary>A placeholder profile board with the texts that ShowBoard fills; its other parts come with the profile.</summary>
