@@ -14,8 +14,7 @@ static partial class SceneMenu
     /// <summary>Fills the shop and the settings board, and gives the MenuManager its processing board.</summary>
     static void ShopAndSettings(MenuManager menu, Board shop, Board settings, BoardNotice notice, ButtonAvatar shopButton)
     {
-        GameObject purchaser = Build.Obj("Purchaser");
-        purchaser.Add<Purchaser>();
+        Build.Obj("Purchaser").Add<Purchaser>();
         foreach (var pack in gemPacks) Store.Billing.AddProduct(pack.id, pack.price);
         Board processing = Build.Board("BoardProcessing", null, 200, 0);
         Label(processing.transform, "Text", "processing", 0, 0);
@@ -37,7 +36,7 @@ static partial class SceneMenu
         GameObject free = Build.Obj("FreeGems", gemsTab.transform, -5, 0);
         Build.Button(free, shop, "BuyGems", GemsItem(free, FreeGems));
         Label(free.transform, "Label", "free", 0, 1);
-        ShowItemAds ads = free.gameObject.Add<ShowItemAds>("mask", Build.Art(free.transform, "Mask").gameObject,
+        ShowItemAds ads = free.Add<ShowItemAds>("mask", Build.Art(free.transform, "Mask").gameObject,
             "notice", Badge(free.transform), "noticeOutSide", Badge(hudShop, "Ads"));
         for (int i = 0; i < gemPacks.Length; i++)
         {
