@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using tower;
 using UnityEngine;
 using Xunit;
@@ -23,20 +24,21 @@ public class MenuBoardTests : IDisposable
         Directory.CreateDirectory(data);
         File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"Gems\":600,\"StarsOfMap1Level1\":3,\"StarsOfMap2Level1\":3,\"CountStarUpgradeTower\":6}");
         Program.Start(data);
-        foreach (string command in new[] { "tap Play", "wait 5", "tap ButtonHero", "wait 1", "tap Hero2", "tap Unlock" })
+        foreach (string command in new[] { "tap Play", "wait 5", "tap Heroes", "wait 1", "tap Hero2", "tap Unlock" })
             Program.Run(command);
         Assert.Contains("text BoardConfirm/Describe: Unlock this hero for\n<size=4.5><color=white>500 gems?", Program.Run("show"));
 
-        // OK pays and closes the question; the bought hero can then be put in use.
-        foreach (string command in new[] { "tap OK", "tap Select" })
+        // OK pays and closes the question; the bought hero can then be put in use, and the avatar shows it.
+        foreach (string command in new[] { "tap BoardConfirm/OK", "wait 1", "tap Select" })
             Program.Run(command);
         string heroes = Program.Run("show");
         Assert.DoesNotContain("board BoardConfirm", heroes);
         Assert.Contains("text BoardHero/Selected: In use", heroes);
-        Assert.Equal(100, StaticData.Gems);
+        Assert.Contains("text UIMenu/Gems: 100", heroes);
         Assert.Equal(hero.TypeHero.heroWizart, StaticData.heroUsed);
+        Assert.Equal("IconHeroWizart", UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().First(r => r.name == "Avatar").sprite.name);
 
-        foreach (string command in new[] { "tap BoardHero/Close", "wait 1", "tap ButtonTower", "wait 1", "tap towerArcher/Level1", "tap Upgrade", "wait 1" })
+        foreach (string command in new[] { "tap BoardHero/Close", "wait 1", "tap Towers", "wait 1", "tap towerArcher/Level1", "tap Upgrade", "wait 1" })
             Program.Run(command);
         string towers = Program.Run("show");
         Assert.Contains("text BoardTower/Stars: 2", towers);

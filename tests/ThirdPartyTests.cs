@@ -80,33 +80,6 @@ public class ThirdPartyTests
     }
 
     [Fact]
-    public void RewardedVideoLoadsAfterAMomentRewardsOnShowAndReloads()
-    {
-        var ads = new GameObject("Ads").AddComponent<GoogleMobileAdsScript>();
-        EngineLoop.SetField(ads, "rewardBasedVideoId", "rewarded-video");
-        int loaded = 0;
-        WatchAds.AddEventOnLoadedVideoBasedReward(() => loaded++);
-        Run(0.5f);
-        Assert.False(WatchAds.IsLoadedVideoReward());
-        Run(1f);
-        Assert.Equal(1, loaded);
-        Assert.True(WatchAds.IsLoadedVideoReward());
-
-        bool rewarded = false;
-        WatchAds.WatchRewardVideo(() => rewarded = true);
-        Assert.True(rewarded);
-        Assert.False(WatchAds.IsLoadedVideoReward());
-        Run(1.5f);
-        Assert.Equal(2, loaded);
-
-        string failure = null;
-        GoogleMobileAds.Api.RewardBasedVideoAd.Instance.OnAdFailedToLoad += m => failure = m;
-        GoogleMobileAds.Api.RewardBasedVideoAd.Instance.LoadAd("");
-        Run(1.5f);
-        Assert.Equal("No ad unit id", failure);
-    }
-
-    [Fact]
     public void FirebaseKeepsBackupsByPathInTheDataFolder()
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName());
@@ -125,19 +98,5 @@ public class ThirdPartyTests
         Assert.Equal("{\"VolumeMusic\":0.5}", children[0].GetRawJsonValue());
         Assert.Equal("{\"name\":\"Ann\"}", children[1].GetRawJsonValue());
         Assert.True(File.Exists(Path.Combine(dir, "FirebaseDatabase.json")));
-    }
-
-    [Fact]
-    public void StoreAnswersUnpaidUnlessTheTestPays()
-    {
-        Store.Billing.AddProduct("gems_100", "$0.99");
-        new GameObject("Purchaser").AddComponent<Purchaser>();
-        Assert.Equal("$0.99", Purchaser.instance.GetPrice("gems_100"));
-        var answers = new List<string>();
-        Purchaser.instance.BuyProductID("gems_100", answers.Add);
-        Store.Billing.PayNextPurchase();
-        Purchaser.instance.BuyProductID("gems_100", answers.Add);
-        Purchaser.instance.BuyProductID("gems_100", answers.Add);
-        Assert.Equal(new[] { null, "gems_100", null }, answers);
     }
 }

@@ -1,53 +1,32 @@
-// Stand-in for the GameMenu scene file, its boards part: the heroes board, the tower-upgrade board and the
-// confirm board that the heroes board asks through, seen by the board camera. Art is blank.
-using System.Reflection;
+// Stand-in for the GameMenu scene file, its part with the heroes board (and the confirm board it asks through) and
+// the tower-upgrade board, seen by the board camera. Art is blank.
 using boardHero;
 using TMPro;
 using UIButton;
 using UnityEngine;
-using UnityEngine.Events;
 using upgradeTower;
 
 static partial class SceneMenu
 {
-    /// <summary>Hands both boards to the board manager; the tower button's click also fills the tower board, as the scene wires it.</summary>
-    static void HeroAndTowerBoards(Menu_BoardManager boards, ShowAvatarHero avatar, ButtonAvatar towerButton)
+    /// <summary>Fills the heroes and the tower boards; the tower button's click also fills its board, as the scene wires it.</summary>
+    static void HeroAndTowerBoards(Board boardHero, Board boardTower, ShowAvatarHero avatar, ButtonAvatar towerButton, Menu_BoardManager boards)
     {
-        GameObject boardTower = TowerBoard();
-        Click(towerButton, boardTower.GetComponent<UpgradeTower_Manager>(), "Setup");
-        Build.Set(boards, "boardHero", HeroBoard(Confirm(), avatar), "boardTower", boardTower);
+        HeroBoard(boardHero, avatar);
+        Clicks(towerButton, boards, "OpenBoardTower", null, TowerBoard(boardTower), "Setup", null);
     }
 
-    /// <summary>Adds one more call to a button's click, after those it has.</summary>
-    static void Click(ButtonAvatar button, Object target, string method, object argument = null)
+    /// <summary>A collider over the whole view, in front of the board, so that a press on a popup reaches nothing behind it.</summary>
+    static GameObject Cover(GameObject g)
     {
-        var click = (UnityEvent)typeof(ButtonAvatar).GetField("onClick", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(button);
-        click.AddPersistentListener(target, method, argument);
-    }
-
-    /// <summary>A collider over the whole view at depth z, so a tap on an open board or popup reaches nothing behind it.</summary>
-    static GameObject Cover(GameObject g, float z)
-    {
-        g.transform.localPosition += new Vector3(0, 0, z);
+        g.transform.localPosition += new Vector3(0, 0, -1);
         g.Add<BoxCollider2D>("size", new Vector2(18, 10));
         return g;
     }
 
-    /// <summary>The question board in front of the others; OK and Cancel each run their answer and close it.</summary>
-    static BoardConfirm Confirm()
-    {
-        GameObject g = Cover(Build.Obj("BoardConfirm", null, 200, 0).Off(), -2);
-        var confirm = g.Add<BoardConfirm>("textDescribe", Build.Text(g.transform, "Describe", "", 0, 1));
-        Click(Build.Button("OK", g.transform, -1.5f, -1.5f, confirm, "OK", null, "OK"), g, "SetActive", false);
-        Click(Build.Button("Cancel", g.transform, 1.5f, -1.5f, confirm, "Cancel", null, "Cancel"), g, "SetActive", false);
-        return confirm;
-    }
-
     /// <summary>The hero list on the left, the shown hero in the middle, its three skills on the right.</summary>
-    static GameObject HeroBoard(BoardConfirm confirm, ShowAvatarHero avatar)
+    static void HeroBoard(Board board, ShowAvatarHero avatar)
     {
-        Board board = Build.Board("BoardHero", null, 200, 0);
-        GameObject b = Cover(board.gameObject, 0);
+        GameObject b = board.gameObject;
         b.Add<BoardHero_Control>();
         var setup = b.Add<BoardHero_Setup>();
         var show = b.Add<BoardHero_ShowHero>();
@@ -65,7 +44,7 @@ static partial class SceneMenu
         Build.Set(show, "heroItemInit", items[0], "textLevel", Build.Text(b.transform, "Level", "", -2.5f, 4), "textExpCurrent", Build.Text(b.transform, "Exp", "", -2.5f, 3.5f),
             "expBar", Build.Art(b.transform, "ExpBar").gameObject, "textNameHero", Build.Text(b.transform, "Name", "", -4.5f, 4), "iconPreview", Build.Art(b.transform, "Preview"),
             "buttonSelect", select, "textSelected", Build.Text(b.transform, "Selected", "In use", -4, -1).gameObject, "buttonUnlockHero", unlock,
-            "textCostHero", Build.Text(unlock.transform, "Cost", "", 0, -0.5f), "showAvatarHero", avatar, "boardConfirm", confirm);
+            "textCostHero", Build.Text(unlock.transform, "Cost", "", 0, -0.5f), "showAvatarHero", avatar);
 
         // A skill's icon shows its popup; its row lights one child per level, 1 to 12.
         string[] skills = { "Intrinsic", "Skill1", "Skill2" };
@@ -75,7 +54,7 @@ static partial class SceneMenu
         var upgrades = new ButtonAvatar[3];
         for (int i = 0; i < 3; i++)
         {
-            float y = 3 - 2 * i;
+            float y = 2 - 2 * i;
             ButtonAvatar info = i == 0 ? Build.Button(skills[i], b.transform, -0.5f, y, show, "ShowInfoIntrinsic") : Build.Button(skills[i], b.transform, -0.5f, y, show, "ShowInfoSkill", i);
             icons[i] = Build.Art(info.transform, "Icon");
             names[i] = Build.Text(b.transform, "Name" + skills[i], "", 2.5f, y + 0.6f);
@@ -85,28 +64,27 @@ static partial class SceneMenu
         }
         Build.Set(show, "skillDisplays", displays, "iconHero", icons[0], "iconSkill1", icons[1], "iconSkill2", icons[2], "textNameIntrinsic", names[0],
             "textNameSkill1", names[1], "textNameSkill2", names[2], "buttonUpgradeIntrinsic", upgrades[0], "buttonUpgradeSkill1", upgrades[1],
-            "buttonUpgradeSkill2", upgrades[2], "textCountPointUpgrade", Build.Text(b.transform, "Points", "", 2.5f, -3));
-        Build.Button("ResetSkill", b.transform, 5, -3, show, "ResetSkill", null, "Reset");
-        Build.Button("Close", b.transform, 8, 4.3f, board, "Close", null, "Close");
+            "buttonUpgradeSkill2", upgrades[2], "textCountPointUpgrade", Build.Text(b.transform, "Points", "", 2.5f, -3.8f));
+        Build.Button("ResetSkill", b.transform, 5, -3.8f, show, "ResetSkill", null, "Reset");
 
         // The popups sit in front of the board; a press anywhere closes them.
-        GameObject pi = Cover(Build.Obj("PopupIntrinsic", b.transform).Off(), -1);
+        GameObject pi = Cover(Build.Obj("PopupIntrinsic", b.transform).Off());
         Build.Set(show, "popupShowInfo_Intrinsic", pi.Add<PopupShowInfo_Intrinsic>("textTitle", Build.Text(pi.transform, "Title", "", 0, 2),
             "textDescribe", Build.Text(pi.transform, "Describe", "", 0, 1), "textDescribeIntrinsic1", Build.Text(pi.transform, "Intrinsic1", "", 0, 0),
             "textDescribeIntrinsic2", Build.Text(pi.transform, "Intrinsic2", "", 0, -1), "textDescribeIntrinsic3", Build.Text(pi.transform, "Intrinsic3", "", 0, -2),
             "iconIntrinsic1", Build.Art(pi.transform, "Icon1"), "iconIntrinsic2", Build.Art(pi.transform, "Icon2"), "iconIntrinsic3", Build.Art(pi.transform, "Icon3")));
-        GameObject ps = Cover(Build.Obj("PopupSkill", b.transform).Off(), -1);
+        GameObject ps = Cover(Build.Obj("PopupSkill", b.transform).Off());
         Build.Set(show, "popupShowInfo_Skill", ps.Add<PopupShowInfo_Skill>("textTitle", Build.Text(ps.transform, "Title", "", 0, 2),
             "textDescribe", Build.Text(ps.transform, "Describe", "", 0, 1), "iconSkillRenderer", Build.Art(ps.transform, "Icon"),
             "arrowObj", Build.Art(ps.transform, "Arrow").gameObject, "posArrows", new[] { Build.Obj("Arrow1", ps.transform, -1, -1).transform, Build.Obj("Arrow2", ps.transform, 1, -1).transform }));
-        return b;
+        // The question board comes last, so that its buttons lie over the board's.
+        Build.Set(show, "boardConfirm", ConfirmBoard());
     }
 
     /// <summary>One row a tower (StaticData.allTowers' order) with its three levels, and the chosen level's panel on the right.</summary>
-    static GameObject TowerBoard()
+    static UpgradeTower_Manager TowerBoard(Board board)
     {
-        Board board = Build.Board("BoardTower", null, 200, 0);
-        GameObject b = Cover(board.gameObject, 0);
+        GameObject b = board.gameObject;
         var manager = b.Add<UpgradeTower_Manager>();
         var rows = new UpgradeTower_Setup[4];
         for (int i = 0; i < rows.Length; i++)
@@ -127,14 +105,13 @@ static partial class SceneMenu
 
         ButtonAvatar upgrade = Build.Button("Upgrade", b.transform, 4, -2, manager, "Upgrade");
         Build.Set(manager, "selected", Build.Art(b.transform, "Selected").gameObject, "icon", Build.Art(b.transform, "Icon"),
-            "nameText", Build.Text(b.transform, "Name", "", 4, 3), "descriptionText", Build.Text(b.transform, "Description", "", 4, 2),
-            "textCountStar", Build.Text(b.transform, "Stars", "", 4, 4.3f), "textCountStarToUpgradeAll", Build.Text(b.transform, "StarsToUpgradeAll", "", 4, 0.5f),
+            "nameText", Build.Text(b.transform, "Name", "", 4, 2), "descriptionText", Build.Text(b.transform, "Description", "", 4, 1.5f),
+            "textCountStar", Build.Text(b.transform, "Stars", "", 6, 4.3f), "textCountStarToUpgradeAll", Build.Text(b.transform, "StarsToUpgradeAll", "", 4, 0.5f),
             "textCountStarToUpgrade", Build.Text(b.transform, "StarsToUpgrade", "", 4, 0), "buttonUpgrade", upgrade.gameObject,
             "textOwnObj", Build.Text(b.transform, "Own", "Owned", 4, -2).gameObject, "buttonUpgradeIcon", Build.Art(upgrade.transform, "Icon"),
             "textUpgrade", Build.Text(upgrade.transform, "Label", "Upgrade"), "upgradeTower_Setups", rows, "upgradeTower_Level_Setup_Default", rows[0].upgradeTower_Level_Setup[0],
             "effectUpgradeSuccessSource", Build.Art(b.transform, "EffectUpgradeSuccess").gameObject.Off());
         Build.Button("ResetParam", b.transform, 7, -3.5f, manager, "ResetParam", null, "Reset");
-        Build.Button("Close", b.transform, 8, 4.3f, board, "Close", null, "Close");
-        return b;
+        return manager;
     }
 }
