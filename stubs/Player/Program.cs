@@ -185,6 +185,7 @@ public static class Program
         foreach (Transform b in boards) s.AppendLine("board " + Path(b));
         foreach (TextMeshPro t in UnityEngine.Object.FindObjectsOfType<TextMeshPro>().Where(t => t.enabled))
             s.AppendLine("text " + Path(t.transform) + ": " + t.text);
+        s.Append(ScenePlay.Units());
         return s.ToString().TrimEnd();
     }
 }

@@ -41,10 +41,11 @@ static partial class ScenePlay
         Build.Obj("NextWaveSettings").Add<NextWaveSettings>("width_height", new Vector2(16, 9),
             "bounds", new Bounds { center = new Vector3(100, 0, 1), extents = new Vector3(8, 3.5f, 0) }, "cameraView", main, "cameraUI", ui,
             "layerUI", (LayerMask)(1 << UI), "timeFilled", 8f, "timeLife", 12f);
-        var effects = new GameObject[6];
+        var effects = new GameObject[25];
         effects[5] = Resources.Load<GameObject>("GamePlay/EffectBonus");
+        Effects(effects);
         Build.Obj("CallEffect").Add<CallEffect>("allEffectSource", effects);
-        GameObject line = Build.Obj("Line").Off();
+        GameObject line = Build.Obj("Line");
         line.Add<UI.Image.CreateLine>();
 
         // The upgrade ring hides itself at Start; SelectTower closes it on a press away from it.
@@ -67,6 +68,7 @@ static partial class ScenePlay
         bgWaves.gameObject.layer = UI;
         TextMeshPro waves = Build.Text(bgWaves.transform, "Text", "Waves 0");
         TextMeshPro enemies = Build.Text(hud.transform, "Enemies", "", 1, 4.3f);
+        var slots = Slots(hud.transform, ui);
         GameObject playRoot = Build.Obj("GamePlay");
 
         GameObject boards = Build.Obj("Boards", null, 200, 0);
@@ -104,7 +106,7 @@ static partial class ScenePlay
             "loading", Build.Art(tutorial.transform, "Loading").gameObject, "camera_ZoomStart", zoomStart, "camera_Move", move,
             "gamePlay_SpawnEnemy", spawn, "gamePlay_EndGame", endGame, "gamePlay_MusicBG", music, "circleUpgradeTower_Setup", ringSetup,
             "intro", Build.Obj("Intro", tutorial.transform).Add<Intro>(), "sceneBossCallWave", Build.Obj("SceneBossCallWave").Off(),
-            "camera_Vibrate", vibrate);
+            "camera_Vibrate", vibrate, "additionTowerManagerArcher", slots[1]);
     }
 
     /// <summary>A tutorial speech bubble, hidden until it talks; its Continue button closes it.</summary>

@@ -14,6 +14,7 @@ static partial class ScenePlay
     static void RegisterPrefabs()
     {
         EngineLoop.RegisterPrefab("MapGame/Map1", Map1);
+        RegisterTowers();
         EngineLoop.RegisterPrefab("Enemies/Goblin", () => Enemy("Goblin", 2f));
         EngineLoop.RegisterPrefab("Enemies/Orc", () => Enemy("Orc", 1.4f));
         EngineLoop.RegisterPrefab("GamePlay/NextWave", NextWave);
@@ -57,6 +58,8 @@ static partial class ScenePlay
     static void Land(Transform parent, string name, float x, float y)
     {
         GameObject g = Build.Obj(name, parent, x, y);
+        // z follows y, as InitPosition2D keeps it in the editor; units and ranges measure from there.
+        g.transform.localPosition = new Vector3(x, y, y);
         g.Add<BoxCollider2D>("size", new Vector2(1.2f, 0.8f));
         g.Add<TowerLand>();
         g.Add<TowerLand_BuildTower>("parent", Build.Obj("Towers", g.transform).transform);
@@ -92,6 +95,7 @@ static partial class ScenePlay
         g.Add<Character_Display>("bloodBar", Build.Art(blood.transform, "Bar").gameObject, "blood", blood);
         g.Add<Character_Receive>();
         g.Add<Character_Die>("stateDie", "die", "soundDie", "Enemy_Die");
+        Foe(g, skeleton);
         return g;
     }
 

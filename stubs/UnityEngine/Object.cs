@@ -81,14 +81,15 @@ namespace UnityEngine
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        // Types whose requirements are being added, so two components that require each other are added once each.
+        // Types whose requirements are being added, so two components that require each other are added once each;
+        // one being added also stands for the types it derives from (Soldier_Control for Army_Control).
         static readonly HashSet<Type> adding = new HashSet<Type>();
         public Component AddComponent(Type type)
         {
             adding.Add(type);
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (need != null && !adding.Contains(need) && GetComponent(need) == null) AddComponent(need);
+                    if (need != null && !adding.Any(need.IsAssignableFrom) && GetComponent(need) == null) AddComponent(need);
             adding.Remove(type);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;

@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class TowerTests : IDisposable
+{
+    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
+    public void Dispose()
+    {
+        Time.timeScale = 1;
+        GameSetup.map = 1;
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
+        EngineLoop.Step(0.02f);
+    }
+
+    static int Number(string show, string pattern)
+    {
+        return int.Parse(Regex.Match(show, pattern).Groups[1].Value);
+    }
+
+    [Fact]
+    public void OnMapThreeEachTowerKindIsBuiltFromItsSlotAndTheKillsPayTheirCostDie()
+    {
+        Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
+        foreach (string command in new[] { "tap Play", "wait 5", "tap Map1", "tap Level1" })
+            Program.Run(command);
+        // Map 3 opens every slot; the level board of map 1 hands the chosen map on through GameSetup.
+        GameSetup.map = 3;
+        Program.Run("tap Play");
+        Program.Run("wait 8");
+        string start = Program.Run("show");
+        Assert.Contains("text HUD/Money: 300", start);
+        Assert.DoesNotContain("/Lock: locked", start);
+
+        // A tap on the slot, then on the land; or a drag from the slot onto the land. Each build pays its cost.
+        int money = 300;
+        foreach (var (build, type) in new[] { ("tap towerSoldier|tap TowerLand1", "towerSoldier"), ("drag towerArcher TowerLand2", "towerArcher"),
+            ("tap towerWizart|tap TowerLand5", "towerWizart"), ("drag towerCannon TowerLand3", "towerCannon") })
+        {
+            foreach (string command in build.Split('|')) Program.Run(command);
+            money -= Resources.Load<TowerDatabase>(type).dataInit.cost;
+            string show = Program.Run("show");
+            Assert.Contains("text HUD/Money: " + money + "\n", show);
+            Assert.Matches("tower " + type + " level 1 on TowerLand", show);
+        }
+        string built = Program.Run("show");
+        Assert.Equal(2, Regex.Matches(built, "soldier .* HP 100/100").Count);
+
+        // The first wave is six goblins (the second comes later); each one killed pays its costDie, each one
+        // that walks out costs a life.
+        Program.Run("tap NextWave(Clone)");
+        int bonus = Number(Program.Run("show"), @"NextWave\(Clone\)/Bonus/Text: (\d+)");
+        Program.Run("tap NextWave(Clone)");
+        Program.Run("wait 12");
+        string end = Program.Run("show");
+        int alive = Regex.Matches(end, "enemy Goblin").Count;
+        int killed = 6 - alive - (20 - Number(end, @"HUD/Healthy: (\d+)"));
+        Assert.True(killed >= 3, end);
+        Assert.Equal(money + bonus + killed * Resources.Load<EnemyData>("Enemies/Goblin").costDie, Number(end, @"HUD/Money: (\d+)"));
+    }
+}
