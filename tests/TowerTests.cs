@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -11,7 +10,6 @@ public class TowerTests : IDisposable
     public void Dispose()
     {
         Time.timeScale = 1;
-        GameSetup.map = 1;
         foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
             if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
         EngineLoop.Step(0.02f);
@@ -25,12 +23,13 @@ public class TowerTests : IDisposable
     [Fact]
     public void OnMapThreeEachTowerKindIsBuiltFromItsSlotAndTheKillsPayTheirCostDie()
     {
-        Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
-        foreach (string command in new[] { "tap Play", "wait 5", "tap Map1", "tap Level1" })
+        // Saved progress as after maps 1 and 2 are won: map 3 opens every slot.
+        string data = Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName());
+        Directory.CreateDirectory(data);
+        File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"MapCurrent\": 3, \"OldMapCurrent\": 3, \"StarsOfMap1Level1\": 3, \"StarsOfMap2Level1\": 3}");
+        Program.Start(data);
+        foreach (string command in new[] { "tap Play", "wait 5", "tap Map3", "tap Level1", "tap Play" })
             Program.Run(command);
-        // Map 3 opens every slot; the level board of map 1 hands the chosen map on through GameSetup.
-        GameSetup.map = 3;
-        Program.Run("tap Play");
         Program.Run("wait 8");
         string start = Program.Run("show");
         Assert.Contains("text HUD/Money: 300", start);
