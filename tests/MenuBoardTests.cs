@@ -17,7 +17,7 @@ public class MenuBoardTests : IDisposable
     }
 
     [Fact]
-    public void GemsUnlockTheWizardForUseAndStarsBuyATowerLevelThatIsSaved()
+    public void GemsUnlockTheWizardForUseAndStarsBuyATowerLevelThatPlayStartsFrom()
     {
         // Progress of two won maps: 600 gems, and 6 level-1 stars in the tower budget.
         string data = Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName());
@@ -44,5 +44,12 @@ public class MenuBoardTests : IDisposable
         Assert.Contains("text BoardTower/Stars: 2", towers);
         Assert.Contains("text BoardTower/Own: Owned", towers);
         Assert.Equal(1, StaticData.GetLevelTower(TypeTower.towerArcher));
+
+        // In play on map 1, the archer tower built there starts from the level bought.
+        foreach (string command in new[] { "tap BoardTower/Close", "wait 1", "tap Map1", "tap Level1", "tap Play", "wait 3", "tap Skip", "wait 1",
+            "tap towerArcher", "tap TowerLand1", "wait 1" })
+            Program.Run(command);
+        Assert.Contains("tower towerArcher level 1 on TowerLand1", Program.Run("show"));
+        Assert.Equal(1, UnityEngine.Object.FindObjectsOfType<Tower_Control>().Single().LevelInit);
     }
 }

@@ -208,6 +208,7 @@ public static class Program
             + main.transform.position.y.ToString("0.##", Inv) + ", size " + main.orthographicSize.ToString("0.##", Inv));
         foreach (TextMeshPro t in UnityEngine.Object.FindObjectsOfType<TextMeshPro>().Where(t => t.enabled))
             s.AppendLine("text " + Path(t.transform) + ": " + t.text);
+        s.Append(ScenePlay.Units());
         return s.ToString().TrimEnd();
     }
 }
