@@ -83,7 +83,7 @@ public class Arrow : MonoBehaviour, IWeapon
             {
                 onCollision();
             }
-        });
+        }, delay);
     }
     void Off()
     {

@@ -18,7 +18,9 @@ public class ControlTests : IDisposable
     public void PauseStopsTimeAndResumeGivesBackTheChosenSpeed()
     {
         Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
-        foreach (string command in new[] { "tap Play", "wait 5", "tap Map1", "tap Level1", "tap Play", "wait 3", "tap Skip", "wait 1" })
+        // Map 1's tutorial was played once, so its Skip button shows after the opening scene.
+        SavePrefs.SetInt("SkipMap1", 1);
+        foreach (string command in new[] { "tap Play", "wait 5", "tap Map1", "tap Level1", "tap Play", "wait 14", "tap Skip", "wait 1" })
             Program.Run(command);
 
         // Map 1 hides the speed button (it shows from map 4 on), so speed 2 is chosen through the handler it calls.

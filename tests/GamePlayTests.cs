@@ -16,16 +16,18 @@ public class GamePlayTests : IDisposable
     }
 
     [Fact]
-    public void MapOneWithNoDefenceEndsOnTheLoseBoardAfterTheMarkerPaidItsBonus()
+    public void MapFourWithNoDefenceEndsOnTheLoseBoardAfterTheMarkerPaidItsBonus()
     {
         Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
-        foreach (string command in new[] { "tap Play", "wait 5", "tap Map1", "tap Level2" })
+        // Maps 1-3 are won; map 4 has no tutorial, while map 1's gives a free tower and girls that hold the roads.
+        StaticData.mapCurrent = 4;
+        foreach (string command in new[] { "tap Play", "wait 5", "tap Map4", "tap Level2" })
             Program.Run(command);
         Assert.Contains("to unlock this level", Program.Run("show"));
-        foreach (string command in new[] { "tap Level1", "tap Play", "wait 3", "tap Skip", "wait 1" })
+        foreach (string command in new[] { "tap Level1", "tap Play", "wait 8" })
             Program.Run(command);
         string start = Program.Run("show");
-        Assert.Equal(1, GameSetup.map);
+        Assert.Equal(4, GameSetup.map);
         Assert.Equal(1, GameSetup.level);
         Assert.Contains("text HUD/Healthy: 20", start);
         Assert.Contains("text HUD/Money: 300", start);

@@ -19,10 +19,10 @@ public class MenuBoardTests : IDisposable
     [Fact]
     public void GemsUnlockTheWizardForUseAndStarsBuyATowerLevelThatPlayStartsFrom()
     {
-        // Progress of two won maps: 600 gems, and 6 level-1 stars in the tower budget.
+        // Progress of two won maps: 600 gems, 6 level-1 stars in the tower budget, and map 1's tutorial played once.
         string data = Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName());
         Directory.CreateDirectory(data);
-        File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"Gems\":600,\"StarsOfMap1Level1\":3,\"StarsOfMap2Level1\":3,\"CountStarUpgradeTower\":6}");
+        File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"Gems\":600,\"StarsOfMap1Level1\":3,\"StarsOfMap2Level1\":3,\"CountStarUpgradeTower\":6,\"SkipMap1\":1}");
         Program.Start(data);
         foreach (string command in new[] { "tap Play", "wait 5", "tap Heroes", "wait 1", "tap Hero2", "tap Unlock" })
             Program.Run(command);
@@ -46,10 +46,10 @@ public class MenuBoardTests : IDisposable
         Assert.Equal(1, StaticData.GetLevelTower(TypeTower.towerArcher));
 
         // In play on map 1, the archer tower built there starts from the level bought.
-        foreach (string command in new[] { "tap BoardTower/Close", "wait 1", "tap Map1", "tap Level1", "tap Play", "wait 3", "tap Skip", "wait 1",
+        foreach (string command in new[] { "tap BoardTower/Close", "wait 1", "tap Map1", "tap Level1", "tap Play", "wait 14", "tap Skip", "wait 1",
             "tap towerArcher", "tap TowerLand1", "wait 1" })
             Program.Run(command);
         Assert.Contains("tower towerArcher level 1 on TowerLand1", Program.Run("show"));
-        Assert.Equal(1, UnityEngine.Object.FindObjectsOfType<Tower_Control>().Single().LevelInit);
+        Assert.Equal(1, UnityEngine.Object.FindObjectsOfType<Tower_Control>().Single(t => t.name.StartsWith("TowerArcher")).LevelInit);
     }
 }

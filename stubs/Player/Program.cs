@@ -208,6 +208,8 @@ public static class Program
             + main.transform.position.y.ToString("0.##", Inv) + ", size " + main.orthographicSize.ToString("0.##", Inv));
         foreach (TextMeshPro t in UnityEngine.Object.FindObjectsOfType<TextMeshPro>().Where(t => t.enabled))
             s.AppendLine("text " + Path(t.transform) + ": " + t.text);
+        foreach (Hand h in UnityEngine.Object.FindObjectsOfType<Hand>())
+            s.AppendLine("hand " + Path(h.transform) + " points at " + Hit(CameraFor(h.transform.position).WorldToScreenPoint(h.transform.position)));
         s.Append(ScenePlay.Units());
         return s.ToString().TrimEnd();
     }

@@ -98,28 +98,15 @@ static partial class ScenePlay
         Build.Obj("GetObject").Add<GetObject>("allCameraView", new[] { ui, main }, "gamePlay_GameState", gameState, "layerMask", (LayerMask)(1 << UI));
         Build.Obj("SelectTower").Add<SelectTower>("circleUpgradeTower", ring.GetComponent<CircleUpgradeTower_Sub>(), "gamePlay_GameState", gameState);
 
-        // Map 1's tutorial. Its Skip button shows from the start, so a first run can skip it too.
+        // Map 1's tutorial. Its Skip button starts hidden: BuildTowerInit shows it once a first run has saved SkipMap1.
         GameObject tutorial = Build.Obj("Tutorial_Map1", null, 100, 0);
         var tutor = tutorial.AddComponent<Tutorial_Map1>();
         GameObject skip = Build.Button("Skip", tutorial.transform, 7.5f, -4.3f, tutor, "Skip", null, "Skip").gameObject;
         skip.layer = UI;
-        GameObject hand = Build.Obj("Hand", tutorial.transform).Off();
-        Build.Set(tutor, "skip", skip, "girlTalk", Talk("GirlTalk", tutorial.transform), "girlTalkCombineTower", Talk("GirlTalkCombineTower", tutorial.transform),
-            "hand", hand.Add<Hand>("circle", Build.Art(hand.transform, "Circle").gameObject, "bg", Build.Art(hand.transform, "Bg").gameObject),
-            "loading", Build.Art(tutorial.transform, "Loading").gameObject, "camera_ZoomStart", zoomStart, "camera_Move", move,
+        Build.Set(tutor, "skip", skip.Off(), "girlTalk", Talk("GirlTalk", tutorial.transform), "girlTalkCombineTower", Talk("GirlTalkCombineTower", tutorial.transform),
+            "hand", Hand(tutorial.transform), "loading", Build.Art(tutorial.transform, "Loading").gameObject, "camera_ZoomStart", zoomStart, "camera_Move", move,
             "gamePlay_SpawnEnemy", spawn, "gamePlay_EndGame", endGame, "gamePlay_MusicBG", music, "circleUpgradeTower_Setup", ringSetup,
-            "intro", Build.Obj("Intro", tutorial.transform).Add<Intro>(), "sceneBossCallWave", Build.Obj("SceneBossCallWave").Off(),
             "camera_Vibrate", vibrate, "additionTowerManagerArcher", slots[1]);
-    }
-
-    /// <summary>A tutorial speech bubble, hidden until it talks; its Continue button closes it.</summary>
-    static CharacterTalk Talk(string name, Transform parent)
-    {
-        GameObject g = Build.Obj(name, parent, 0, -3).Off();
-        Animator anim = Build.Clips<Animator>(g, Build.Clip("apear", 0.3f), Build.Clip("apear1", 0.3f), Build.Clip("apear2", 0.3f),
-            Build.Clip("disapear", 0.3f), Build.Clip("disapear1", 0.3f), Build.Clip("disapear2", 0.3f));
-        var talk = g.Add<CharacterTalk>("anim", anim, "describeText", Build.Text(g.transform, "Describe"));
-        Build.Button("Continue", g.transform, 3, -1, talk, "OnContinue", null, "Continue").gameObject.layer = UI;
-        return talk;
+        TutorialMap1(tutor, slots);
     }
 }

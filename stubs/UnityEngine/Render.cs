@@ -72,7 +72,9 @@ namespace UnityEngine
             AnimationClipInfo clip = current;
             for (int i = 0; i < clip.eventTimes.Count && clip == current && isActiveAndEnabled; i++)
                 if (clip.eventTimes[i] > from && clip.eventTimes[i] <= to)
-                    foreach (Component c in gameObject.components.ToList())
+                    // A clip that keys the object's active state (m_IsActive) off is declared as that event.
+                    if (clip.eventMethods[i] == "m_IsActive") gameObject.SetActive(false);
+                    else foreach (Component c in gameObject.components.ToList())
                     {
                         var m = EngineLoop.FindMethod(c.GetType(), clip.eventMethods[i]);
                         if (m != null) EngineLoop.Call(c, m, null);

@@ -1,0 +1,105 @@
+// Stand-in for the GamePlay scene's tutorial parts: map 1's intro clip and boss scene (the boss and his flag on Spine
+// skeletons, the door and trap animators, the girls who walk out of the door and their points), the talk bubbles and
+// the hand. Art is blank.
+using System.Collections.Generic;
+using getTower;
+using soldier;
+using Spine.Unity;
+using UnityEngine;
+
+static partial class ScenePlay
+{
+    /// <summary>
+    /// Map 1's parts beside the talks and the hand: the intro, whose clip ends with Complete; the boss scene at the
+    /// top left of the map, where the door lets three girls out onto the first road; the free soldier tower's slot;
+    /// and the HUD slots, whose colliders the tutorial turns off and on.
+    /// </summary>
+    static void TutorialMap1(Tutorial_Map1 tutor, AdditionTowerManager[] slots)
+    {
+        GameObject intro = Build.Obj("Intro", tutor.transform);
+        Build.Clips<Animator>(intro, Build.Clip("Intro", 3, (3, "Complete")));
+        GameObject scene = Build.Obj("SceneBossCallWave").Off();
+        GameObject door = Build.Obj("Door", scene.transform, -11, 5);
+        Build.Art(door.transform);
+        GameObject trap = Build.Obj("Trap", scene.transform, -12.5f, 4.5f);
+        Build.Art(trap.transform);
+        var points = new Transform[3];
+        for (int i = 0; i < points.Length; i++) points[i] = Build.Obj("PosSoldier" + (i + 1), scene.transform, -10 + i, 3 - i % 2 * 0.6f).transform;
+        Build.Set(tutor, "intro", intro.Add<Intro>(), "sceneBossCallWave", scene, "bossCallWave", Boss(scene.transform),
+            "girlDefenseSource", GirlInMap(), "additionTowerManagerSoldier", slots[0], "posInitSoldier", points, "posRootSoldier", door.transform,
+            "doorAnim", Build.Clips<Animator>(door, Build.Clip("Close", 0.5f), Build.Clip("Open", 0.5f)),
+            "trapAmin", Build.Clips<Animator>(trap, Build.Clip("Idle", 1), Build.Clip("broken", 0.5f)),
+            "listObjectActive", new List<GameObject>(System.Array.ConvertAll(slots, s => s.gameObject)));
+    }
+
+    /// <summary>The boss who runs out to break the trap and back in to call the waves; his flag falls at the call.</summary>
+    static BossCallWave Boss(Transform scene)
+    {
+        GameObject g = Build.Obj("Boss", scene, -12, 6.5f);
+        SkeletonAnimation skeleton = Build.Obj("Skeleton", g.transform).Add<SkeletonAnimation>("animationName", "idle", "loop", true);
+        skeleton.DeclareAnimation("idle", 1.2f, (0.6f, "breath"));
+        skeleton.DeclareAnimation("runOut", 0.6f, (0.1f, "run1"), (0.4f, "run2"));
+        skeleton.DeclareAnimation("runIn", 0.6f, (0.1f, "run1"), (0.4f, "run2"));
+        skeleton.DeclareAnimation("attack", 1);
+        skeleton.DeclareAnimation("callWave", 1.5f, (0.8f, "call"));
+        SkeletonAnimation flag = Build.Obj("Flag", g.transform, 1, 0).Add<SkeletonAnimation>("animationName", "idle", "loop", true);
+        flag.DeclareAnimation("idle", 1);
+        flag.DeclareAnimation("die", 0.8f);
+        return g.Add<BossCallWave>("skeletonAnimation", skeleton, "skeletonAnimationFlag", flag, "stateRunOut", "runOut", "stateRunIn", "runIn",
+            "stateAttack", "attack", "stateIdle", "idle", "stateCallWave", "callWave", "eventRun1", "run1", "eventRun2", "run2",
+            "eventBreath", "breath", "eventCall", "call", "p1", Build.Obj("P1", scene, -11, 6.5f).transform, "p2", Build.Obj("P2", scene, -13, 6.5f).transform);
+    }
+
+    /// <summary>The girls' template, off in the scene: a level-1 melee soldier (the soldier tower's level-1 data) that hits on "hit".</summary>
+    static GameObject GirlInMap()
+    {
+        GameObject g = Build.Obj("GirlInMap").Off();
+        g.layer = SoldierLayer;
+        g.Add<CircleCollider2D>("radius", 0.3f, "offset", new Vector2(0, 0.3f));
+        GameObject body = Build.Obj("Body", g.transform);
+        SkeletonAnimation skeleton = Build.Obj("Skeleton", body.transform).Add<SkeletonAnimation>();
+        skeleton.gameObject.Add<Renderer>();
+        skeleton.DeclareAnimation("idle", 1);
+        skeleton.DeclareAnimation("run", 0.6f);
+        skeleton.DeclareAnimation("attack", 0.6f, (0.35f, "hit"));
+        skeleton.DeclareAnimation("die", 0.6f);
+        GameObject blood = Build.Obj("Blood", g.transform, 0, 0.9f).Off();
+        g.Add<Soldier_Sub>();
+        g.Add<Soldier_Data>("data", new ArmyData[] { Resources.Load<SoldierData>("Towers/Soldier1") });
+        g.Add<SoldierInMap_Attack>("listCanAttack", Walk, "layerOpp", (LayerMask)(1 << EnemyLayer), "stateAttack", "attack", "stateIdle", "idle", "eventAttack", "hit");
+        g.Add<Soldier_Control>();
+        Build.Set(g.GetComponent<Army_Movement>(), "stateIdle", "idle", "stateRun", "run", "speedMove", 3f);
+        g.Add<Army_AutoHeal>();
+        g.Add<Army_ActionIdle>("body", body.transform);
+        g.Add<Soldier_Display>("skeletonAnimation", skeleton, "skins", new[] { "girl" }, "selectedObj", Build.Art(g.transform, "Selected").gameObject);
+        g.Add<Character_Animation>("skeletonAnimation", skeleton);
+        g.Add<Character_Body>("body", body.transform, "centerTrans", Build.Obj("Center", g.transform, 0, 0.4f).transform, "size", 0.5f);
+        g.Add<Character_Healthy>();
+        g.Add<Character_Display>("bloodBar", Build.Art(blood.transform, "Bar").gameObject, "blood", blood);
+        g.Add<Character_Receive>();
+        g.Add<Character_Die>("stateDie", "die", "soundDie", "Soldier_Die");
+        g.Add<InitPosition2D>("runTime", true);
+        g.Add<SoldierInMap_Init>("stateIdle", "idle");
+        return g;
+    }
+
+    /// <summary>A tutorial speech bubble, hidden until it talks; its Continue button closes it, and its closing clip hides it.</summary>
+    internal static CharacterTalk Talk(string name, Transform parent)
+    {
+        GameObject g = Build.Obj(name, parent, 0, -3).Off();
+        Animator anim = Build.Clips<Animator>(g, Build.Clip("apear", 0.3f), Build.Clip("apear1", 0.3f), Build.Clip("apear2", 0.3f),
+            Build.Clip("disapear", 0.3f, (0.3f, "m_IsActive")), Build.Clip("disapear1", 0.3f, (0.3f, "m_IsActive")),
+            Build.Clip("disapear2", 0.3f, (0.3f, "m_IsActive")));
+        anim.updateMode = AnimatorUpdateMode.UnscaledTime;
+        var talk = g.Add<CharacterTalk>("anim", anim, "describeText", Build.Text(g.transform, "Describe"));
+        Build.Button("Continue", g.transform, 3, -1, talk, "OnContinue", null, "Continue").gameObject.layer = UI;
+        return talk;
+    }
+
+    /// <summary>The tutorial's pointer, hidden until it hints.</summary>
+    internal static Hand Hand(Transform parent)
+    {
+        GameObject hand = Build.Obj("Hand", parent).Off();
+        return hand.Add<Hand>("circle", Build.Art(hand.transform, "Circle").gameObject, "bg", Build.Art(hand.transform, "Bg").gameObject);
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using language;
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests : IDisposable
+{
+    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
+    public void Dispose()
+    {
+        Time.timeScale = 1;
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
+        EngineLoop.Step(0.02f);
+    }
+
+    static string Run(params string[] commands)
+    {
+        foreach (string command in commands)
+            Program.Run(command);
+        return Program.Run("show");
+    }
+
+    [Fact]
+    public void MapOnesTutorialPlayedByItsTapsReachesTheFirstWaveAndSavesSkipMap1()
+    {
+        Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
+        // The intro, the free soldier tower, the boss, the girls out of the door and the trap come before the first talk.
+        string talk = Run("tap Play", "wait 5", "tap Map1", "tap Level1", "tap Play", "wait 3", "wait 17");
+        Assert.Contains("text Tutorial_Map1/GirlTalk/Describe: " + LanguageManager.GetText("girlTalkMap1-talk1"), talk);
+        Assert.Contains("tower towerSoldier level 5 on TowerLand3", talk);
+        Assert.Contains("soldier (-9.0, ", talk);
+        Assert.DoesNotContain("Skip", talk);
+
+        Assert.Contains(LanguageManager.GetText("girlTalkMap1-talk2"), Run("tap Continue", "wait 1"));
+        Assert.Contains("hand Tutorial_Map1/Hand points at HUD/towerArcher", Run("tap Continue", "wait 4"));
+        Assert.Contains("hand Tutorial_Map1/Hand points at Map1(Clone)/TowerLand4", Run("tap towerArcher"));
+        string wave = Run("tap TowerLand4", "wait 2");
+        Assert.Contains("tower towerArcher level 1 on TowerLand4", wave);
+        Assert.Contains("hand Tutorial_Map1/Hand points at All Poolling/NextWave(Clone)", wave);
+
+        // The marker's double tap calls the wave; once it is out, the girl asks for a second archer on the soldiers' land.
+        string stack = Run("tap NextWave(Clone)", "tap NextWave(Clone)", "wait 8");
+        Assert.Contains("text HUD/Waves/Text: Waves 1/3", stack);
+        Assert.Contains("text Tutorial_Map1/GirlTalkCombineTower/Describe: " + LanguageManager.GetText("girlTalkMap1-talk3"), stack);
+        string last = Run("tap Continue", "wait 2", "tap towerArcher", "tap TowerLand3", "wait 2");
+        Assert.Contains("tower towerArcher level 1 on TowerLand3", last);
+        Assert.Contains(LanguageManager.GetText("girlTalkMap1-talk4"), last);
+        Assert.Equal(0, SavePrefs.GetInt("SkipMap1", 0));
+
+        Assert.DoesNotContain("GirlTalk", Run("tap Continue", "wait 1"));
+        Assert.Equal(1, SavePrefs.GetInt("SkipMap1", 0));
+    }
+}
