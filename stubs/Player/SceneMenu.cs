@@ -144,6 +144,7 @@ static partial class SceneMenu
                 "tipsChooseMap", tipsChooseMap, "menu_BoardManager", boards);
             Build.Button(node, target, "OnChoose");
         }
+        TutorialMenu(uiMenu, maps, b, buttons);
     }
 
     /// <summary>A node's flag for one level: its three stars, each with the clip that StarLevel enables.</summary>
