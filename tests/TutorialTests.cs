@@ -40,8 +40,8 @@ public class TutorialTests : IDisposable
         Assert.Contains("tower towerArcher level 1 on TowerLand4", wave);
         Assert.Contains("hand Tutorial_Map1/Hand points at All Poolling/NextWave(Clone)", wave);
 
-        // The marker's double tap calls the wave; once it is out, the girl asks for a second archer on the soldiers' land.
-        string stack = Run("tap NextWave(Clone)", "tap NextWave(Clone)", "wait 8");
+        // The marker's double tap calls the wave; once half of it is gone, the girl asks for a second archer on the soldiers' land.
+        string stack = Run("tap NextWave(Clone)", "tap NextWave(Clone)", "wait 25");
         Assert.Contains("text HUD/Waves/Text: Waves 1/3", stack);
         Assert.Contains("text Tutorial_Map1/GirlTalkCombineTower/Describe: " + LanguageManager.GetText("girlTalkMap1-talk3"), stack);
         string last = Run("tap Continue", "wait 2", "tap towerArcher", "tap TowerLand3", "wait 2");
