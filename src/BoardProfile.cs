@@ -33,7 +33,7 @@ public class BoardProfile : MonoBehaviour
 
     private void SetupProfile() {
         SetName(StaticData.playerName);
-        SetID(nameGooglePlay);
+        SetID(id);
         SetVersion(StaticData.dateTimeBackup);
 
         SetWorldMap();

@@ -12,8 +12,7 @@ public class KeyPrefs : MonoBehaviour
         dictionary.Add("AcceptGame", 1);
         dictionary.Add("Language", 0);
 
-        // Maps run from 1 to maxMap - 1, since the loop stops before maxMap.
-        for (int i = 1; i < StaticData.maxMap; i++)
+        for (int i = 1; i <= StaticData.maxMap; i++)
         {
             for (int j = 1; j <= 3; j++)
             {

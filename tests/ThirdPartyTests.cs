@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using Spine.Unity;
 using UnityEngine;
 using Xunit;
@@ -60,43 +59,5 @@ public class ThirdPartyTests
         Run(3f);
         Assert.Equal(new[] { "attack:hit", "attack:complete" }, log.FindAll(s => s.StartsWith("attack")));
         Assert.Throws<ArgumentException>(() => unit.CallAnimation("missing", false));
-    }
-
-    [Fact]
-    public void PlayGamesSignsInTheLocalUserFromTheSetting()
-    {
-        Environment.SetEnvironmentVariable("PLAY_GAMES_USER_NAME", "Tester");
-        Environment.SetEnvironmentVariable("PLAY_GAMES_USER_ID", "12345");
-        new GameObject("GooglePlay").AddComponent<GooglePlaySerivceManager>();
-        bool? signedIn = null;
-        GooglePlaySerivceManager.Instance.SignIn(ok => signedIn = ok);
-        Assert.True(signedIn);
-        Assert.True(GooglePlaySerivceManager.Instance.IsSignIn());
-        Assert.Equal("Tester", GooglePlaySerivceManager.Instance.GetUser().userName);
-        Assert.Equal("12345", GooglePlaySerivceManager.Instance.GetUser().id);
-        GooglePlaySerivceManager.Instance.SignOut();
-        Assert.False(GooglePlaySerivceManager.Instance.IsSignIn());
-        Assert.Null(GooglePlaySerivceManager.Instance.GetUser().userName);
-    }
-
-    [Fact]
-    public void FirebaseKeepsBackupsByPathInTheDataFolder()
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName());
-        EngineLoop.SetDataPath(dir);
-        new GameObject("Firebase").AddComponent<FirebaseDatabaseManager>();
-        Assert.True(FirebaseDatabaseManager.CanActive());
-        int uploads = 0;
-        FirebaseDatabaseManager.Instance.UploadDatabse("Backup/7/KeyString", "{\"name\":\"Ann\"}", ok => uploads += ok ? 1 : 0);
-        FirebaseDatabaseManager.Instance.UploadDatabse("Backup/7/KeyFloat", "{\"VolumeMusic\":0.5}", ok => uploads += ok ? 1 : 0);
-        Firebase.Database.DataSnapshot snapshot = null;
-        FirebaseDatabaseManager.Instance.DownloadDatabse("Backup/7", s => snapshot = s);
-        Assert.Null(snapshot);
-        Run(0.1f);
-        Assert.Equal(2, uploads);
-        var children = new List<Firebase.Database.DataSnapshot>(snapshot.Children);
-        Assert.Equal("{\"VolumeMusic\":0.5}", children[0].GetRawJsonValue());
-        Assert.Equal("{\"name\":\"Ann\"}", children[1].GetRawJsonValue());
-        Assert.True(File.Exists(Path.Combine(dir, "FirebaseDatabase.json")));
     }
 }

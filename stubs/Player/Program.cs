@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: registers the scenes and prefabs built in code, loads GameStart, runs frames
-// with a fixed step and plays typed commands from standard input (wait, tap, drag, pinch, show, quit).
+// with a fixed step and plays typed commands from standard input (wait, tap, drag, pinch, type, show, quit).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -60,11 +60,14 @@ public static class Program
                     string[] ends = Ends(words.Skip(1).ToArray());
                     return Press(ends[0], ends[1], 10);
                 case "pinch": return Pinch(float.Parse(rest, Inv));
+                case "type":
+                    TouchScreenKeyboard.Type(rest);
+                    return "the next keyboard returns '" + rest + "'";
                 case "show": return Show();
                 case "quit":
                     EngineLoop.Quit();
                     return "quit: saved to " + Application.persistentDataPath;
-                default: return "unknown command: " + words[0] + " (wait, tap, drag, pinch, show, quit)";
+                default: return "unknown command: " + words[0] + " (wait, tap, drag, pinch, type, show, quit)";
             }
         }
         catch (Exception e)
@@ -208,6 +211,9 @@ public static class Program
             + main.transform.position.y.ToString("0.##", Inv) + ", size " + main.orthographicSize.ToString("0.##", Inv));
         foreach (TextMeshPro t in UnityEngine.Object.FindObjectsOfType<TextMeshPro>().Where(t => t.enabled))
             s.AppendLine("text " + Path(t.transform) + ": " + t.text);
+        // Art is blank; only a sprite given a name (a flag) is told apart.
+        foreach (SpriteRenderer r in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.enabled && r.sprite != null && !string.IsNullOrEmpty(r.sprite.name)))
+            s.AppendLine("sprite " + Path(r.transform) + ": " + r.sprite.name);
         return s.ToString().TrimEnd();
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the GameMenu scene file, its part that fills the shop and the settings board, with the language
-// board and the small boards they open (processing, confirm, feedback, profile). The store lists the gem packs.
+// board and the small boards they open (processing, confirm, feedback; the profile in SceneMenuProfile). The store
+// lists the gem packs.
 using language;
 using TMPro;
 using UIButton;
@@ -20,7 +21,7 @@ static partial class SceneMenu
         Label(processing.transform, "Text", "processing", 0, 0);
         Build.Set(menu, "processing", processing);
         ShopBoard(shop, notice, shopButton.transform);
-        SettingsBoard(settings, notice);
+        SettingsBoard(settings, notice, processing);
     }
 
     static void ShopBoard(Board board, BoardNotice notice, Transform hudShop)
@@ -72,7 +73,7 @@ static partial class SceneMenu
         return g.Add<ItemGemsShop>("bonus", bonus, "bonusText", Build.Text(g.transform, "Bonus", "", 0, 0.3f), "center", g.transform);
     }
 
-    static void SettingsBoard(Board board, BoardNotice notice)
+    static void SettingsBoard(Board board, BoardNotice notice, Board processing)
     {
         Transform b = board.transform;
         BoardSettings settings = board.gameObject.Add<BoardSettings>();
@@ -93,8 +94,9 @@ static partial class SceneMenu
         Build.Button("FanPage", feedback.transform, -2, -3, feedback.gameObject.Add<BoardNoticeFeedback>(), "GoToFanPage", null, "Facebook");
         Close(feedback, 2, -3);
 
-        Build.Set(settings, "boardConfirm", ConfirmBoard(), "boardNotice", notice, "muteSound", Build.Text(sound.transform, "MuteSound", "mute", 0, -0.5f).gameObject,
-            "muteMusic", Build.Text(music.transform, "MuteMusic", "mute", 0, -0.5f).gameObject, "boardProfile", ProfileBoard(),
+        BoardConfirm confirm = ConfirmBoard();
+        Build.Set(settings, "boardConfirm", confirm, "boardNotice", notice, "muteSound", Build.Text(sound.transform, "MuteSound", "mute", 0, -0.5f).gameObject,
+            "muteMusic", Build.Text(music.transform, "MuteMusic", "mute", 0, -0.5f).gameObject, "boardProfile", ProfileBoard(processing, confirm, notice),
             "boardLanguage", LanguageBoard(), "boardNoticeFeedback", feedback.gameObject);
     }
 
@@ -130,19 +132,6 @@ static partial class SceneMenu
             Clicks(button, confirm, answers[i], null, board, "Close", null);
         }
         return confirm;
-    }
-
-    /// <summary>A placeholder profile board with the texts that ShowBoard fills; its other parts come with the profile.</summary>
-    static BoardProfile ProfileBoard()
-    {
-        Board board = Build.Board("BoardProfile", null, 200, 0);
-        Transform b = board.transform;
-        GameObject national = Build.Obj("BoardNational", b).Off();
-        Close(board, 7.5f, -4);
-        return board.gameObject.Add<BoardProfile>("boardNational", national.Add<BoardNational>("sprites", new[] { new Sprite() }, "spriteRenderers", new SpriteRenderer[0]),
-            "textWorldMap", Build.Text(b, "WorldMap", "", -3, -1), "textHero", Build.Text(b, "Hero", "", -3, -1.5f), "textMap", Build.Text(b, "Map", "", -3, -2),
-            "textScore", Build.Text(b, "Score", "", -3, -2.5f), "nameText", Build.Text(b, "Name", "", -3, -3), "textId", Build.Text(b, "Id", "", -3, -3.5f),
-            "textVersion", Build.Text(b, "Version", "", -3, -4), "iconRenderer", Build.Art(b, "Icon"));
     }
 
     /// <summary>The board's close button.</summary>

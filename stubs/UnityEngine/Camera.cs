@@ -65,12 +65,21 @@ namespace UnityEngine
 {
     public enum TouchScreenKeyboardType { NamePhonePad }
 
-    /// <summary>The device keyboard: there is none here, so an opened keyboard is confirmed at once with its text unchanged.</summary>
+    /// <summary>The device keyboard: there is none here, so an opened keyboard is confirmed at once with the text the
+    /// Player typed for it, else its text unchanged.</summary>
     public class TouchScreenKeyboard
     {
         public enum Status { Visible, Done, Canceled }
         public string text;
         public Status status = Status.Done;
-        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType) { return new TouchScreenKeyboard { text = text }; }
+        static string typed;
+        /// <summary>Not Unity's: the Player types what the next keyboard returns.</summary>
+        public static void Type(string text) { typed = text; }
+        public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType)
+        {
+            var keyboard = new TouchScreenKeyboard { text = typed ?? text };
+            typed = null;
+            return keyboard;
+        }
     }
 }

@@ -134,7 +134,8 @@ namespace UnityEngine.Events
                 MethodInfo m = null;
                 for (Type t = c.target.GetType(); t != null && m == null; t = t.BaseType)
                     foreach (MethodInfo x in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (x.Name == c.methodName && x.GetParameters().Length == n) m = x;
+                        // Bound by name and by the argument's type, as Unity binds a persistent call.
+                        if (x.Name == c.methodName && x.GetParameters().Length == n && (n == 0 || x.GetParameters()[0].ParameterType.IsInstanceOfType(c.argument))) m = x;
                 if (m == null) throw new MissingMethodException(c.target.GetType().Name, c.methodName);
                 EngineLoop.Call(c.target, m, n == 0 ? null : new[] { c.argument });
             }
