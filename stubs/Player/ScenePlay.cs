@@ -41,12 +41,11 @@ static partial class ScenePlay
         Build.Obj("NextWaveSettings").Add<NextWaveSettings>("width_height", new Vector2(16, 9),
             "bounds", new Bounds { center = new Vector3(100, 0, 1), extents = new Vector3(8, 3.5f, 0) }, "cameraView", main, "cameraUI", ui,
             "layerUI", (LayerMask)(1 << UI), "timeFilled", 8f, "timeLife", 12f);
-        var effects = new GameObject[6];
+        var effects = new GameObject[25];
         effects[5] = Resources.Load<GameObject>("GamePlay/EffectBonus");
+        Effects(effects);
         Build.Obj("CallEffect").Add<CallEffect>("allEffectSource", effects);
-        // Active at load, so that CreateLine finds its renderer even when its first call is Off.
         GameObject line = Build.Obj("Line");
-        line.Add<LineRenderer>();
         line.Add<UI.Image.CreateLine>();
 
         // The upgrade ring hides itself at Start; SelectTower closes it on a press away from it.
@@ -69,6 +68,7 @@ static partial class ScenePlay
         bgWaves.gameObject.layer = UI;
         TextMeshPro waves = Build.Text(bgWaves.transform, "Text", "Waves 0");
         TextMeshPro enemies = Build.Text(hud.transform, "Enemies", "", 1, 4.3f);
+        var slots = Slots(hud.transform, ui);
         GameObject playRoot = Build.Obj("GamePlay");
 
         GameObject boards = Build.Obj("Boards", null, 200, 0);
@@ -77,8 +77,9 @@ static partial class ScenePlay
 
         var gameState = playRoot.Add<GamePlay_GameState>("circleUpgradeTower_Setup", ringSetup);
         var control = playRoot.Add<GamePlay_Control>();
+        Controls(hud, control);
         playRoot.Add<GamePlay_Data>();
-        playRoot.Add<GamePlay_HandleBoard>("boardSettings", Build.Board("BoardSettings", boards.transform, 0, 0),
+        playRoot.Add<GamePlay_HandleBoard>("boardSettings", Settings(boards.transform, control),
             "boardLose", boardLose, "boardWin", EndBoards(boards.transform, playRoot.AddComponent<GamePlay_EndGame>()));
         playRoot.Add<GamePlay_Display>("textCountEnemies", enemies, "textCountWaves", waves, "textCountHealthy", healthy,
             "textCountMoney", money, "hintNextWaveObj", Build.Art(hud.transform, "HintNextWave").gameObject.Off(),
@@ -106,7 +107,7 @@ static partial class ScenePlay
             "loading", Build.Art(tutorial.transform, "Loading").gameObject, "camera_ZoomStart", zoomStart, "camera_Move", move,
             "gamePlay_SpawnEnemy", spawn, "gamePlay_EndGame", endGame, "gamePlay_MusicBG", music, "circleUpgradeTower_Setup", ringSetup,
             "intro", Build.Obj("Intro", tutorial.transform).Add<Intro>(), "sceneBossCallWave", Build.Obj("SceneBossCallWave").Off(),
-            "camera_Vibrate", vibrate);
+            "camera_Vibrate", vibrate, "additionTowerManagerArcher", slots[1]);
     }
 
     /// <summary>A tutorial speech bubble, hidden until it talks; its Continue button closes it.</summary>
