@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class EndGameTests : IDisposable
+{
+    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
+    public void Dispose()
+    {
+        Time.timeScale = 1;
+        GameSetup.map = 1;
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
+        EngineLoop.Step(0.02f);
+    }
+
+    [Fact]
+    public void AWonMapShowsTheWinBoardAddsItsGemsUnlocksTheNextMapAndSavesTheStars()
+    {
+        Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
+        // Maps 1-3 are won; map 4 has no tutorial to hold the win.
+        StaticData.mapCurrent = 4;
+        StaticData.Gems = 50;
+        foreach (string command in new[] { "tap Play", "wait 5", "tap Map4", "tap Level1", "tap Play", "wait 8",
+            "drag towerArcher TowerLand4", "drag towerArcher TowerLand3", "drag towerCannon TowerLand5", "drag towerSoldier TowerLand6",
+            "tap NextWave(Clone)", "tap NextWave(Clone)", "wait 130" })
+            Program.Run(command);
+        string win = Program.Run("show");
+        Assert.Contains("scene GamePlay, time scale 0", win);
+        Assert.Contains("board Boards/BoardWin", win);
+        int reward = Resources.Load<reward.RewardEndGame>("RewardMap4").countGems;
+        Assert.Contains("text Boards/BoardWin/CountGems: x" + reward, win);
+        Assert.Equal(50 + reward, StaticData.Gems);
+        int stars = Regex.Matches(win, @"BoardWin/Star\d/Star/Label").Count;
+        Assert.True(stars >= 1, win);
+        Assert.Equal(stars, StaticData.GetStarOfMap(4, 1));
+
+        // Continue goes through the hero's EXP board to the world map, where map 5 is the current one.
+        Program.Run("tap BoardWin/Continue");
+        Program.Run("wait 1");
+        Assert.Contains("board Boards/BoardShowExpHero", Program.Run("show"));
+        Program.Run("tap BoardShowExpHero/Continue");
+        Program.Run("wait 8");
+        string menu = Program.Run("show");
+        Assert.Contains("scene GameMenu", menu);
+        Assert.Contains("Map5/Current: current", menu);
+        Assert.Equal(5, StaticData.mapCurrent);
+    }
+}
