@@ -131,6 +131,7 @@ namespace upgradeTowerInGame
             if (dictionaryShowInfoTowerObj.Count > 0)
             {
                 ITower iTower = GetITower(towerIndex);
+                if (iTower == null) return;
                 dictionaryShowInfoTowerObj[iTower.TypeTower.ToString()].SetActive(false);
                 
                 iTower.iTowerLand.ShowNextRanger(false);
@@ -139,8 +140,8 @@ namespace upgradeTowerInGame
 
         private ITower GetITower(int towerIndex)
         {
-            // Returns null when the index is out of range. Callers then dereference it.
-            return towerIndex < circleUpgradeTower_Control.iTowerLand.listTower.Count ? circleUpgradeTower_Control.iTowerLand.listTower[towerIndex] : null;
+            // Returns null when no land is set or the index is out of range.
+            return circleUpgradeTower_Control.iTowerLand != null && towerIndex < circleUpgradeTower_Control.iTowerLand.listTower.Count ? circleUpgradeTower_Control.iTowerLand.listTower[towerIndex] : null;
         }
 
         public void ShowExtraUpgrade(int towerIndex)
@@ -231,6 +232,7 @@ namespace upgradeTowerInGame
             if (dictionaryShowInfoTowerObj.Count > 0)
             {
                 ITower iTower = GetITower(indexTowerSelected);
+                if (iTower == null) return;
                 dictionaryShowInfoTowerObj[iTower.TypeTower.ToString()].SetActive(false);
                 
                 iTower.iTowerLand.ShowNextRanger(false);

@@ -49,15 +49,8 @@ static partial class ScenePlay
         line.Add<UI.Image.CreateLine>();
 
         // The upgrade ring hides itself at Start; SelectTower closes it on a press away from it.
-        GameObject ring = Build.Obj("CircleUpgradeTower");
-        ring.Add<CircleUpgradeTower_Sub>();
-        ring.Add<CircleUpgradeTower_Control>();
-        var ringSetup = ring.Add<CircleUpgradeTower_Setup>("allItemUpgrade", new GameObject[0], "itemMoveSoldier", Build.Obj("MoveSoldier", ring.transform),
-            "towers", new GameObject[0], "itemUpgradeTowers", new ItemUpgradeTower[0]);
-        ring.Add<CircleUpgradeTower_Handle>();
-        GameObject sell = Build.Obj("ShowInfoSell", ring.transform).Off();
-        ring.Add<CircleUpgradeTower_HandleTower>("showInfoSell", sell.Add<showInfo.ShowInfoSell>("textDescription", Build.Text(sell.transform, "Text")),
-            "extraUpradeObj", Build.Obj("ExtraUpgrade", ring.transform).Off());
+        var ringSetup = Ring();
+        Markers();
 
         // The HUD, seen by the UI camera.
         GameObject hud = Build.Obj("HUD", null, 100, 0);
@@ -94,7 +87,8 @@ static partial class ScenePlay
         Build.Button("Map", boardLose.transform, 1.5f, -2, control, "BackToMap", null, "Map");
 
         Build.Obj("GetObject").Add<GetObject>("allCameraView", new[] { ui, main }, "gamePlay_GameState", gameState, "layerMask", (LayerMask)(1 << UI));
-        Build.Obj("SelectTower").Add<SelectTower>("circleUpgradeTower", ring.GetComponent<CircleUpgradeTower_Sub>(), "gamePlay_GameState", gameState);
+        Build.Obj("SelectTower").Add<SelectTower>("circleUpgradeTower", ringSetup.GetComponent<CircleUpgradeTower_Sub>(), "gamePlay_GameState", gameState,
+            "layerBlock", (LayerMask)(1 << UI));
 
         // Map 1's tutorial. Its Skip button shows from the start, so a first run can skip it too.
         GameObject tutorial = Build.Obj("Tutorial_Map1", null, 100, 0);

@@ -131,8 +131,8 @@ static partial class ScenePlay
         return g;
     }
 
-    /// <summary>Each level's data asset of a tower kind (TowerData_Wizart and TowerData_Cannon for those kinds).</summary>
-    static T[] Datas<T>(string kind, params int[] levels) where T : Object
+    /// <summary>Each level's data asset of a tower kind (TowerData_Wizart and TowerData_Cannon for those kinds); "4-2" is level 4's second sub-level.</summary>
+    static T[] Datas<T>(string kind, params object[] levels) where T : Object
     {
         return levels.Select(l => Resources.Load<T>("Towers/" + kind + l)).ToArray();
     }
@@ -145,8 +145,8 @@ static partial class ScenePlay
     {
         GameObject g = Build.Obj("Tower" + kind);
         g.Add<BoxCollider2D>("size", new Vector2(1, 1.2f), "offset", new Vector2(0, 0.4f));
-        g.Add<TData>("typeTower", type, "datas", Datas<TowerData>(kind, 1, 2, 3), "datasExtra1", Datas<TowerData>(kind, 4),
-            "datasExtra2", Datas<TowerData>(kind, 5), "voiceUpgrade1", "Tower" + kind + "_Upgrade1", "voiceUpgrade2", "Tower" + kind + "_Upgrade2");
+        g.Add<TData>("typeTower", type, "datas", Datas<TowerData>(kind, 1, 2, 3), "datasExtra1", Datas<TowerData>(kind, 4, "4-2"),
+            "datasExtra2", Datas<TowerData>(kind, 5, "5-2"), "voiceUpgrade1", "Tower" + kind + "_Upgrade1", "voiceUpgrade2", "Tower" + kind + "_Upgrade2");
         levels = new GameObject[5];
         for (int i = 0; i < 5; i++)
         {
@@ -169,8 +169,8 @@ static partial class ScenePlay
         g.Add<TowerSoldier_Sub>();
         g.Add<TowerSoldier_Control>();
         g.Add<TowerSoldier_Action>("soldierSource", Resources.Load<GameObject>("Towers/Soldier"));
-        g.Add<TowerSoldier_DataSoldier>("datas", Datas<SoldierData>("Soldier", 1, 2, 3), "datasExtra1", Datas<SoldierData>("Soldier", 4),
-            "datasExtra2", Datas<SoldierData>("Soldier", 5));
+        g.Add<TowerSoldier_DataSoldier>("datas", Datas<SoldierData>("Soldier", 1, 2, 3), "datasExtra1", Datas<SoldierData>("Soldier", 4, "4-2"),
+            "datasExtra2", Datas<SoldierData>("Soldier", 5, "5-2"));
         g.Add<TowerSoldier_HellFire>();
         TowerEnd(g);
         return g;
@@ -261,6 +261,7 @@ static partial class ScenePlay
         g.Add<Soldier_Control>();
         Build.Set(g.GetComponent<Army_Movement>(), "stateIdle", "idle", "stateRun", "run", "speedMove", 3f);
         g.Add<Army_AutoHeal>();
+        g.Add<AdditionMoveSoldier>();
         g.Add<Army_ActionIdle>("body", body.transform);
         g.Add<Soldier_Display>("skeletonAnimation", skeleton, "skins", new[] { "level1", "level2", "level3", "level4", "level5" },
             "selectedObj", Build.Art(g.transform, "Selected").gameObject);

@@ -1,0 +1,105 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class RingTests : IDisposable
+{
+    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
+    public void Dispose()
+    {
+        Time.timeScale = 1;
+        GameSetup.map = 1;
+        GameSetup.Money = 300;
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
+        EngineLoop.Step(0.02f);
+    }
+
+    static int Number(string show, string pattern)
+    {
+        return int.Parse(Regex.Match(show, pattern).Groups[1].Value);
+    }
+
+    /// <summary>Map 2 after a won map 1, in GamePlay with the start money given.</summary>
+    static void StartMapTwo(int money)
+    {
+        EngineLoop.SetDataPath(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
+        StaticData.mapCurrent = 2;
+        StaticData.SetStarOfMap(1, 1, 3);
+        GameSetup.Money = money;
+        Program.Start(null);
+        foreach (string command in new[] { "tap Play", "wait 6", "tap Map2", "tap Level1", "tap Play", "wait 8" })
+            Program.Run(command);
+    }
+
+    [Fact]
+    public void OnMapTwoTheRingUpgradesAnArcherToItsFirstBranchAndSellsItForAThirdOfWhatItCost()
+    {
+        // The start money is raised, as the costs up to a branch are more than 300.
+        StartMapTwo(1000);
+        foreach (string command in new[] { "tap towerArcher", "tap TowerLand3", "wait 1" })
+            Program.Run(command);
+        int money = 1000 - Resources.Load<TowerDatabase>("towerArcher").dataInit.cost, spent = 1000 - money;
+        Program.Run("tap TowerLand3");
+        Program.Run("wait 1");
+
+        // Two taps a level: the first shows the next level's figures, the second pays the cost shown on the item.
+        for (int level = 2; level <= 3; level++)
+        {
+            Program.Run("tap UpgradeTower1");
+            string info = Program.Run("show");
+            int cost = Number(info, @"UpgradeTower1/Cost: (\d+)");
+            Assert.Contains("ShowInfoTower(Clone)/Description: " + (level == 2 ? "Sharper arrows." : "Archers that reach further."), info);
+            Program.Run("tap UpgradeTower1");
+            money -= cost;
+            spent += cost;
+            string show = Program.Run("show");
+            Assert.Contains("text HUD/Money: " + money + "\n", show);
+            Assert.Contains("tower towerArcher level " + level + " on TowerLand3", show);
+        }
+
+        // At level 3 the item opens the two branches; the first, taken twice, reaches its maximum.
+        Program.Run("tap UpgradeTower1");
+        for (int step = 1; step <= 2; step++)
+        {
+            int cost = Number(Program.Run("show"), @"Extra4/Cost: (\d+)");
+            Program.Run("tap Extra4");
+            Program.Run("tap Extra4");
+            money -= cost;
+            spent += cost;
+        }
+        string branch = Program.Run("show");
+        Assert.Contains("text HUD/Money: " + money + "\n", branch);
+        Assert.Contains("tower towerArcher level 4 on TowerLand3", branch);
+        Assert.Contains("Extra4/Cost: Max", branch);
+
+        // Sell: the first tap shows the refund, the second pays a third of all that the land cost and clears it.
+        Program.Run("tap Sell");
+        Assert.Contains("ShowInfoSell/Text: +<color=yellow>" + spent / 3 + "</color>", Program.Run("show"));
+        Program.Run("tap Sell");
+        string sold = Program.Run("show");
+        Assert.Contains("text HUD/Money: " + (money + spent / 3) + "\n", sold);
+        Assert.DoesNotContain("tower towerArcher", sold);
+        Assert.DoesNotContain("CircleUpgradeTower", sold);
+    }
+
+    [Fact]
+    public void TheRingsMoveSoldiersItemSendsTheSoldiersToTheReleaseWithinTheLandsRange()
+    {
+        StartMapTwo(300);
+        foreach (string command in new[] { "tap towerSoldier", "tap TowerLand3", "wait 2", "tap TowerLand3", "wait 1", "tap MoveSoldier" })
+            Program.Run(command);
+        Assert.DoesNotContain("CircleUpgradeTower", Program.Run("show"));
+
+        // The next press shows the marker and the release sends the soldiers there: the land stands at (0, 1) with range 2.
+        Program.Run("tap 1.2 0.3");
+        Program.Run("wait 3");
+        MatchCollection moved = Regex.Matches(Program.Run("show"), @"soldier \((-?[\d.]+), (-?[\d.]+)\)");
+        Assert.Equal(2, moved.Count);
+        foreach (Match m in moved)
+            Assert.True(Vector2.Distance(new Vector2(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)), new Vector2(1.2f, 0.3f)) < 0.6f, m.Value);
+    }
+}
