@@ -40,10 +40,10 @@ public class RingTests : IDisposable
     {
         // The start money is raised, as the costs up to a branch are more than 300.
         StartMapTwo(1000);
-        foreach (string command in new[] { "tap towerArcher", "tap TowerLand3", "wait 1" })
+        foreach (string command in new[] { "tap towerArcher", "tap TowerLand2", "wait 1" })
             Program.Run(command);
         int money = 1000 - Resources.Load<TowerDatabase>("towerArcher").dataInit.cost, spent = 1000 - money;
-        Program.Run("tap TowerLand3");
+        Program.Run("tap TowerLand2");
         Program.Run("wait 1");
 
         // Two taps a level: the first shows the next level's figures, the second pays the cost shown on the item.
@@ -58,7 +58,7 @@ public class RingTests : IDisposable
             spent += cost;
             string show = Program.Run("show");
             Assert.Contains("text HUD/Money: " + money + "\n", show);
-            Assert.Contains("tower towerArcher level " + level + " on TowerLand3", show);
+            Assert.Contains("tower towerArcher level " + level + " on TowerLand2", show);
         }
 
         // At level 3 the item opens the two branches; the first, taken twice, reaches its maximum.
@@ -73,7 +73,7 @@ public class RingTests : IDisposable
         }
         string branch = Program.Run("show");
         Assert.Contains("text HUD/Money: " + money + "\n", branch);
-        Assert.Contains("tower towerArcher level 4 on TowerLand3", branch);
+        Assert.Contains("tower towerArcher level 4 on TowerLand2", branch);
         Assert.Contains("Extra4/Cost: Max", branch);
 
         // Sell: the first tap shows the refund, the second pays a third of all that the land cost and clears it.
@@ -90,16 +90,16 @@ public class RingTests : IDisposable
     public void TheRingsMoveSoldiersItemSendsTheSoldiersToTheReleaseWithinTheLandsRange()
     {
         StartMapTwo(300);
-        foreach (string command in new[] { "tap towerSoldier", "tap TowerLand3", "wait 2", "tap TowerLand3", "wait 1", "tap MoveSoldier" })
+        foreach (string command in new[] { "tap towerSoldier", "tap TowerLand2", "wait 2", "tap TowerLand2", "wait 1", "tap MoveSoldier" })
             Program.Run(command);
         Assert.DoesNotContain("CircleUpgradeTower", Program.Run("show"));
 
-        // The next press shows the marker and the release sends the soldiers there: the land stands at (0, 1) with range 2.
-        Program.Run("tap 1.2 0.3");
+        // The next press shows the marker and the release sends the soldiers there: the land stands at (1, 0) with range 2.
+        Program.Run("tap 2.2 -0.8");
         Program.Run("wait 3");
         MatchCollection moved = Regex.Matches(Program.Run("show"), @"soldier \((-?[\d.]+), (-?[\d.]+)\)");
         Assert.Equal(2, moved.Count);
         foreach (Match m in moved)
-            Assert.True(Vector2.Distance(new Vector2(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)), new Vector2(1.2f, 0.3f)) < 0.6f, m.Value);
+            Assert.True(Vector2.Distance(new Vector2(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)), new Vector2(2.2f, -0.8f)) < 0.6f, m.Value);
     }
 }
