@@ -24,7 +24,6 @@ namespace hero{
 		}
 
 		IEnumerator ActionControl(Vector3 position, float timeSkill){
-			base.Action (position, timeSkill);
 			isUseSkill = true;
 			hero_Control.ForceAnimation (stateSkill, false);
 			mainCamera.Camera_Sub.Instance.Vibrate (0.2f);

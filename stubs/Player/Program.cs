@@ -209,6 +209,7 @@ public static class Program
         foreach (TextMeshPro t in UnityEngine.Object.FindObjectsOfType<TextMeshPro>().Where(t => t.enabled))
             s.AppendLine("text " + Path(t.transform) + ": " + t.text);
         s.Append(ScenePlay.Units());
+        s.Append(ScenePlay.HeroLine());
         return s.ToString().TrimEnd();
     }
 }

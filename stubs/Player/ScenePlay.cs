@@ -69,6 +69,7 @@ static partial class ScenePlay
         TextMeshPro waves = Build.Text(bgWaves.transform, "Text", "Waves 0");
         TextMeshPro enemies = Build.Text(hud.transform, "Enemies", "", 1, 4.3f);
         var slots = Slots(hud.transform, ui);
+        HeroUI(hud.transform, main);
         GameObject playRoot = Build.Obj("GamePlay");
 
         GameObject boards = Build.Obj("Boards", null, 200, 0);
@@ -93,7 +94,7 @@ static partial class ScenePlay
         Build.Button("Replay", boardLose.transform, -1.5f, -2, control, "Replay", null, "Replay");
         Build.Button("Map", boardLose.transform, 1.5f, -2, control, "BackToMap", null, "Map");
 
-        Build.Obj("GetObject").Add<GetObject>("allCameraView", new[] { ui, main }, "gamePlay_GameState", gameState, "layerMask", (LayerMask)(1 << UI));
+        Build.Obj("GetObject").Add<GetObject>("allCameraView", new[] { ui, main }, "gamePlay_GameState", gameState, "layerMask", (LayerMask)(1 << UI | 1 << HeroLayer));
         Build.Obj("SelectTower").Add<SelectTower>("circleUpgradeTower", ring.GetComponent<CircleUpgradeTower_Sub>(), "gamePlay_GameState", gameState);
 
         // Map 1's tutorial. Its Skip button shows from the start, so a first run can skip it too.

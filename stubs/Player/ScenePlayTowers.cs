@@ -68,7 +68,7 @@ static partial class ScenePlay
         g.layer = EnemyLayer;
         g.Add<CircleCollider2D>("radius", 0.3f, "offset", new Vector2(0, 0.3f));
         skeleton.gameObject.Add<Renderer>();
-        Build.Set(g.GetComponent<Enemy_Attack>(), "layerOpp", (LayerMask)(1 << SoldierLayer));
+        Build.Set(g.GetComponent<Enemy_Attack>(), "layerOpp", (LayerMask)(1 << SoldierLayer | 1 << HeroLayer));
     }
 
     /// <summary>The HUD slot of each tower kind, in TypeTower order, on the UI layer at the bottom left.</summary>

@@ -89,11 +89,13 @@ namespace UnityEngine
             adding.Add(type);
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 foreach (Type need in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (need != null && !adding.Any(need.IsAssignableFrom) && GetComponent(need) == null) AddComponent(need);
+                    if (need != null && !adding.Any(need.IsAssignableFrom) && GetComponent(need) == null) AddComponent(need).forRequirement = true;
             adding.Remove(type);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
+            // One added for a requirement gives way to a subclass of it added later, as a prefab holds the subclass alone.
+            components.RemoveAll(x => x.forRequirement && x != c && x.GetType().IsAssignableFrom(type));
             EngineLoop.Added(c);
             return c;
         }
@@ -113,6 +115,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return gameObjectValue; } internal set { gameObjectValue = value; } }
         public Transform transform { get { return gameObjectValue.transform; } }
         public override string name { get { return gameObjectValue.name; } set { gameObjectValue.name = value; } }
+        internal bool forRequirement;
         public T GetComponent<T>() { return gameObjectValue.GetComponent<T>(); }
         public T[] GetComponents<T>() { return gameObjectValue.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObjectValue.GetComponentInChildren<T>(); }

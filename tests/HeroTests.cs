@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class HeroTests : IDisposable
+{
+    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
+    public void Dispose()
+    {
+        Time.timeScale = 1;
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
+        EngineLoop.Step(0.02f);
+    }
+
+    [Fact]
+    public void TheHeroWalksToATappedPointKillsAnEnemyThereAndItsSkillCountsDown()
+    {
+        // The hero fights from map 3 on: the progress of a player who has won maps 1 and 2.
+        EngineLoop.SetDataPath(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
+        StaticData.mapCurrent = 3;
+        SavePrefs.SetInt("OldMapCurrent", 3);
+        Program.Start(null);
+        foreach (string command in new[] { "tap Play", "wait 6", "tap Map3", "tap Play", "wait 8", "tap NextWave(Clone)", "tap NextWave(Clone)" })
+            Program.Run(command);
+        Assert.Matches(@"hero heroArcher \(\S+, \S+\) HP 120/120, Skill1 ready, Skill2 ready", Program.Run("show"));
+        int money = GamePlay_Control.Instance.Money;
+
+        // A tap on the hero selects it; a tap on the road shows the move marker there, and the hero walks to it.
+        Program.Run("tap heroArcher(Clone)");
+        Program.Run("tap 5 3");
+        Program.Run("wait 6");
+        Assert.Matches(@"hero heroArcher \([45]\.\d, [23]\.\d\)", Program.Run("show"));
+
+        // Nothing else on the map fights: each enemy that dies there pays its cost.
+        Program.Run("wait 20");
+        Assert.True(GamePlay_Control.Instance.Money > money, Program.Run("show"));
+
+        Program.Run("tap Skill2");
+        Program.Run("wait 1");
+        double left = double.Parse(Regex.Match(Program.Run("show"), @"Skill2 ready in ([\d.]+) s").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
+        Program.Run("wait 5");
+        Assert.Equal(left - 5, double.Parse(Regex.Match(Program.Run("show"), @"Skill2 ready in ([\d.]+) s").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 1);
+    }
+}
