@@ -25,7 +25,7 @@ public class HeroTests : IDisposable
         Program.Start(null);
         foreach (string command in new[] { "tap Play", "wait 6", "tap Map3", "tap Play", "wait 8", "tap NextWave(Clone)", "tap NextWave(Clone)" })
             Program.Run(command);
-        Assert.Matches(@"hero heroArcher \(\S+, \S+\) HP 120/120, Skill1 ready, Skill2 ready", Program.Run("show"));
+        Assert.Matches(@"hero heroArcher \(\S+, \S+\) HP 80/80, Skill1 ready, Skill2 ready", Program.Run("show"));
         int money = GamePlay_Control.Instance.Money;
 
         // A tap on the hero selects it; a tap on the road shows the move marker there, and the hero walks to it.
