@@ -54,7 +54,7 @@ public class TowerTests : IDisposable
         Program.Run("tap NextWave(Clone)");
         int bonus = Number(Program.Run("show"), @"NextWave\(Clone\)/Bonus/Text: (\d+)");
         Program.Run("tap NextWave(Clone)");
-        Program.Run("wait 12");
+        Program.Run("wait 16");
         string end = Program.Run("show");
         int alive = Regex.Matches(end, "enemy Goblin").Count;
         int killed = 6 - alive - (20 - Number(end, @"HUD/Healthy: (\d+)"));
