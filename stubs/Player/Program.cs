@@ -215,6 +215,7 @@ public static class Program
         foreach (SpriteRenderer r in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.enabled && r.sprite != null && !string.IsNullOrEmpty(r.sprite.name)))
             s.AppendLine("sprite " + Path(r.transform) + ": " + r.sprite.name);
         s.Append(ScenePlay.Units());
+        s.Append(ScenePlay.HeroLine());
         return s.ToString().TrimEnd();
     }
 }
