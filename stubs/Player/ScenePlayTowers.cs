@@ -44,6 +44,7 @@ static partial class ScenePlay
         for (int i = 0; i < 25; i++)
         {
             int index = i;
+            if (i == 5) continue;
             EngineLoop.RegisterPrefab("GamePlay/Effect" + i, () => EffectAt(index));
         }
         // Roads, tower lands 1 above a road (their soldiers' flag sits on it) and the hero's point.
