@@ -1,5 +1,5 @@
 // Stand-in for the Unity player: registers the scenes and prefabs built in code, loads GameStart, runs frames
-// with a fixed step and plays typed commands from standard input (wait, tap, drag, pinch, show, quit).
+// with a fixed step and plays typed commands from standard input (wait, tap, drag, pinch, type, show, quit).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -60,11 +60,14 @@ public static class Program
                     string[] ends = Ends(words.Skip(1).ToArray());
                     return Press(ends[0], ends[1], 10);
                 case "pinch": return Pinch(float.Parse(rest, Inv));
+                case "type":
+                    TouchScreenKeyboard.Type(rest);
+                    return "the next keyboard returns '" + rest + "'";
                 case "show": return Show();
                 case "quit":
                     EngineLoop.Quit();
                     return "quit: saved to " + Application.persistentDataPath;
-                default: return "unknown command: " + words[0] + " (wait, tap, drag, pinch, show, quit)";
+                default: return "unknown command: " + words[0] + " (wait, tap, drag, pinch, type, show, quit)";
             }
         }
         catch (Exception e)
@@ -210,7 +213,11 @@ public static class Program
             s.AppendLine("text " + Path(t.transform) + ": " + t.text);
         foreach (Hand h in UnityEngine.Object.FindObjectsOfType<Hand>())
             s.AppendLine("hand " + Path(h.transform) + " points at " + Hit(CameraFor(h.transform.position).WorldToScreenPoint(h.transform.position)));
+        // Art is blank; only a sprite given a name (a flag) is told apart.
+        foreach (SpriteRenderer r in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.enabled && r.sprite != null && !string.IsNullOrEmpty(r.sprite.name)))
+            s.AppendLine("sprite " + Path(r.transform) + ": " + r.sprite.name);
         s.Append(ScenePlay.Units());
+        s.Append(ScenePlay.HeroLine());
         return s.ToString().TrimEnd();
     }
 }
