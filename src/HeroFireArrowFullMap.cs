@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Fires a 20-arrow volley at once from one point.
+/// Fires a 20-arrow volley from one point.
 /// </summary>
 public class HeroFireArrowFullMap : MonoBehaviour
 {
