@@ -85,7 +85,8 @@ static partial class ScenePlay
         var endGame = playRoot.GetComponent<GamePlay_EndGame>();
         var spawn = playRoot.Add<GamePlay_SpawnEnemy>("nextWaveSource", Resources.Load<GameObject>("GamePlay/NextWave"), "line", line);
         playRoot.Add<GamePlay_LoadMap>();
-        var music = playRoot.Add<GamePlay_MusicBG>("sounds", new[] { new AudioPackClip { audioClip = new AudioClip { name = "GamePlay1", length = 90 } } });
+        var music = playRoot.Add<GamePlay_MusicBG>("sounds", new[] { new AudioPackClip { audioClip = new AudioClip { name = "GamePlay1", length = 90 } },
+            new AudioPackClip { audioClip = new AudioClip { name = "GamePlay2", length = 90 } } });
         Build.Button("Replay", boardLose.transform, -1.5f, -2, control, "Replay", null, "Replay");
         Build.Button("Map", boardLose.transform, 1.5f, -2, control, "BackToMap", null, "Map");
 
