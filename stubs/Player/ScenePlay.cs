@@ -108,6 +108,7 @@ static partial class ScenePlay
             "gamePlay_SpawnEnemy", spawn, "gamePlay_EndGame", endGame, "gamePlay_MusicBG", music, "circleUpgradeTower_Setup", ringSetup,
             "intro", Build.Obj("Intro", tutorial.transform).Add<Intro>(), "sceneBossCallWave", Build.Obj("SceneBossCallWave").Off(),
             "camera_Vibrate", vibrate, "additionTowerManagerArcher", slots[1]);
+        Items(hud.transform);
     }
 
     /// <summary>A tutorial speech bubble, hidden until it talks; its Continue button closes it.</summary>

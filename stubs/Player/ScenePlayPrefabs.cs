@@ -15,6 +15,7 @@ static partial class ScenePlay
     {
         EngineLoop.RegisterPrefab("MapGame/Map1", Map1);
         RegisterTowers();
+        RegisterItems();
         EngineLoop.RegisterPrefab("Enemies/Goblin", () => Enemy("Goblin", 2f));
         EngineLoop.RegisterPrefab("Enemies/Orc", () => Enemy("Orc", 1.4f));
         EngineLoop.RegisterPrefab("GamePlay/NextWave", NextWave);
