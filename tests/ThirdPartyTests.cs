@@ -32,6 +32,9 @@ public class ThirdPartyTests
     [Fact]
     public void RewardedVideoLoadsAfterAMomentRewardsOnShowAndReloads()
     {
+        // The Player's GameStart loads videos through the SDK's one instance: start it afresh, as a new app would.
+        foreach (string field in new[] { "loaded", "OnAdLoaded", "OnAdRewarded", "OnAdClosed", "OnAdFailedToLoad" })
+            EngineLoop.SetField(GoogleMobileAds.Api.RewardBasedVideoAd.Instance, field, null);
         var ads = new GameObject("Ads").AddComponent<GoogleMobileAdsScript>();
         EngineLoop.SetField(ads, "rewardBasedVideoId", "rewarded-video");
         int loaded = 0;
