@@ -104,5 +104,6 @@ static partial class ScenePlay
             "gamePlay_SpawnEnemy", spawn, "gamePlay_EndGame", endGame, "gamePlay_MusicBG", music, "circleUpgradeTower_Setup", ringSetup,
             "camera_Vibrate", vibrate, "additionTowerManagerArcher", slots[1]);
         TutorialMap1(tutor, slots);
+        Items(hud.transform);
     }
 }

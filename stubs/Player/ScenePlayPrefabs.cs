@@ -17,6 +17,7 @@ static partial class ScenePlay
         RegisterTowers();
         RegisterRing();
         RegisterHeroes();
+        RegisterItems();
         EngineLoop.RegisterPrefab("Enemies/Goblin", () => Enemy("Goblin", 2f));
         EngineLoop.RegisterPrefab("Enemies/Orc", () => Enemy("Orc", 1.4f));
         EngineLoop.RegisterPrefab("GamePlay/NextWave", NextWave);
