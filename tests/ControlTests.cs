@@ -18,14 +18,10 @@ public class ControlTests : IDisposable
     public void PauseStopsTimeAndResumeGivesBackTheChosenSpeed()
     {
         Program.Start(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
-        // Map 1's tutorial was played once, so its Skip button shows after the opening scene.
-        SavePrefs.SetInt("SkipMap1", 1);
-        foreach (string command in new[] { "tap Play", "wait 5", "tap Map1", "tap Level1", "tap Play", "wait 14", "tap Skip", "wait 1" })
+        // Maps 1-3 are won: map 4 shows the speed button.
+        StaticData.mapCurrent = 4;
+        foreach (string command in new[] { "tap Play", "wait 5", "tap Map4", "tap Level1", "tap Play", "wait 8", "tap Speed" })
             Program.Run(command);
-
-        // Map 1 hides the speed button (it shows from map 4 on), so speed 2 is chosen through the handler it calls.
-        Assert.Contains("pressed nothing", Program.Run("tap Speed"));
-        GamePlay_Control.Instance.GetComponent<GamePlay_SpeedGameControl>().ChangeSpeed();
         Assert.Contains("time scale 2", Program.Run("show"));
 
         Program.Run("tap Pause");
