@@ -44,7 +44,7 @@ static partial class ScenePlay
         var effects = new GameObject[6];
         effects[5] = Resources.Load<GameObject>("GamePlay/EffectBonus");
         Build.Obj("CallEffect").Add<CallEffect>("allEffectSource", effects);
-        GameObject line = Build.Obj("Line").Off();
+        GameObject line = Build.Obj("Line");
         line.Add<UI.Image.CreateLine>();
 
         // The upgrade ring hides itself at Start; SelectTower closes it on a press away from it.
