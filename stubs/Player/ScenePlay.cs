@@ -65,6 +65,8 @@ static partial class ScenePlay
         TextMeshPro money = Build.Text(hud.transform, "Money", "", -5.5f, 4.3f);
         UIButton.ButtonAvatar bgWaves = Build.Button(Build.Obj("Waves", hud.transform, -2, 4.3f), null, null);
         bgWaves.gameObject.layer = UI;
+        // One look for each level, which GamePlay_Display picks at Start.
+        Build.Set(bgWaves, "sprites", new[] { new Sprite(), new Sprite(), new Sprite() });
         TextMeshPro waves = Build.Text(bgWaves.transform, "Text", "Waves 0");
         TextMeshPro enemies = Build.Text(hud.transform, "Enemies", "", 1, 4.3f);
         GameObject playRoot = Build.Obj("GamePlay");

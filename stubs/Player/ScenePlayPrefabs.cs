@@ -16,6 +16,7 @@ static partial class ScenePlay
         EngineLoop.RegisterPrefab("MapGame/Map1", Map1);
         EngineLoop.RegisterPrefab("Enemies/Goblin", () => Enemy("Goblin", 2f));
         EngineLoop.RegisterPrefab("Enemies/Orc", () => Enemy("Orc", 1.4f));
+        RegisterEnemies();
         EngineLoop.RegisterPrefab("GamePlay/NextWave", NextWave);
         EngineLoop.RegisterPrefab("GamePlay/EffectBonus", () =>
         {
@@ -72,6 +73,12 @@ static partial class ScenePlay
     /// <summary>A walking melee enemy on a Spine skeleton; its data sits beside it at the same path.</summary>
     static GameObject Enemy(string name, float speed)
     {
+        return Enemy<EnemyMelee_Attack, Character_Die>(name, speed);
+    }
+
+    /// <summary>An enemy of any kind: its attack and its death (ScenePlayEnemies sets the kind's own fields).</summary>
+    static GameObject Enemy<TAttack, TDie>(string name, float speed) where TAttack : Enemy_Attack where TDie : Character_Die
+    {
         GameObject g = Build.Obj(name);
         GameObject body = Build.Obj("Body", g.transform);
         SkeletonAnimation skeleton = Build.Obj("Skeleton", body.transform).Add<SkeletonAnimation>();
@@ -84,14 +91,14 @@ static partial class ScenePlay
         g.Add<Enemy_Sub>();
         g.Add<Enemy_Data>("data", Resources.Load<EnemyData>("Enemies/" + name));
         g.Add<Enemy_Movement>("stateMove", "run", "speedMove", speed);
-        g.Add<EnemyMelee_Attack>("listCanAttack", new List<TypeCharacterMove> { TypeCharacterMove.walk },
+        g.Add<TAttack>("listCanAttack", new List<TypeCharacterMove> { TypeCharacterMove.walk },
             "stateAttack", "attack", "stateIdle", "idle", "eventAttack", "attack");
         g.Add<Character_Animation>("skeletonAnimation", skeleton);
         g.Add<Character_Body>("body", body.transform, "centerTrans", Build.Obj("Center", g.transform, 0, 0.4f).transform, "size", 0.6f);
         g.Add<Character_Healthy>();
         g.Add<Character_Display>("bloodBar", Build.Art(blood.transform, "Bar").gameObject, "blood", blood);
         g.Add<Character_Receive>();
-        g.Add<Character_Die>("stateDie", "die", "soundDie", "Enemy_Die");
+        g.Add<TDie>("stateDie", "die", "soundDie", "Enemy_Die");
         return g;
     }
 
