@@ -1,5 +1,5 @@
-// Stand-in for the prefab files of the enemy kinds beyond melee, in Resources "Enemies": bomb, carry (with its
-// arrow), healer, two lives, flying and the orange dragon (with its fireball). Art is blank.
+// Stand-in for the prefab files of the enemy kinds beyond melee, in Resources "Enemies": bomb, carry (it shoots the
+// towers' arrow), healer, two lives, flying and the orange dragon (with its fireball). Art is blank.
 using System.Collections.Generic;
 using enemy;
 using road;
@@ -13,7 +13,7 @@ static partial class ScenePlay
         EngineLoop.RegisterPrefab("Enemies/Carry", () =>
         {
             GameObject g = Enemy<EnemyCarry_Attack, Character_Die>("Carry", 1.6f);
-            Build.Set(g.GetComponent<EnemyCarry_Attack>(), "arrowSource", Arrow(), "posAttackArrow", Build.Obj("PosAttackArrow", g.transform, 0.2f, 0.6f).transform);
+            Build.Set(g.GetComponent<EnemyCarry_Attack>(), "arrowSource", Resources.Load<GameObject>("Towers/Arrow"), "posAttackArrow", Build.Obj("PosAttackArrow", g.transform, 0.2f, 0.6f).transform);
             return g;
         });
         EngineLoop.RegisterPrefab("Enemies/Shaman", () =>
@@ -41,14 +41,6 @@ static partial class ScenePlay
                 "posAttackFireBall", Build.Obj("PosAttackFireBall", g.transform, 0.4f, 0.5f).transform);
             return g;
         });
-    }
-
-    /// <summary>An arrow on its arc: the sprite in flight, then the one it lies as after a miss.</summary>
-    static GameObject Arrow()
-    {
-        GameObject g = Build.Obj("Arrow");
-        g.Add<Arrow>("spriteRenderer", Build.Art(g.transform), "states", new[] { new Sprite(), new Sprite() });
-        return g;
     }
 
     /// <summary>A road that only fliers take, added to a map's roads.</summary>
