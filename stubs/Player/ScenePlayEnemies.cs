@@ -43,10 +43,12 @@ static partial class ScenePlay
         });
     }
 
-    /// <summary>A road that only fliers take, added to a map's roads.</summary>
-    static void FlyRoad(Transform roads, string name, params float[] xy)
+    /// <summary>A map with a road that only fliers take, from the entry to the exit, beside its walking roads.</summary>
+    static GameObject FlyRoad(GameObject map, params float[] xy)
     {
-        Road(roads, name, xy);
+        Transform roads = map.transform.GetChild(1);
+        Road(roads, "FlyRoad", xy);
         roads.GetChild(roads.childCount - 1).GetComponent<Road_Data>().typeMove = TypeCharacterMove.fly;
+        return map;
     }
 }

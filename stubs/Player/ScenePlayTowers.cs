@@ -49,10 +49,10 @@ static partial class ScenePlay
         // Roads, tower lands 1 above a road (their soldiers' flag sits on it) and the hero's point.
         EngineLoop.RegisterPrefab("MapGame/Map2", () => Map("Map2", new[] { -9, 4.5f, -5, 3.5f, 0, 1, 1, -2.5f, 6, 1.5f }, 11, -0.5f,
             new float[] { -14, 2, -6, 2, -2, -1, 4, -1, 8, 1, 14, 1 }, new float[] { -4, -8, -4, -4, -2, -1, 4, -1, 8, 1, 14, 1 }));
-        EngineLoop.RegisterPrefab("MapGame/Map3", () => Map("Map3", new[] { -6, 1, -1, 3.2f, 3, 4, 6, 0.5f, -7, -2 }, 12, -1.5f,
-            new float[] { -14, 0, -4, 0, 0, 3, 5, 3, 8, -0.5f, 14, -0.5f }, new float[] { -14, -3, -5, -3, -4, 0, 0, 3, 5, 3, 8, -0.5f, 14, -0.5f }));
-        EngineLoop.RegisterPrefab("MapGame/Map4", () => Map("Map4", new float[] { -7, 4, -3, 4, 0, 2, 4, 0, 7, 0, -6, -2 }, 11, 1.5f,
-            new float[] { -14, 3, -2, 3, 2, -1, 14, -1 }, new float[] { -14, -3, -4, -3, 2, -1, 14, -1 }));
+        EngineLoop.RegisterPrefab("MapGame/Map3", () => FlyRoad(Map("Map3", new[] { -6, 1, -1, 3.2f, 3, 4, 6, 0.5f, -7, -2 }, 12, -1.5f,
+            new float[] { -14, 0, -4, 0, 0, 3, 5, 3, 8, -0.5f, 14, -0.5f }, new float[] { -14, -3, -5, -3, -4, 0, 0, 3, 5, 3, 8, -0.5f, 14, -0.5f }), -14, 4, -6, 0.1f, 2, 1.5f, 14, 1.5f));
+        EngineLoop.RegisterPrefab("MapGame/Map4", () => FlyRoad(Map("Map4", new float[] { -7, 4, -3, 4, 0, 2, 4, 0, 7, 0, -6, -2 }, 11, 1.5f,
+            new float[] { -14, 3, -2, 3, 2, -1, 14, -1 }, new float[] { -14, -3, -4, -3, 2, -1, 14, -1 }), -14, 6, -5, 2.5f, 3, 1.5f, 14, 2));
     }
 
     /// <summary>A layer of this name, added to the Player's table when missing.</summary>
