@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests : IDisposable
+{
+    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
+    public void Dispose()
+    {
+        Time.timeScale = 1;
+        GameSetup.map = 1;
+        GameSetup.level = 1;
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
+        EngineLoop.Step(0.02f);
+    }
+
+    static Enemy_Sub[] Living(string kind)
+    {
+        return UnityEngine.Object.FindObjectsOfType<Enemy_Sub>().Where(e => e.isLife() && e.name.StartsWith(kind + "(")).ToArray();
+    }
+
+    [Fact]
+    public void OnMapTwoLevelThreeTheFirstWaveBringsItsKindsAHealerHealsAndATwoLivesDeathBringsAnOrc()
+    {
+        // Saved progress as after map 1 and level 1 of map 2 are won: levels 2 and 3 of map 2 open.
+        string data = Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName());
+        Directory.CreateDirectory(data);
+        File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"MapCurrent\": 2, \"OldMapCurrent\": 2, \"StarsOfMap1Level1\": 3, \"StarsOfMap2Level1\": 3}");
+        Program.Start(data);
+        foreach (string command in new[] { "tap Play", "wait 5", "tap Map2", "tap Level3", "tap Play", "wait 8", "tap NextWave(Clone)", "tap NextWave(Clone)", "wait 6" })
+            Program.Run(command);
+        Assert.Equal(3, GameSetup.level);
+        string wave = Program.Run("show");
+        foreach (string kind in new[] { "Ogre", "Shaman", "Goblin" })
+            Assert.Contains("enemy " + kind + " (", wave);
+        Assert.DoesNotContain("enemy Orc", wave);
+
+        // An enemy hurt beside the healer gets its hp back on the healer's events.
+        Enemy_Sub shaman = Living("Shaman")[0], hurt = null;
+        for (int i = 0; i < 40 && hurt == null; i++)
+        {
+            hurt = UnityEngine.Object.FindObjectsOfType<Enemy_Sub>().FirstOrDefault(e => e != shaman && e.isLife() && e.distanceToEnd > 12
+                && Vector2.Distance(e.transform.position, shaman.transform.position) < 1.5f);
+            if (hurt == null) Program.Run("wait 0.5");
+        }
+        Assert.NotNull(hurt);
+        hurt.Hit(hurt.MaxHp / 2, null, 0);
+        float hp = hurt.Hp;
+        Program.Run("wait 5");
+        Assert.True(hurt.Hp > hp, "HP " + hurt.Hp + " of " + hurt.name + " healed from " + hp);
+
+        // An ogre's death brings the kind its data names, an orc, where it fell; the kill pays its costDie.
+        Enemy_Sub ogre = Living("Ogre")[0];
+        Vector3 fell = ogre.transform.position;
+        int money = GamePlay_Control.Instance.Money;
+        ogre.Hit(ogre.Hp, null, 0);
+        Program.Run("wait 1.5");
+        Assert.Equal(money + ogre.enemyData.costDie, GamePlay_Control.Instance.Money);
+        Enemy_Sub orc = Assert.Single(Living("Orc"));
+        Assert.True(Vector2.Distance(orc.transform.position, fell) < 2, "orc at " + orc.transform.position + ", ogre fell at " + fell);
+        Assert.Matches(new Regex(@"enemy Orc \(.*\) HP 140/140"), Program.Run("show"));
+    }
+}
