@@ -52,10 +52,8 @@ static partial class SceneMenu
         ButtonAvatar towers = Build.Button("Towers", hud.transform, -5.5f, -4, boards, "OpenBoardTower", null, "Towers");
         towers.gameObject.Add<Notification_BoardTower>("noticeObj", Badge(towers.transform));
         ButtonAvatar shop = Build.Button("Shop", hud.transform, 7.5f, -4, boards, "OpenBoardShop", null, "Shop");
-        // The shop badge also reaches into the shop: its items tab's badge and its free gems (ShowItemAds).
-        GameObject freeGems = Build.Obj("FreeGems", boardShop.transform);
-        var ads = freeGems.Add<ShowItemAds>("mask", Build.Art(freeGems.transform, "Mask").gameObject, "notice", Badge(freeGems.transform), "noticeOutSide", Badge(shop.transform, "Ads"));
-        shop.gameObject.Add<Notification_BoardShop>("noticeObj", Badge(shop.transform), "noticeItemObj", Badge(Build.Obj("TabItems", boardShop.transform).transform), "showItemAds", ads);
+        ShopAndSettings(menu, boardShop, boardSettings, notice, shop);
+        HeroAndTowerBoards(boardHero, boardTower, heroes.GetComponent<ShowAvatarHero>(), towers, boards);
         GameObject[] buttons =
         {
             heroes.gameObject, towers.gameObject, shop.gameObject,
