@@ -31,7 +31,7 @@ public class EnemyTests : IDisposable
         Directory.CreateDirectory(data);
         File.WriteAllText(Path.Combine(data, "PlayerPrefs.json"), "{\"MapCurrent\": 2, \"OldMapCurrent\": 2, \"StarsOfMap1Level1\": 3, \"StarsOfMap2Level1\": 3}");
         Program.Start(data);
-        foreach (string command in new[] { "tap Play", "wait 5", "tap Map2", "tap Level3", "tap Play", "wait 8", "tap NextWave(Clone)", "tap NextWave(Clone)", "wait 6" })
+        foreach (string command in new[] { "tap Play", "wait 5", "tap Map2", "tap Level3", "tap Play", "wait 8", "tap NextWave(Clone)", "tap NextWave(Clone)", "wait 8" })
             Program.Run(command);
         Assert.Equal(3, GameSetup.level);
         string wave = Program.Run("show");
@@ -39,19 +39,26 @@ public class EnemyTests : IDisposable
             Assert.Contains("enemy " + kind + " (", wave);
         Assert.DoesNotContain("enemy Orc", wave);
 
-        // An enemy hurt beside the healer gets its hp back on the healer's events.
-        Enemy_Sub shaman = Living("Shaman")[0], hurt = null;
-        for (int i = 0; i < 40 && hurt == null; i++)
+        // An enemy hurt beside a healer gets hp back on the healer's events; one that walks out of reach first is left.
+        bool healed = false;
+        for (int i = 0; i < 60 && !healed; i++)
         {
-            hurt = UnityEngine.Object.FindObjectsOfType<Enemy_Sub>().FirstOrDefault(e => e != shaman && e.isLife() && e.distanceToEnd > 12
-                && Vector2.Distance(e.transform.position, shaman.transform.position) < 1.5f);
-            if (hurt == null) Program.Run("wait 0.5");
+            Enemy_Sub hurt = Living("Shaman").SelectMany(s => UnityEngine.Object.FindObjectsOfType<Enemy_Sub>().Where(e => e != s && e.isLife()
+                && e.Hp == e.MaxHp && Vector2.Distance(e.transform.position, s.transform.position) < 1.2f)).FirstOrDefault();
+            if (hurt == null)
+            {
+                Program.Run("wait 0.5");
+                continue;
+            }
+            hurt.Hit(hurt.MaxHp / 2, null, 0);
+            float hp = hurt.Hp;
+            for (int j = 0; j < 6 && !healed; j++)
+            {
+                Program.Run("wait 0.5");
+                healed = hurt.Hp > hp;
+            }
         }
-        Assert.NotNull(hurt);
-        hurt.Hit(hurt.MaxHp / 2, null, 0);
-        float hp = hurt.Hp;
-        Program.Run("wait 5");
-        Assert.True(hurt.Hp > hp, "HP " + hurt.Hp + " of " + hurt.name + " healed from " + hp);
+        Assert.True(healed);
 
         // An ogre's death brings the kind its data names, an orc, where it fell; the kill pays its costDie.
         Enemy_Sub ogre = Living("Ogre")[0];
