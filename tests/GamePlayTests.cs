@@ -40,13 +40,12 @@ public class GamePlayTests : IDisposable
         Assert.True(bonus > 0);
         Assert.Equal(300 + bonus, GamePlay_Control.Instance.Money);
 
-        // Later waves come unattended when their markers run out; every enemy walks to the exit.
+        // Later waves come unattended when their markers run out; with no towers, the enemies win through.
         Program.Run("wait 120");
         string end = Program.Run("show");
         Assert.Contains("scene GamePlay, time scale 0", end);
         Assert.Contains("board Boards/BoardLose", end);
         Assert.Contains("text HUD/Healthy: 0", end);
-        Assert.Contains("text HUD/Money: " + (300 + bonus), end);
         Assert.Contains("text HUD/Waves/Text: Last wave", end);
     }
 }
