@@ -5,19 +5,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class EnemyTests : IDisposable
+public class EnemyTests : PlayerTest
 {
-    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
-    public void Dispose()
-    {
-        Time.timeScale = 1;
-        GameSetup.map = 1;
-        GameSetup.level = 1;
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
-        EngineLoop.Step(0.02f);
-    }
-
     static Enemy_Sub[] Living(string kind)
     {
         return UnityEngine.Object.FindObjectsOfType<Enemy_Sub>().Where(e => e.isLife() && e.name.StartsWith(kind + "(")).ToArray();

@@ -6,23 +6,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class ItemTests : IDisposable
+public class ItemTests : PlayerTest
 {
-    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
-    public void Dispose()
-    {
-        Time.timeScale = 1;
-        GameSetup.map = 1;
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
-        EngineLoop.Step(0.02f);
-    }
-
-    static int Number(string show, string pattern)
-    {
-        return int.Parse(Regex.Match(show, pattern).Groups[1].Value);
-    }
-
     [Fact]
     public void OnMapFourABombDroppedOnTheEnemiesKillsThemAndItsSavedCountDropsByOne()
     {

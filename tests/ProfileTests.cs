@@ -4,17 +4,8 @@ using language;
 using UnityEngine;
 using Xunit;
 
-public class ProfileTests : IDisposable
+public class ProfileTests : PlayerTest
 {
-    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
-    public void Dispose()
-    {
-        Time.timeScale = 1;
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
-        EngineLoop.Step(0.02f);
-    }
-
     static void Play(params string[] commands)
     {
         foreach (string command in commands) Program.Run(command);

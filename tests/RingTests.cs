@@ -1,28 +1,11 @@
-using System;
 using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-public class RingTests : IDisposable
+public class RingTests : PlayerTest
 {
-    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
-    public void Dispose()
-    {
-        Time.timeScale = 1;
-        GameSetup.map = 1;
-        GameSetup.Money = 300;
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
-        EngineLoop.Step(0.02f);
-    }
-
-    static int Number(string show, string pattern)
-    {
-        return int.Parse(Regex.Match(show, pattern).Groups[1].Value);
-    }
-
     /// <summary>Map 2 after a won map 1, in GamePlay with the start money given.</summary>
     static void StartMapTwo(int money)
     {

@@ -1,19 +1,9 @@
-using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class ShopTests : IDisposable
+public class ShopTests : PlayerTest
 {
-    /// <summary>Leaves no scene objects behind, and time running again, for the other tests.</summary>
-    public void Dispose()
-    {
-        Time.timeScale = 1;
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-            if (t.parent == null) UnityEngine.Object.Destroy(t.gameObject);
-        EngineLoop.Step(0.02f);
-    }
-
     [Fact]
     public void AnItemBoughtWithGemsRaisesItsCountTheFreePackPaysAndAStorePackGivesNothing()
     {
