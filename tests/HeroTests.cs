@@ -34,10 +34,13 @@ public class HeroTests : IDisposable
         Program.Run("wait 6");
         Assert.Matches(@"hero heroArcher \([45]\.\d, [23]\.\d\)", Program.Run("show"));
 
-        // Nothing else on the map fights: each enemy that dies there pays its cost.
+        // Each enemy that dies pays its cost (map 3's tutorial gives a free cannon on TowerLand1).
         Program.Run("wait 20");
         Assert.True(GamePlay_Control.Instance.Money > money, Program.Run("show"));
 
+        // By now wave 2 has come, and map 3's tutorial holds the play until its free item is dropped.
+        foreach (string command in new[] { "tap Continue", "wait 1.5", "tap GirlDefense", "drag -2,1.5 -2,1.5" })
+            Program.Run(command);
         Program.Run("tap Skill2");
         Program.Run("wait 1");
         double left = double.Parse(Regex.Match(Program.Run("show"), @"Skill2 ready in ([\d.]+) s").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);

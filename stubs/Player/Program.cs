@@ -212,7 +212,12 @@ public static class Program
         foreach (TextMeshPro t in UnityEngine.Object.FindObjectsOfType<TextMeshPro>().Where(t => t.enabled))
             s.AppendLine("text " + Path(t.transform) + ": " + t.text);
         foreach (Hand h in UnityEngine.Object.FindObjectsOfType<Hand>())
-            s.AppendLine("hand " + Path(h.transform) + " points at " + Hit(CameraFor(h.transform.position).WorldToScreenPoint(h.transform.position)));
+        {
+            // A point on the map with no collider is told by its place on the map.
+            Vector3 at = CameraFor(h.transform.position).WorldToScreenPoint(h.transform.position), p = main.ScreenToWorldPoint(at);
+            string hit = Hit(at);
+            s.AppendLine("hand " + Path(h.transform) + " points at " + (hit != "nothing" ? hit : "(" + p.x.ToString("0.0", Inv) + ", " + p.y.ToString("0.0", Inv) + ")"));
+        }
         // Art is blank; only a sprite given a name (a flag) is told apart.
         foreach (SpriteRenderer r in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Where(r => r.enabled && r.sprite != null && !string.IsNullOrEmpty(r.sprite.name)))
             s.AppendLine("sprite " + Path(r.transform) + ": " + r.sprite.name);

@@ -105,5 +105,6 @@ static partial class ScenePlay
             "camera_Vibrate", vibrate, "additionTowerManagerArcher", slots[1]);
         TutorialMap1(tutor, slots);
         Items(hud.transform);
+        TutorialMap3(hud.transform, slots, move, spawn);
     }
 }

@@ -32,6 +32,26 @@ static partial class ScenePlay
             "listObjectActive", new List<GameObject>(System.Array.ConvertAll(slots, s => s.gameObject)));
     }
 
+    /// <summary>
+    /// Map 3's tutorial, in the HUD's view: the free level-4 cannon from the cannon slot, the girl defender's slot as
+    /// the free item and the road point where the hand drops it, the hell fire slot; the colliders it turns off and on
+    /// are the HUD's slots (it adds the cannon and the hero). Its Skip starts hidden, as nothing in it shows Skip.
+    /// </summary>
+    static void TutorialMap3(Transform hud, AdditionTowerManager[] slots, mainCamera.Camera_Move move, GamePlay_SpawnEnemy spawn)
+    {
+        GameObject g = Build.Obj("Tutorial_Map3", null, 100, 0);
+        var tutor = g.AddComponent<Tutorial_Map3>();
+        GameObject skip = Build.Button("Skip", g.transform, 7.5f, -4.3f, tutor, "Skip", null, "Skip").gameObject;
+        skip.layer = UI;
+        GameObject free = hud.gameObject.GetComponentsInChildren<AdditionItemGirlDefenseManager>(true)[0].gameObject;
+        var fire = hud.gameObject.GetComponentsInChildren<AdditionHellFireManager>(true)[0];
+        Build.Set(tutor, "skip", skip.Off(), "girlTalk", Talk("GirlTalk", g.transform), "bossTalk", Talk("BossTalk", g.transform), "hand", Hand(g.transform),
+            "camera_Move", move, "gamePlay_SpawnEnemy", spawn, "heroUI_Instantiate", hud.gameObject.GetComponentsInChildren<HeroUI_Instantiate>(true)[0],
+            "additionTowerManagerCannon", slots[3], "itemManager", hud.gameObject.GetComponentsInChildren<ItemManager>(true)[0], "itemFreeObj", free,
+            "posUseItemFree", Build.Obj("PosUseItemFree", g.transform, -102, 1.5f).transform, "additionHellFireManager", fire,
+            "listObjectActive", new List<GameObject>(System.Array.ConvertAll(slots, s => s.gameObject)) { free, fire.gameObject });
+    }
+
     /// <summary>The boss who runs out to break the trap and back in to call the waves; his flag falls at the call.</summary>
     static BossCallWave Boss(Transform scene)
     {
