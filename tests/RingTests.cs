@@ -29,9 +29,11 @@ public class RingTests : IDisposable
         EngineLoop.SetDataPath(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
         StaticData.mapCurrent = 2;
         StaticData.SetStarOfMap(1, 1, 3);
+        // Map 2's tutorial was played once, so its Skip button shows once the starting towers stand.
+        SavePrefs.SetInt("SkipMap2", 1);
         GameSetup.Money = money;
         Program.Start(null);
-        foreach (string command in new[] { "tap Play", "wait 6", "tap Map2", "tap Level1", "tap Play", "wait 8" })
+        foreach (string command in new[] { "tap Play", "wait 6", "tap Map2", "tap Level1", "tap Play", "wait 8", "tap Skip" })
             Program.Run(command);
     }
 
@@ -82,7 +84,7 @@ public class RingTests : IDisposable
         Program.Run("tap Sell");
         string sold = Program.Run("show");
         Assert.Contains("text HUD/Money: " + (money + spent / 3) + "\n", sold);
-        Assert.DoesNotContain("tower towerArcher", sold);
+        Assert.DoesNotContain("on TowerLand2", sold);
         Assert.DoesNotContain("CircleUpgradeTower", sold);
     }
 
@@ -98,8 +100,10 @@ public class RingTests : IDisposable
         Program.Run("tap 2.2 -0.8");
         Program.Run("wait 3");
         MatchCollection moved = Regex.Matches(Program.Run("show"), @"soldier \((-?[\d.]+), (-?[\d.]+)\)");
-        Assert.Equal(2, moved.Count);
+        // Beside these two, the two soldiers of map 2's starting tower stand by TowerLand4, at x 6.
+        Assert.Equal(4, moved.Count);
         foreach (Match m in moved)
-            Assert.True(Vector2.Distance(new Vector2(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)), new Vector2(2.2f, -0.8f)) < 0.6f, m.Value);
+            if (float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) < 5)
+                Assert.True(Vector2.Distance(new Vector2(float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture), float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)), new Vector2(2.2f, -0.8f)) < 0.6f, m.Value);
     }
 }

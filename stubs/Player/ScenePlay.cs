@@ -105,6 +105,7 @@ static partial class ScenePlay
             "camera_Vibrate", vibrate, "additionTowerManagerArcher", slots[1]);
         TutorialMap1(tutor, slots);
         Items(hud.transform);
+        TutorialMap2(hud.transform, slots, move, spawn, zoomStart, ringSetup);
         TutorialMap3(hud.transform, slots, move, spawn);
     }
 }

@@ -33,6 +33,31 @@ static partial class ScenePlay
     }
 
     /// <summary>
+    /// Map 2's tutorial, in the HUD's view: the starting towers from the archer, wizard and soldier slots, the ring's
+    /// second upgrade item (the wizard's, stacked second on TowerLand1), the volley of arrows over the whole map from above
+    /// it, the hero's HUD that it turns on and its Skill1 button; the colliders it turns off and on are these and the HUD's
+    /// slots (it adds the hero). Its Skip starts hidden: on level 1 it shows once SkipMap2 is saved.
+    /// </summary>
+    static void TutorialMap2(Transform hud, AdditionTowerManager[] slots, mainCamera.Camera_Move move, GamePlay_SpawnEnemy spawn,
+        mainCamera.Camera_ZoomStart zoomStart, upgradeTowerInGame.CircleUpgradeTower_Setup ring)
+    {
+        GameObject g = Build.Obj("Tutorial_Map2", null, 100, 0);
+        var tutor = g.AddComponent<Tutorial_Map2>();
+        GameObject skip = Build.Button("Skip", g.transform, 7.5f, -4.3f, tutor, "Skip", null, "Skip").gameObject;
+        skip.layer = UI;
+        GameObject arrows = Build.Obj("HeroFireArrowFullMap");
+        var heroUI = hud.gameObject.GetComponentsInChildren<HeroUI_Setup>(true)[0];
+        GameObject upgrade2 = ring.Get<GameObject[]>("towers")[1], skill = heroUI.gameObject.GetComponentsInChildren<AdditionSkillHero>(true)[0].gameObject;
+        Build.Set(tutor, "skip", skip.Off(), "girlTalk", Talk("GirlTalk", g.transform), "bossTalk", Talk("BossTalk", g.transform), "hand", Hand(g.transform),
+            "camera_ZoomStart", zoomStart, "camera_Move", move, "gamePlay_SpawnEnemy", spawn, "circleUpgradeTower_Setup", ring,
+            "additionTowerManagerSoldier", slots[0], "additionTowerManagerArcher", slots[1], "additionTowerManagerWizart", slots[2], "iconUpgradeTower2", upgrade2,
+            "heroFireArrowFullMap", arrows.Add<HeroFireArrowFullMap>("posAttack", Build.Obj("PosAttack", arrows.transform, 0, 8).transform,
+                "arrowSource", Resources.Load<GameObject>("Towers/Arrow")),
+            "heroUI_Setup", heroUI, "heroUI_Instantiate", heroUI.GetComponent<HeroUI_Instantiate>(), "skill", skill,
+            "listObjectActive", new List<GameObject>(System.Array.ConvertAll(slots, s => s.gameObject)) { upgrade2, skill });
+    }
+
+    /// <summary>
     /// Map 3's tutorial, in the HUD's view: the free level-4 cannon from the cannon slot, the girl defender's slot as
     /// the free item and the road point where the hand drops it, the hell fire slot; the colliders it turns off and on
     /// are the HUD's slots (it adds the cannon and the hero). Its Skip starts hidden, as nothing in it shows Skip.
