@@ -5,6 +5,12 @@ using UnityEngine;
 /// <summary>A test through the Player: it leaves no scene objects behind, time running again and map 1 set up, for the other tests.</summary>
 public abstract class PlayerTest : IDisposable
 {
+    /// <summary>Each test rolls the same random numbers on every run.</summary>
+    protected PlayerTest()
+    {
+        UnityEngine.Random.InitState(6);
+    }
+
     public void Dispose()
     {
         Time.timeScale = 1;

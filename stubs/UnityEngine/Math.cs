@@ -265,7 +265,10 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random rng = new System.Random();
+        static System.Random rng = new System.Random();
+
+        // src never seeds; tests do, so that a run's rolls are the same every time.
+        public static void InitState(int seed) { rng = new System.Random(seed); }
 
         // Max is exclusive.
         public static int Range(int minInclusive, int maxExclusive) =>
