@@ -28,7 +28,9 @@ public class HeroTests : PlayerTest
         Program.Run("wait 20");
         Assert.True(GamePlay_Control.Instance.Money > money, Program.Run("show"));
 
-        // By now wave 2 has come, and map 3's tutorial holds the play until its free item is dropped.
+        // Once wave 2 has come, map 3's tutorial holds the play until its free item is dropped.
+        for (int i = 0; i < 30 && !Program.Run("show").Contains("Tutorial_Map3/GirlTalk/Describe"); i++)
+            Program.Run("wait 1");
         foreach (string command in new[] { "tap Continue", "wait 1.5", "tap GirlDefense", "drag -2,1.5 -2,1.5" })
             Program.Run(command);
         Program.Run("tap Skill2");

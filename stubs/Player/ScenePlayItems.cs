@@ -102,35 +102,15 @@ static partial class ScenePlay
     /// </summary>
     static GameObject GirlDefense()
     {
-        GameObject g = Build.Obj("GirlDefense");
-        g.layer = SoldierLayer;
-        g.Add<CircleCollider2D>("radius", 0.3f, "offset", new Vector2(0, 0.3f));
-        GameObject body = Build.Obj("Body", g.transform);
-        SkeletonAnimation skeleton = Build.Obj("Skeleton", body.transform).Add<SkeletonAnimation>();
-        skeleton.gameObject.Add<Renderer>();
-        skeleton.DeclareAnimation("apear", 0.5f);
-        skeleton.DeclareAnimation("idle", 1);
-        skeleton.DeclareAnimation("run", 0.6f);
-        skeleton.DeclareAnimation("attack", 0.6f, (0.35f, "hit"));
-        skeleton.DeclareAnimation("die", 0.6f);
-        GameObject blood = Build.Obj("Blood", g.transform, 0, 0.9f).Off();
+        GameObject g = SoldierUnit("GirlDefense", new[] { "girl" }, u =>
+        {
+            u.Add<Soldier_Data>("data", new ArmyData[] { Resources.Load<SoldierData>("SoldierGirlDefense") });
+            u.Add<SoldierGirlDefense_Attack>("listCanAttack", Walk, "layerOpp", (LayerMask)(1 << EnemyLayer), "stateAttack", "attack", "stateIdle", "idle", "eventAttack", "hit");
+        }, ("apear", 0.5f));
         GameObject life = Build.Obj("Life", g.transform, 0, 1.1f);
         Build.Art(life.transform);
-        g.Add<Soldier_Sub>();
-        g.Add<Soldier_Data>("data", new ArmyData[] { Resources.Load<SoldierData>("SoldierGirlDefense") });
-        g.Add<SoldierGirlDefense_Attack>("listCanAttack", Walk, "layerOpp", (LayerMask)(1 << EnemyLayer), "stateAttack", "attack", "stateIdle", "idle", "eventAttack", "hit");
-        g.Add<Soldier_Control>();
-        Build.Set(g.GetComponent<Army_Movement>(), "stateIdle", "idle", "stateRun", "run", "speedMove", 3f);
-        g.Add<Army_AutoHeal>();
-        g.Add<Army_ActionIdle>("body", body.transform);
-        g.Add<Soldier_Display>("skeletonAnimation", skeleton, "skins", new[] { "girl" }, "selectedObj", Build.Art(g.transform, "Selected").gameObject);
-        g.Add<Character_Animation>("skeletonAnimation", skeleton);
-        g.Add<Character_Body>("body", body.transform, "centerTrans", Build.Obj("Center", g.transform, 0, 0.4f).transform, "size", 0.5f);
-        g.Add<Character_Healthy>();
-        g.Add<Character_Display>("bloodBar", Build.Art(blood.transform, "Bar").gameObject, "blood", blood);
         g.Add<Character_Receive>();
-        g.Add<Character_Die>("stateDie", "die", "soundDie", "Soldier_Die");
-        g.Add<InitPosition2D>("runTime", true);
+        Died(g);
         var lifeTime = g.Add<SoldierGirlDefense_Life>("lifeObj", life);
         g.Add<AdditionSoldierGirlDefense>("stateApear", "apear", "stateIdle", "idle", "soldierGirlDefense_Life", lifeTime);
         g.Add<AdditionMoveSoldierGirlDefense>();

@@ -242,37 +242,55 @@ static partial class ScenePlay
     /// <summary>A melee soldier of the soldier tower on a Spine skeleton: it hits on the event "hit".</summary>
     static GameObject Soldier()
     {
-        GameObject g = Build.Obj("Soldier");
+        GameObject oppFly = null;
+        GameObject g = SoldierUnit("Soldier", new[] { "level1", "level2", "level3", "level4", "level5" }, u =>
+        {
+            oppFly = Build.Obj("OppFly", u.transform, 0, 1.2f).Off();
+            oppFly.Add<Effect>();
+            u.Add<SoldierMelee_Data>();
+            u.Add<SoldierMelee_Attack>("listCanAttack", Walk, "layerOpp", (LayerMask)(1 << EnemyLayer), "stateAttack", "attack", "stateIdle", "idle", "eventAttack", "hit");
+        });
+        g.Add<AdditionMoveSoldier>();
+        g.Add<SoldierMelee_Receive>("oppFly", oppFly);
+        return Died(g);
+    }
+
+    /// <summary>
+    /// What every soldier has: its layer and collider, a Spine skeleton (idle, run, attack with "hit", die), its blood
+    /// bar, and the army and character parts. parts adds its data and attack, which Soldier_Control requires.
+    /// </summary>
+    static GameObject SoldierUnit(string name, string[] skins, System.Action<GameObject> parts, params (string name, float duration)[] animations)
+    {
+        GameObject g = Build.Obj(name);
         g.layer = SoldierLayer;
         g.Add<CircleCollider2D>("radius", 0.3f, "offset", new Vector2(0, 0.3f));
         GameObject body = Build.Obj("Body", g.transform);
         SkeletonAnimation skeleton = Build.Obj("Skeleton", body.transform).Add<SkeletonAnimation>();
         skeleton.gameObject.Add<Renderer>();
+        foreach (var a in animations) skeleton.DeclareAnimation(a.name, a.duration);
         skeleton.DeclareAnimation("idle", 1);
         skeleton.DeclareAnimation("run", 0.6f);
         skeleton.DeclareAnimation("attack", 0.6f, (0.35f, "hit"));
         skeleton.DeclareAnimation("die", 0.6f);
         GameObject blood = Build.Obj("Blood", g.transform, 0, 0.9f).Off();
-        GameObject oppFly = Build.Obj("OppFly", g.transform, 0, 1.2f).Off();
-        oppFly.Add<Effect>();
-        // The data and attack parts come first, so Soldier_Control's required parts are these.
         g.Add<Soldier_Sub>();
-        g.Add<SoldierMelee_Data>();
-        g.Add<SoldierMelee_Attack>("listCanAttack", Walk, "layerOpp", (LayerMask)(1 << EnemyLayer), "stateAttack", "attack", "stateIdle", "idle", "eventAttack", "hit");
+        parts(g);
         g.Add<Soldier_Control>();
         Build.Set(g.GetComponent<Army_Movement>(), "stateIdle", "idle", "stateRun", "run", "speedMove", 3f);
         g.Add<Army_AutoHeal>();
-        g.Add<AdditionMoveSoldier>();
         g.Add<Army_ActionIdle>("body", body.transform);
-        g.Add<Soldier_Display>("skeletonAnimation", skeleton, "skins", new[] { "level1", "level2", "level3", "level4", "level5" },
-            "selectedObj", Build.Art(g.transform, "Selected").gameObject);
+        g.Add<Soldier_Display>("skeletonAnimation", skeleton, "skins", skins, "selectedObj", Build.Art(g.transform, "Selected").gameObject);
         g.Add<Character_Animation>("skeletonAnimation", skeleton);
         g.Add<Character_Body>("body", body.transform, "centerTrans", Build.Obj("Center", g.transform, 0, 0.4f).transform, "size", 0.5f);
         g.Add<Character_Healthy>();
         g.Add<Character_Display>("bloodBar", Build.Art(blood.transform, "Bar").gameObject, "blood", blood);
-        g.Add<SoldierMelee_Receive>("oppFly", oppFly);
+        return g;
+    }
+
+    /// <summary>A soldier's death; the walk (PolyNav) keeps z, so z is kept at y at run time, as for every unit on the map.</summary>
+    static GameObject Died(GameObject g)
+    {
         g.Add<Character_Die>("stateDie", "die", "soundDie", "Soldier_Die");
-        // The walk (PolyNav) keeps z, so z is kept at y at run time, as for every unit on the map.
         g.Add<InitPosition2D>("runTime", true);
         return g;
     }

@@ -98,32 +98,13 @@ static partial class ScenePlay
     /// <summary>The girls' template, off in the scene: a level-1 melee soldier (the soldier tower's level-1 data) that hits on "hit".</summary>
     static GameObject GirlInMap()
     {
-        GameObject g = Build.Obj("GirlInMap").Off();
-        g.layer = SoldierLayer;
-        g.Add<CircleCollider2D>("radius", 0.3f, "offset", new Vector2(0, 0.3f));
-        GameObject body = Build.Obj("Body", g.transform);
-        SkeletonAnimation skeleton = Build.Obj("Skeleton", body.transform).Add<SkeletonAnimation>();
-        skeleton.gameObject.Add<Renderer>();
-        skeleton.DeclareAnimation("idle", 1);
-        skeleton.DeclareAnimation("run", 0.6f);
-        skeleton.DeclareAnimation("attack", 0.6f, (0.35f, "hit"));
-        skeleton.DeclareAnimation("die", 0.6f);
-        GameObject blood = Build.Obj("Blood", g.transform, 0, 0.9f).Off();
-        g.Add<Soldier_Sub>();
-        g.Add<Soldier_Data>("data", new ArmyData[] { Resources.Load<SoldierData>("Towers/Soldier1") });
-        g.Add<SoldierInMap_Attack>("listCanAttack", Walk, "layerOpp", (LayerMask)(1 << EnemyLayer), "stateAttack", "attack", "stateIdle", "idle", "eventAttack", "hit");
-        g.Add<Soldier_Control>();
-        Build.Set(g.GetComponent<Army_Movement>(), "stateIdle", "idle", "stateRun", "run", "speedMove", 3f);
-        g.Add<Army_AutoHeal>();
-        g.Add<Army_ActionIdle>("body", body.transform);
-        g.Add<Soldier_Display>("skeletonAnimation", skeleton, "skins", new[] { "girl" }, "selectedObj", Build.Art(g.transform, "Selected").gameObject);
-        g.Add<Character_Animation>("skeletonAnimation", skeleton);
-        g.Add<Character_Body>("body", body.transform, "centerTrans", Build.Obj("Center", g.transform, 0, 0.4f).transform, "size", 0.5f);
-        g.Add<Character_Healthy>();
-        g.Add<Character_Display>("bloodBar", Build.Art(blood.transform, "Bar").gameObject, "blood", blood);
+        GameObject g = SoldierUnit("GirlInMap", new[] { "girl" }, u =>
+        {
+            u.Add<Soldier_Data>("data", new ArmyData[] { Resources.Load<SoldierData>("Towers/Soldier1") });
+            u.Add<SoldierInMap_Attack>("listCanAttack", Walk, "layerOpp", (LayerMask)(1 << EnemyLayer), "stateAttack", "attack", "stateIdle", "idle", "eventAttack", "hit");
+        }).Off();
         g.Add<Character_Receive>();
-        g.Add<Character_Die>("stateDie", "die", "soundDie", "Soldier_Die");
-        g.Add<InitPosition2D>("runTime", true);
+        Died(g);
         g.Add<SoldierInMap_Init>("stateIdle", "idle");
         return g;
     }
