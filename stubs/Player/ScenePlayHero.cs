@@ -81,10 +81,7 @@ static partial class ScenePlay
         g.Add<PolyNavAgent>();
         g.Add<Army_AutoHeal>();
         g.Add<Army_ActionIdle>("body", body.transform);
-        g.Add<Character_Animation>("skeletonAnimation", skeleton);
-        g.Add<Character_Body>("body", body.transform, "centerTrans", Build.Obj("Center", g.transform, 0, 0.4f).transform, "size", 0.6f);
-        g.Add<Character_Healthy>();
-        g.Add<Character_Display>("bloodBar", Build.Art(blood.transform, "Bar").gameObject, "blood", blood);
+        CharacterParts(g, body.transform, skeleton, blood, 0.6f);
         g.Add<Character_Receive>();
         g.Add<Character_Die>("stateDie", "die", "soundDie", "Hero_Die");
         g.Add<Hero_Display>("rangerRenderer", Build.Art(g.transform, "Ranger"));

@@ -82,6 +82,15 @@ static partial class ScenePlay
         return Enemy<EnemyMelee_Attack, Character_Die>(name, speed);
     }
 
+    /// <summary>What every unit on the map has: its animation, body, health and blood bar over its head.</summary>
+    static void CharacterParts(GameObject g, Transform body, SkeletonAnimation skeleton, GameObject blood, float size)
+    {
+        g.Add<Character_Animation>("skeletonAnimation", skeleton);
+        g.Add<Character_Body>("body", body, "centerTrans", Build.Obj("Center", g.transform, 0, 0.4f).transform, "size", size);
+        g.Add<Character_Healthy>();
+        g.Add<Character_Display>("bloodBar", Build.Art(blood.transform, "Bar").gameObject, "blood", blood);
+    }
+
     /// <summary>An enemy of any kind: its attack and its death (ScenePlayEnemies sets the kind's own fields).</summary>
     static GameObject Enemy<TAttack, TDie>(string name, float speed) where TAttack : Enemy_Attack where TDie : Character_Die
     {
@@ -99,10 +108,7 @@ static partial class ScenePlay
         g.Add<Enemy_Movement>("stateMove", "run", "speedMove", speed);
         g.Add<TAttack>("listCanAttack", new List<TypeCharacterMove> { TypeCharacterMove.walk },
             "stateAttack", "attack", "stateIdle", "idle", "eventAttack", "attack");
-        g.Add<Character_Animation>("skeletonAnimation", skeleton);
-        g.Add<Character_Body>("body", body.transform, "centerTrans", Build.Obj("Center", g.transform, 0, 0.4f).transform, "size", 0.6f);
-        g.Add<Character_Healthy>();
-        g.Add<Character_Display>("bloodBar", Build.Art(blood.transform, "Bar").gameObject, "blood", blood);
+        CharacterParts(g, body.transform, skeleton, blood, 0.6f);
         g.Add<Character_Receive>();
         g.Add<TDie>("stateDie", "die", "soundDie", "Enemy_Die");
         Foe(g, skeleton);

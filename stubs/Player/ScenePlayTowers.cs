@@ -280,10 +280,7 @@ static partial class ScenePlay
         g.Add<Army_AutoHeal>();
         g.Add<Army_ActionIdle>("body", body.transform);
         g.Add<Soldier_Display>("skeletonAnimation", skeleton, "skins", skins, "selectedObj", Build.Art(g.transform, "Selected").gameObject);
-        g.Add<Character_Animation>("skeletonAnimation", skeleton);
-        g.Add<Character_Body>("body", body.transform, "centerTrans", Build.Obj("Center", g.transform, 0, 0.4f).transform, "size", 0.5f);
-        g.Add<Character_Healthy>();
-        g.Add<Character_Display>("bloodBar", Build.Art(blood.transform, "Bar").gameObject, "blood", blood);
+        CharacterParts(g, body.transform, skeleton, blood, 0.5f);
         return g;
     }
 
