@@ -26,7 +26,7 @@ public class EndGameTests : PlayerTest
         Assert.True(stars >= 1, win);
         Assert.Equal(stars, StaticData.GetStarOfMap(4, 1));
 
-        // Continue goes through the hero's EXP board to the world map, where map 5 is the current one.
+        // Continue goes through the hero's EXP board to the world map: map 4 shows its stars, and no map is left to be current.
         Program.Run("tap BoardWin/Continue");
         Program.Run("wait 1");
         Assert.Contains("board Boards/BoardShowExpHero", Program.Run("show"));
@@ -34,7 +34,8 @@ public class EndGameTests : PlayerTest
         Program.Run("wait 8");
         string menu = Program.Run("show");
         Assert.Contains("scene GameMenu", menu);
-        Assert.Contains("Map5/Current: current", menu);
+        Assert.Equal(stars, Regex.Matches(menu, @"Map4/Flag1/Star\d: \*").Count);
+        Assert.DoesNotContain("Current: current", menu);
         Assert.Equal(5, StaticData.mapCurrent);
     }
 }

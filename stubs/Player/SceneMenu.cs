@@ -12,8 +12,8 @@ static partial class SceneMenu
     /// <summary>The distance between worlds on the scroll view, as WorldMap.OnCenter counts them.</summary>
     const float WorldStep = 25.52f;
 
-    /// <summary>Where the map nodes stand in world 1: maps 1-4 have data, map 5 stays hidden.</summary>
-    static readonly Vector2[] nodes = { new Vector2(-6, -2.5f), new Vector2(-3, -0.5f), new Vector2(0, -2), new Vector2(3, 0), new Vector2(6, -1.5f) };
+    /// <summary>Where the map nodes stand in world 1: one for each map with data in Resources (maps 1-4).</summary>
+    static readonly Vector2[] nodes = { new Vector2(-6, -2.5f), new Vector2(-3, -0.5f), new Vector2(0, -2), new Vector2(3, 0) };
 
     public static void Register()
     {
