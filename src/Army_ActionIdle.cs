@@ -11,10 +11,10 @@ public class Army_ActionIdle : MonoBehaviour
     Coroutine scale;
 
     /// <summary>
-    /// Idle motion plays only while the unit cannot move, i.e. when dead, stunned or frozen per
+    /// Idle motion plays only while the unit can move, i.e. not when dead, stunned or frozen per
     /// canMove.
     /// </summary>
-    bool canAction { get { return !army_Control.canMove; } }
+    bool canAction { get { return army_Control.canMove; } }
 
     private void Awake()
     {
@@ -67,6 +67,6 @@ public class Army_ActionIdle : MonoBehaviour
             s += Time.deltaTime * 5f;
             yield return null;
         }
-
+        body.localScale = new Vector3(1f, 1f, 1f);
     }
 }

@@ -39,4 +39,26 @@ public class HeroTests : PlayerTest
         Program.Run("wait 5");
         Assert.Equal(left - 5, double.Parse(Regex.Match(Program.Run("show"), @"Skill2 ready in ([\d.]+) s").Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 1);
     }
+
+    [Fact]
+    public void AWizardWhoseFirstSkillIsDroppedWhereItStandsFightsOn()
+    {
+        EngineLoop.SetDataPath(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
+        StaticData.mapCurrent = 3;
+        SavePrefs.SetInt("OldMapCurrent", 3);
+        StaticData.heroUsed = hero.TypeHero.heroWizart;
+        Program.Start(null);
+        // With the wave called, the wizard teleports beside the road, and its first skill is dropped on the point where it stands.
+        foreach (string command in new[] { "tap Play", "wait 6", "tap Map3", "tap Play", "wait 8", "tap NextWave(Clone)", "tap NextWave(Clone)",
+            "tap heroWizart(Clone)", "tap -7 1", "wait 1.5", "drag Skill1 -7,1" })
+            Program.Run(command);
+        IHero wizard = Object.FindObjectsOfType<hero.Hero_Control>()[0].GetComponent<IHero>();
+        bool fought = false;
+        for (int t = 0; t < 30 && !fought; t++)
+        {
+            Program.Run("wait 1");
+            fought = wizard.isAttacking;
+        }
+        Assert.True(fought, Program.Run("show"));
+    }
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -39,7 +40,19 @@ public class TowerTests : PlayerTest
         Program.Run("tap NextWave(Clone)");
         int bonus = Number(Program.Run("show"), @"NextWave\(Clone\)/Bonus/Text: (\d+)");
         Program.Run("tap NextWave(Clone)");
-        Program.Run("wait 16");
+
+        // While the wave is on its way, the soldiers waiting at their post turn about now and then.
+        Transform[] bodies = Object.FindObjectsOfType<soldier.Soldier_Control>()
+            .Select(s => Enumerable.Range(0, s.transform.childCount).Select(s.transform.GetChild).First(c => c.name == "Body")).ToArray();
+        float[] facing = bodies.Select(b => b.eulerAngles.y).ToArray();
+        bool[] turned = new bool[bodies.Length];
+        for (int t = 0; t < 6; t++)
+        {
+            Program.Run("wait 0.5");
+            for (int i = 0; i < bodies.Length; i++) turned[i] |= bodies[i].eulerAngles.y != facing[i];
+        }
+        Assert.Equal(new[] { true, true }, turned);
+        Program.Run("wait 13");
         string end = Program.Run("show");
         int alive = Regex.Matches(end, "enemy Goblin").Count;
         int killed = 6 - alive - (20 - Number(end, @"HUD/Healthy: (\d+)"));

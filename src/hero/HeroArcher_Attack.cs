@@ -85,7 +85,8 @@ namespace hero{
 		}
 
 		void OnEvent(Spine.TrackEntry trackEntry, Spine.Event e){
-			if (e.Data.Name == eventAttack) {				
+			// The opponent can be cleared between the attack call and the animation event.
+			if (e.Data.Name == eventAttack && this.opponent != null) {				
 				GameObject opponent = this.opponent;
 				// The arrow type and the crit bonus each roll hasCrit separately, so a fast arrow
 				// does not always carry double damage.
@@ -139,8 +140,8 @@ namespace hero{
 				}
 				AudioManager.PlaySoundStatic (heroArcher_Control.isSkillFastAttack ? "HeroArcherFireFastArrow" : "HeroArcherFireArrow");
 			}
-			// A melee hit lands only if the target is still alive when the event fires.
-			if (e.Data.Name == eventNearAttack) {
+			// A melee hit lands only if the target is still set and alive when the event fires.
+			if (e.Data.Name == eventNearAttack && this.opponent != null) {
 				ICharacter ichar = this.opponent.GetComponent<ICharacter> ();
 				if (ichar.isLife ()) {
 					if (hasSlow) {

@@ -64,7 +64,8 @@ namespace hero{
 				weapon.SetActive (true);
 				weapon.transform.position = positionAttack.position;
 				float damage = this.damage;
-				if (isIntrinsic3) {
+				// FireBall.Fire drops the shot when the opponent was cleared before the event.
+				if (isIntrinsic3 && opponent != null) {
 					ICharacter ichar = opponent.GetComponent<ICharacter> ();
 					if (!ichar.canMove) {
 						damage = damage * 2f;

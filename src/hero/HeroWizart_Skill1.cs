@@ -44,12 +44,15 @@ namespace hero{
 				// Normal attacks stay off until the skill animation completes.
 				hero_Control.SetCanAttack (false);
 				 hero_Control.posStand = hero_Control.MoveTo (position, (bool isMove)=>{
-					// The skill fires only if the move reports success; otherwise attacks remain
-					// disabled.
+					// The skill fires only if the move reports success. A failure while the hero
+					// already stands at the point ends the move, so attacks come back; a failure
+					// farther off is followed by a teleport that reports success.
 					if (isMove) {
 						isUseSkill = true;
 						base.Action (position, timeSkill);
 						hero_Control.ForceAnimation (stateSkill, false);
+					} else if (Vector3.Distance (transform.position, position) <= GetComponent<PolyNavAgent> ().stoppingDistance) {
+						hero_Control.SetCanAttack (true);
 					}
 				});
 			}

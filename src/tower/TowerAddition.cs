@@ -86,6 +86,8 @@ public class TowerAddition : MonoBehaviour, IAddition
 
     public void Cancel()
     {
+        // Clears the range previews on the land it was over.
+        iTowerLand = null;
         gameObject.SetActive(false);
     }
 }
