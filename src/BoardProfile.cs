@@ -140,9 +140,10 @@ public class BoardProfile : MonoBehaviour
         // Opens with the current name already filled in.
         TouchScreenKeyboard keyboard = TouchScreenKeyboard.Open(StaticData.playerName, TouchScreenKeyboardType.NamePhonePad);
 
-        yield return new WaitUntil(() => keyboard.status == TouchScreenKeyboard.Status.Done || keyboard.status == TouchScreenKeyboard.Status.Canceled);
+        // Any status but Visible closes the keyboard; only Done confirms it.
+        yield return new WaitUntil(() => keyboard.status != TouchScreenKeyboard.Status.Visible);
 
-        if (keyboard.status != TouchScreenKeyboard.Status.Canceled && onComplete != null) {
+        if (keyboard.status == TouchScreenKeyboard.Status.Done && onComplete != null) {
             onComplete(keyboard.text);
         }
     }
@@ -189,7 +190,7 @@ public class BoardProfile : MonoBehaviour
     /// <summary>
     /// Uploads three separate documents (int, string and float values) under Backup/&lt;id&gt;. The
     /// shared countUp closes the progress board only when all three callbacks have arrived, in any
-    /// order.
+    /// order, and the notice tells success only when all three were stored.
     /// </summary>
     private void BackupAction() {
         if (FirebaseDatabaseManager.CanActive()) {
@@ -203,6 +204,7 @@ public class BoardProfile : MonoBehaviour
             Dictionary<string, int> keyIntSend = new Dictionary<string, int>();
             Dictionary<string, int> keyIntPref = KeyPrefs.GetDictionaryKeyInt();
             int countUp = 0;
+            bool allUp = true;
             List<string> keyStrings = new List<string>(keyIntPref.Keys);
             for (int i = 0; i < keyStrings.Count; i++)
             {
@@ -215,8 +217,9 @@ public class BoardProfile : MonoBehaviour
             string json = JsonParse.ToJson(keyIntSend);
             FirebaseDatabaseManager.Instance.UploadDatabse("Backup/" + id + "/KeyInt", json, a => {
                 countUp++;
+                allUp &= a;
                 if (countUp == 3) {
-                    BackupSuccess();
+                    BackupSuccess(allUp);
                 }
             });
 
@@ -236,8 +239,9 @@ public class BoardProfile : MonoBehaviour
             json = JsonParse.ToJson(keyStringSend);
             FirebaseDatabaseManager.Instance.UploadDatabse("Backup/" + id + "/KeyString", json, a => {
                 countUp++;
+                allUp &= a;
                 if (countUp == 3) {
-                    BackupSuccess();
+                    BackupSuccess(allUp);
                 }
             });
 
@@ -257,8 +261,9 @@ public class BoardProfile : MonoBehaviour
             json = JsonParse.ToJson(keyFloatSend);
             FirebaseDatabaseManager.Instance.UploadDatabse("Backup/" + id + "/KeyFloat", json, a => {
                 countUp++;
+                allUp &= a;
                 if (countUp == 3) {
-                    BackupSuccess();
+                    BackupSuccess(allUp);
                 }
             });
         }
@@ -267,9 +272,9 @@ public class BoardProfile : MonoBehaviour
         }
     }
 
-    private void BackupSuccess() {
+    private void BackupSuccess(bool allUp) {
         boardProcessing.Close();
-        boardNotice.ShowInfo(GetText("backupSuccess"));
+        boardNotice.ShowInfo(GetText(allUp ? "backupSuccess" : "noConnectionToGooglePlayRequest"));
     }
 
 

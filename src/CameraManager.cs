@@ -13,8 +13,8 @@ public class CameraManager : MonoBehaviour
 
     void OnDestroy()
     {
-        // Destroying any one camera clears every registered entry.
-        listCamera.Clear();
+        // Each camera takes only its own entry away.
+        listCamera.Remove(tagCamera);
     }
     public static Camera GetCamera(string tagCamera)
     {

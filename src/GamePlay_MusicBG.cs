@@ -29,8 +29,8 @@ public class GamePlay_MusicBG : MonoBehaviour
         while (gamePlay_Control.gameState != GamePlay_GameState.GameState.endGame)
         {
             // The last played track is held out of the list, so the same track never plays twice
-            // in a row.
-            var audioPackClip = listAudioPackClip[Random.Range(0, listAudioPackClip.Count)];
+            // in a row, unless it is the only one.
+            var audioPackClip = listAudioPackClip.Count > 0 ? listAudioPackClip[Random.Range(0, listAudioPackClip.Count)] : audioPackClipSave;
             if (audioPackClipSave != null)
             {
                 listAudioPackClip.Add(audioPackClipSave);

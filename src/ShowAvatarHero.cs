@@ -45,6 +45,7 @@ public class ShowAvatarHero : MonoBehaviour
 
             yield return null;
         }
+        render.material.SetFloat("_Strength", 0);
     }
 
 }

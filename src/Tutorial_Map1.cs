@@ -54,7 +54,7 @@ public class Tutorial_Map1 : MonoBehaviour
             return;
         }
 
-        // The handle is kept so Skip can stop this exact sequence part way through.
+        // Skip stops this sequence, with its nested steps, part way through.
         actionControl = StartCoroutine(ActionControl());
     }
     string GetGirlTalk(int talkCount)
@@ -149,11 +149,11 @@ public class Tutorial_Map1 : MonoBehaviour
     }
     public void Skip()
     {
-        // CheckWin is started before the sequence is stopped, so the end-of-game dialogue still
-        // runs after a skip.
+        // The sequence and its nested steps, which run as coroutines of their own, are stopped
+        // before CheckWin starts, so the end-of-game dialogue still runs after a skip.
+        StopAllCoroutines();
         StartCoroutine(CheckWin());
 
-        StopCoroutine(actionControl);
         GetObject.Instance.Active = true;
         // Assigning the property to itself is done after each guided step, so whatever its setter
         // does on assignment runs again.

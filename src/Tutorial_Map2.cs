@@ -358,8 +358,9 @@ public class Tutorial_Map2 : MonoBehaviour
     }
     public void Skip()
     {
+        // The sequence's nested steps run as coroutines of their own, so all of them are stopped.
         if (actionControl != null)
-            StopCoroutine(actionControl);
+            StopAllCoroutines();
 
         // A hero that was never summoned is summoned here, so a skipped run still has one on the
         // map.
@@ -378,6 +379,7 @@ public class Tutorial_Map2 : MonoBehaviour
         this.gamePlay_Control().gameState = GameState.playing;
         ActiveObject(null, true);
         circleUpgradeTower_Setup.Open(true);
+        SelectTower.Instance.Active = true;
         GetObject.Instance.Active = true;
         // Assigning the property to itself runs its setter again to clear any leftover tutorial
         // selection.

@@ -190,9 +190,10 @@ public class Tutorial_Map3 : MonoBehaviour
     /// </summary>
     public void Skip()
     {
+        // The sequence's nested steps run as coroutines of their own, so all of them are stopped.
         if (actionControl != null)
         {
-            StopCoroutine(actionControl);
+            StopAllCoroutines();
         }
         hand.Off();
         girlTalk.Off();

@@ -16,12 +16,18 @@ public class ProfileTests : PlayerTest
     {
         Environment.SetEnvironmentVariable("PLAY_GAMES_USER_NAME", "Tester");
         Environment.SetEnvironmentVariable("PLAY_GAMES_USER_ID", "12345");
-        EngineLoop.SetDataPath(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
+        string data = Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName());
+        EngineLoop.SetDataPath(data);
         StaticData.SetStarOfMap(20, 1, 2);
         StaticData.Gems = 30;
         Program.Start(null);
+        // A folder where the database keeps its file: no upload can be written, and the board says so.
+        Directory.CreateDirectory(Path.Combine(data, "FirebaseDatabase.json"));
         Play("tap Play", "wait 5", "tap Settings", "wait 1", "tap Backup", "wait 1", "type Ann", "tap Rename",
             "tap National", "wait 0.5", "tap Flag2", "wait 0.5", "tap BoardProfile/Backup", "wait 1");
+        Assert.Contains("text BoardNotice/Text: " + LanguageManager.GetText("noConnectionToGooglePlayRequest"), Program.Run("show"));
+        Directory.Delete(Path.Combine(data, "FirebaseDatabase.json"));
+        Play("tap BoardNotice/Close", "wait 1", "tap BoardProfile/Backup", "wait 1");
         string backedUp = Program.Run("show");
         Assert.Contains("text BoardProfile/Id: ID: 12345", backedUp);
         Assert.Contains("text BoardNotice/Text: " + LanguageManager.GetText("backupSuccess"), backedUp);

@@ -42,4 +42,24 @@ public class TutorialTests : PlayerTest
         Assert.DoesNotContain("GirlTalk", Run("tap Continue", "wait 1"));
         Assert.Equal(1, SavePrefs.GetInt("SkipMap1", 0));
     }
+
+    [Fact]
+    public void ASkipWhileTheHandPointsAtTheMarkerLeavesTheLaterWavesToCome()
+    {
+        // A returning player on map 1 and on map 2: Skip shows, and is tapped while the tutorial waits for the wave's call.
+        foreach (var (map, steps) in new[] { (1, new[] { "wait 20", "tap Continue", "tap Continue", "wait 4", "tap towerArcher", "tap TowerLand4", "wait 2" }),
+            (2, new[] { "wait 8", "tap Continue", "tap Continue", "wait 2" }) })
+        {
+            EngineLoop.SetDataPath(Path.Combine(Path.GetTempPath(), "game-test-" + Path.GetRandomFileName()));
+            StaticData.mapCurrent = map;
+            StaticData.SetStarOfMap(1, 1, 3);
+            SavePrefs.SetInt("OldMapCurrent", map);
+            SavePrefs.SetInt("SkipMap" + map, 1);
+            Program.Start(null);
+            Run("tap Play", "wait 5", "tap Map" + map, "tap Level1", "tap Play");
+            Assert.Contains("hand Tutorial_Map" + map + "/Hand points at All Poolling/NextWave(Clone)", Run(steps));
+            Assert.DoesNotContain("Waves 1/", Run("tap Skip", "wait 60"));
+            Dispose();
+        }
+    }
 }

@@ -29,7 +29,7 @@ namespace EncryptStringSample
             var plainTextBytes = Encoding.UTF8.GetBytes(plainText);
             // The key comes from the passphrase through PBKDF2 with a fresh salt, so the same text
             // and passphrase never give the same output twice.
-            var password = new Rfc2898DeriveBytes(passPhrase, saltStringBytes, DerivationIterations);
+            using var password = new Rfc2898DeriveBytes(passPhrase, saltStringBytes, DerivationIterations);
             var keyBytes = password.GetBytes(Keysize / 8);
             using (var symmetricKey = new RijndaelManaged())
             {
@@ -77,7 +77,7 @@ namespace EncryptStringSample
             // Get the actual cipher text bytes by removing the first 64 bytes from the cipherText string.
             var cipherTextBytes = cipherTextBytesWithSaltAndIv.Skip((Keysize / 8) * 2).Take(cipherTextBytesWithSaltAndIv.Length - ((Keysize / 8) * 2)).ToArray();
 
-            var password = new Rfc2898DeriveBytes(passPhrase, saltStringBytes, DerivationIterations);
+            using var password = new Rfc2898DeriveBytes(passPhrase, saltStringBytes, DerivationIterations);
             var keyBytes = password.GetBytes(Keysize / 8);
             using (var symmetricKey = new RijndaelManaged())
             {
@@ -108,7 +108,7 @@ namespace EncryptStringSample
         private static byte[] Generate256BitsOfRandomEntropy()
         {
             var randomBytes = new byte[32]; // 32 Bytes will give us 256 bits.
-            var rngCsp = new RNGCryptoServiceProvider();
+            using var rngCsp = new RNGCryptoServiceProvider();
             // Fill the array with cryptographically secure random bytes.
             rngCsp.GetBytes(randomBytes);
             return randomBytes;

@@ -52,10 +52,14 @@ namespace ValnoTec
                 pos.y = pos.y * GetDirection().y;
                 if (lockBound == true)
                 {
-                    float left = GetLeft();
-                    float right = GetRight();
-                    float top = GetTop();
-                    float bottom = GetBottom();
+                    // The limits are world positions of the viewport, taken into its parent's
+                    // space, since pos is a local position.
+                    Vector3 leftBottom = viewPort.transform.parent.InverseTransformPoint(new Vector3(GetLeft(), GetBottom()));
+                    Vector3 rightTop = viewPort.transform.parent.InverseTransformPoint(new Vector3(GetRight(), GetTop()));
+                    float left = leftBottom.x;
+                    float right = rightTop.x;
+                    float top = rightTop.y;
+                    float bottom = leftBottom.y;
                     if (type == TypeScroll.horizoltal)
                     {
                         // At a limit the offset is re-based, so dragging back moves the view at
@@ -379,15 +383,18 @@ namespace ValnoTec
                 Vector3 mediate = Vector3.LerpUnclamped(viewPort.transform.localPosition, end, speed * Time.unscaledDeltaTime);
                 if (fixedStep == true)
                 {
+                    // mediate is local, so the world limits are taken into the parent's space.
+                    Vector3 leftBottom = viewPort.transform.parent.InverseTransformPoint(new Vector3(GetLeft(), GetBottom()));
+                    Vector3 rightTop = viewPort.transform.parent.InverseTransformPoint(new Vector3(GetRight(), GetTop()));
                     if (GetDirection().x == 1)
                     {
-                        mediate.x = Mathf.Min(mediate.x, GetLeft());
-                        mediate.x = Mathf.Max(mediate.x, GetRight());
+                        mediate.x = Mathf.Min(mediate.x, leftBottom.x);
+                        mediate.x = Mathf.Max(mediate.x, rightTop.x);
                     }
                     if (GetDirection().y == 1)
                     {
-                        mediate.y = Mathf.Min(mediate.y, GetBottom());
-                        mediate.y = Mathf.Max(mediate.y, GetTop());
+                        mediate.y = Mathf.Min(mediate.y, leftBottom.y);
+                        mediate.y = Mathf.Max(mediate.y, rightTop.y);
                     }
                 }
                 Vector3 pos = mediate;

@@ -87,6 +87,8 @@ namespace mainCamera
                         touchCount = Input.touchCount;
                         holdMap = true;
                         pushPosition = position;
+                        // The glide's step is measured from here, not from the last drag.
+                        screenPosOld = transform.position;
                         // Stops any glide or smooth move still running, so it does not fight the
                         // new drag.
                         StopMove();

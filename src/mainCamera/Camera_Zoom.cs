@@ -50,9 +50,10 @@ namespace mainCamera
 				for (int i = 0; i < Input.touchCount; i++)
 				{
 					Touch touch = Input.GetTouch(i);
-					// Sum of the distances from each touch to the pointer position. With no
+					// Sum of the distances from each touch to the pointer position, over the
+					// view's size, so the spread does not shrink as the view zooms in. With no
 					// touches it is 0, and the size is left unchanged.
-					sumDistance += Vector2.Distance(center, GetPosTouch(touch));
+					sumDistance += Vector2.Distance(center, GetPosTouch(touch)) / cameraView.orthographicSize;
 				}
 
 				// When the finger count changes, the reference size and distance are reset, so
