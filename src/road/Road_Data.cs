@@ -96,7 +96,7 @@ namespace road
                         // the float cosine of a straight corner, slightly below zero, from stepping
                         // backwards.
                         float   distanceToPoint = radius / Mathf.Abs(Mathf.Sin(halfnagle * Mathf.Deg2Rad) *
-                                                          Mathf.Cos(halfnagle * Mathf.Deg2Rad));
+                                                                    Mathf.Cos(halfnagle * Mathf.Deg2Rad));
                         Vector2 point1     = Vector2.MoveTowards(current, nextPos, distanceToPoint);
                         Vector2 point2     = Vector2.MoveTowards(current, prevPos, distanceToPoint);
                         // The chord between the two stepped points sets the corner direction, and
