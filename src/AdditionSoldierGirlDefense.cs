@@ -42,7 +42,7 @@ public class AdditionSoldierGirlDefense : MonoBehaviour, IAddition {
 			soldier_Control.AddAnimation (stateIdle, true);
 			transform.position = posSpawn;
 			soldier_Control.posStand = posSpawn;
-			GameObject eff = CallEffect.Call (12);
+			GameObject eff = CallEffect.Call ((int)EnumEffect.EnumEffect.defenseEffect);
 			eff.SetActive (true);
 			eff.transform.position = posSpawn + new Vector3 (0f, 0f, -0.1f);
 			soldierGirlDefense_Life.CountLife ();
@@ -51,7 +51,7 @@ public class AdditionSoldierGirlDefense : MonoBehaviour, IAddition {
 				onAction.Invoke ();
 			}
 		} else {
-			GameObject eff = CallEffect.Call (0);
+			GameObject eff = CallEffect.Call ((int)CallEffect.TypeEffect.throwShit);
 			eff.SetActive (true);
 			eff.transform.position = transform.position;
 			gameObject.SetActive (false);

@@ -20,7 +20,7 @@ public class HellFireObj : MonoBehaviour, IAddition
     {
         if (iTowerLand == null || !iTowerLand.CanHellFire())
         {
-            GameObject effect = CallEffect.Call(0);
+            GameObject effect = CallEffect.Call((int)CallEffect.TypeEffect.throwShit);
             effect.SetActive(true);
             effect.transform.position = transform.position;
         }
