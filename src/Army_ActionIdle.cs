@@ -59,7 +59,7 @@ public class Army_ActionIdle : MonoBehaviour
         }
         // A y angle of 0 means facing right, so the target point is placed one unit to the left,
         // and the reverse.
-        army_Control.RotateFollow(transform.position + new Vector3((int)(body.eulerAngles.y == 0 ? -1 : 1), 0));
+        army_Control.RotateFollow(transform.position + new Vector3(body.eulerAngles.y == 0 ? -1 : 1, 0));
 
         while (s < 1f)
         {

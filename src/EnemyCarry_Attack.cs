@@ -49,10 +49,9 @@ public class EnemyCarry_Attack : Enemy_Attack
             var arrow = StaticFunc.PoolingObj(listArrow, arrowSource);
             arrow.SetActive(true);
             arrow.transform.position = posAttackArrow.position;
-            var ar = arrow.GetComponent<Arrow>();
             // Aims at the current opponent field at event time, which may differ from the one
             // attacked if it changed.
-            ar.Fire(opponent, damage, null, 0);
+            arrow.GetComponent<Arrow>().Fire(opponent, damage, null, 0);
         }
     }
 

@@ -44,8 +44,7 @@ public class EnemyOrangeDragon_Attack : Enemy_Attack
             var fireBall = StaticFunc.PoolingObj(listfireBall, fireBallSource);
             fireBall.SetActive(true);
             fireBall.transform.position = posAttackFireBall.position;
-            var ar = fireBall.GetComponent<FireBall>();
-            ar.Fire(gameObject, opponent, damage);
+            fireBall.GetComponent<FireBall>().Fire(gameObject, opponent, damage);
         }
     }
 }

@@ -46,7 +46,7 @@ public class MoveGirlDefenseObj : MonoBehaviour, IAddition
         if(isoldier.isLife())
         {
             // Line width equals the soldier-to-marker distance in 2D.
-            size.x = Vector2.Distance((Vector2)transform.position, (Vector2)soldier.transform.position);
+            size.x = Vector2.Distance(transform.position, soldier.transform.position);
             line.transform.position = soldier.transform.position + new Vector3(0, 0, -5);
             line.gameObject.LookAt(transform.position);
             line.size = size;

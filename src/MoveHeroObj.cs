@@ -63,7 +63,7 @@ public class MoveHeroObj : MonoBehaviour, IAddition
     public void OnDrag()
     {
         // The line stretches from the hero to the marker; its width equals that distance.
-        size.x = Vector2.Distance((Vector2) transform.position, hero.transform.position);
+        size.x = Vector2.Distance(transform.position, hero.transform.position);
         // The -5 z offset keeps the line in front of the map sprites.
         line.transform.position = hero.transform.position + new Vector3(0, 0, -5);
         line.gameObject

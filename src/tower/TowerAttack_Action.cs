@@ -30,13 +30,13 @@ namespace tower
             StartCoroutine(AttackControl());
         }
         protected LayerMask layerOpponent { get { return layerOpp; } }
-        protected float ranger { get { return tower_Control.iTowerLand.ranger; ; } }
+        protected float ranger { get { return tower_Control.iTowerLand.ranger; } }
         protected Vector3 posCheckAttack { get { return tower_Control.iTowerLand.position; } }
         /// <summary>
         /// Hell fire cuts the interval to a fifth, e.g. timeAttack 1.5 becomes 0.3 seconds.
         /// </summary>
-        protected virtual float timeAttack { get { return tower_Control.towerData.timeAttack * (tower_Control.iTowerLand.isHellFire ? 0.2f : 1); ; } }
-        protected float xDamageHellFire { get { return 1f * (tower_Control.iTowerLand.isHellFire ? 5f : 1f); ; } }
+        protected virtual float timeAttack { get { return tower_Control.towerData.timeAttack * (tower_Control.iTowerLand.isHellFire ? 0.2f : 1); } }
+        protected float xDamageHellFire { get { return 1f * (tower_Control.iTowerLand.isHellFire ? 5f : 1f); } }
         public void SetCanAttack(bool canAttack)
         {
             // Clearing the target forces a fresh search once attacking resumes.

@@ -10,7 +10,7 @@ namespace tower
         /// Damage rises by 15% from LevelInit 1, e.g. base 20 under hell fire gives 20 * 5 * 1.15 =
         /// 115.
         /// </summary>
-        float damage { get { return tower_Control.towerData.damage * xDamageHellFire * (tower_Control.LevelInit > 0 ? 1.15f : 1f); ; } }
+        float damage { get { return tower_Control.towerData.damage * xDamageHellFire * (tower_Control.LevelInit > 0 ? 1.15f : 1f); } }
         /// <summary>
         /// Splash radius 0.5, or 0.75 from LevelInit 2.
         /// </summary>
