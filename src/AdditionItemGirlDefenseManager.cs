@@ -16,13 +16,13 @@ public class AdditionItemGirlDefenseManager : MonoBehaviour, IAdditionManager
     List<GameObject> listItem = new List<GameObject>();
 
     #region SAVE LOAD
-    int c;
+    int countSave;
     int count {
         get {
-            return c;
+            return countSave;
         }
         set {
-            c = value;
+            countSave = value;
             countText.text = value.ToString();
 
             // Greys the icon when no item is left.

@@ -59,12 +59,12 @@ public class Army_Movement : MonoBehaviour
         army_Control.RotateFollow(posTarget);
     }
 
-    protected void OnMoveTo(bool a)
+    protected void OnMoveTo(bool arrived)
     {
         army_Control.CallAnimation(stateIdle, true);
 
         // The callback is kept after firing, so a later MoveTo without a new callback reuses it.
         if (onMoveTo != null)
-            onMoveTo(a);
+            onMoveTo(arrived);
     }
 }

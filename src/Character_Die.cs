@@ -41,9 +41,9 @@ public class Character_Die : MonoBehaviour
 
         // Effect 20 is spawned behind the body via +5 z; CallEffect returns null without an
         // instance, so SetActive would throw.
-        GameObject eff2 = CallEffect.Call(20);
-        eff2.SetActive(true);
-        eff2.transform.position = transform.position + new Vector3(0, 0, 5);
+        GameObject eff = CallEffect.Call(20);
+        eff.SetActive(true);
+        eff.transform.position = transform.position + new Vector3(0, 0, 5);
     }
 
     protected virtual void Off()

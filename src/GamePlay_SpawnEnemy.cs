@@ -42,7 +42,7 @@ public class GamePlay_SpawnEnemy : MonoBehaviour
     }
 
     #region PROPERTY
-    int c;
+    int countEnemiesSpawned;
     int maxEnemiesSpawnInWave;
     int countEnemiesSpawnInWave
     {
@@ -50,11 +50,11 @@ public class GamePlay_SpawnEnemy : MonoBehaviour
         {
             gamePlay_Control.DisplayCountEnemies(value, maxEnemiesSpawnInWave);
 
-            c = value;
+            countEnemiesSpawned = value;
         }
         get
         {
-            return c;
+            return countEnemiesSpawned;
         }
     }
 
@@ -208,16 +208,16 @@ public class GamePlay_SpawnEnemy : MonoBehaviour
     public GameObject CreateEnemy(int enemyIndex)
     {
         // One pool list per prefab, indexed the same as enemySources.
-        GameObject c = StaticFunc.PoolingObj(allListEnemy[enemyIndex], enemySources[enemyIndex]);
-        c.SetActive(true);
+        GameObject enemy = StaticFunc.PoolingObj(allListEnemy[enemyIndex], enemySources[enemyIndex]);
+        enemy.SetActive(true);
         countAllEnemiesInMap += 1;
         // Adds a die handler each time the object is taken from the pool.
-        c.GetComponent<IEnemy>().AddEventOnDie(() =>
+        enemy.GetComponent<IEnemy>().AddEventOnDie(() =>
         {
             countAllEnemiesInMap--;
             callDie = true;
         });
-        return c;
+        return enemy;
     }
 
     public GameObject fistNextWave {
@@ -248,7 +248,7 @@ public class GamePlay_SpawnEnemy : MonoBehaviour
                     GameObject call_Effect = CallEffect.Call(5);
                     call_Effect.SetActive(true);
                     call_Effect.transform.position = nextWave.transform.position + new Vector3(0, 0, -0.1f);
-                    gamePlay_Control.Money += (int)(iNextWave.Bonus);
+                    gamePlay_Control.Money += iNextWave.Bonus;
                     AudioManager.PlaySoundStatic("CallNextWave");
                 }
                 NextWave();

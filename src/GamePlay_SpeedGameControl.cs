@@ -16,14 +16,14 @@ public class GamePlay_SpeedGameControl : MonoBehaviour
     }
 
     #region PROPERTY
-    float s;
+    float currentSpeed;
     float speed {
         set {
-            s = value;
+            currentSpeed = value;
             gamePlay_Control.speedGame = value;
             buttonSpeed.SetSprite(speed == 1 ? 0 : 1);
         }
-        get { return s; }
+        get { return currentSpeed; }
     }
     #endregion
 

@@ -19,16 +19,16 @@ public class HeroFireArrowFullMap : MonoBehaviour
             GameObject arrow = StaticFunc.PoolingObj(listArrow, arrowSource);
             arrow.SetActive(true);
             arrow.transform.position = posAttack.position;
-            Arrow arrow1 = arrow.GetComponent<Arrow>();
+            Arrow arrowComponent = arrow.GetComponent<Arrow>();
             // A random delay of up to 0.5 s staggers the arrows.
             float timeDelay = Random.Range(0f, 0.5f);
             if (i < enemies.Length)
             {
-                arrow1.Fire(enemies[i].gameObject, enemies[i].Hp, null, timeDelay);
+                arrowComponent.Fire(enemies[i].gameObject, enemies[i].Hp, null, timeDelay);
             }
             else
             {
-                arrow1.Fire(new Vector3(Random.Range(-3f,3f), Random.Range(-2f, 2f)), timeDelay);
+                arrowComponent.Fire(new Vector3(Random.Range(-3f,3f), Random.Range(-2f, 2f)), timeDelay);
             }
         }
     }

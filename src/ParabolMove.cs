@@ -56,10 +56,10 @@ public class ParabolMove : MonoBehaviour
         // If the target is straight above or below (cosP near 0), R and the flight time are not
         // finite.
         float R = (positionTarget.x - pos0.x) / (cosA * cosP);
-        float tan = (pos0.y + R * sinA + scalePlane * R * cosA * sinP - positionTarget.y) * 2 / g;
+        float tEndSquared = (pos0.y + R * sinA + scalePlane * R * cosA * sinP - positionTarget.y) * 2 / g;
         // If the term inside is negative, for example for a target above the peak, Sqrt returns
         // NaN.
-        tEnd = Mathf.Sqrt(tan);
+        tEnd = Mathf.Sqrt(tEndSquared);
         v0 = R / tEnd;
         t = Time.fixedDeltaTime * timeScale;
         float y = pos0.y + v0 * t * sinA - (g * t * t) / 2;

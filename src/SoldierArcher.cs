@@ -27,8 +27,8 @@ public class SoldierArcher : MonoBehaviour
     {
         this.skillIndex = skillIndex;
         // A Y rotation of 0 or 180 faces the archer toward the opponent.
-        var index = opponent.transform.position.x > transform.position.x ? 0 : 180;
-        transform.rotation = Quaternion.Euler(0,index, 0);
+        var angleY = opponent.transform.position.x > transform.position.x ? 0 : 180;
+        transform.rotation = Quaternion.Euler(0,angleY, 0);
         // An opponent above gets the behind-attack animation.
         anim.Play(opponent.transform.position.y > transform.position.y ? stateBehindAttack : stateFrontAttack);
         this.opponent = opponent;

@@ -20,7 +20,7 @@ namespace getTower
         private GameObject towerSource;
         [SerializeField] private TypeTower TypeTower;
         private int cost;
-        private bool a;
+        private bool active;
         private bool open;
         private List<GameObject> listTower = new List<GameObject>();
         /// <summary>
@@ -48,13 +48,12 @@ namespace getTower
         /// </summary>
         private bool Active
         {
-            get => a;
+            get => active;
             set
             {
-                Color temp = (value && Open) ? Color.white : new Color(0.7f, 0.7f, 0.7f, 1f);
-                costText.faceColor = (Color32) temp;
+                costText.faceColor = (value && Open) ? Color.white : new Color(0.7f, 0.7f, 0.7f, 1f);
                 icon.material.SetFloat("_EffectAmount", (value && Open) ? 0 : 1);
-                a = value;
+                active = value;
             }
         }
         /// <summary>
@@ -68,8 +67,7 @@ namespace getTower
             {
                 open = value;
                 lockObj.SetActive(!Open);
-                Color temp = (value) ? Color.white : new Color(0.7f, 0.7f, 0.7f, 1f);
-                costText.faceColor = (Color32) temp;
+                costText.faceColor = (value) ? Color.white : new Color(0.7f, 0.7f, 0.7f, 1f);
                 icon.material.SetFloat("_EffectAmount", (value) ? 0 : 1);
             }
         }

@@ -89,14 +89,14 @@ namespace road
                         Vector2 current  = transform.GetChild(i).position;
                         Vector2 nextPos  = transform.GetChild(i + 1).position;
                         float   angle    = Vector3.Angle(prevPos - current, nextPos - current);
-                        float   halfnagle     = angle / 2;
+                        float   halfAngle     = angle / 2;
                         // The corner offset grows as the corner angle narrows. With an angle of
                         // 90° it is radius / (sin45 · cos45) = 2 × radius. A straight (180°) or
                         // folded (0°) corner divides by zero or near zero; the absolute value keeps
                         // the float cosine of a straight corner, slightly below zero, from stepping
                         // backwards.
-                        float   distanceToPoint = radius / Mathf.Abs(Mathf.Sin(halfnagle * Mathf.Deg2Rad) *
-                                                                    Mathf.Cos(halfnagle * Mathf.Deg2Rad));
+                        float   distanceToPoint = radius / Mathf.Abs(Mathf.Sin(halfAngle * Mathf.Deg2Rad) *
+                                                                    Mathf.Cos(halfAngle * Mathf.Deg2Rad));
                         Vector2 point1     = Vector2.MoveTowards(current, nextPos, distanceToPoint);
                         Vector2 point2     = Vector2.MoveTowards(current, prevPos, distanceToPoint);
                         // The chord between the two stepped points sets the corner direction, and

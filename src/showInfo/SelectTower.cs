@@ -83,10 +83,10 @@ public class SelectTower : MonoBehaviour
                 iTowerLand = StaticFunc.GetObjAtPosition<ITowerLand>(mousePos);
                 if (iTowerLand == null)
                 {
-                    var ite = StaticFunc.GetObjAtPosition<ITower>(mousePos);
-                    if (ite != null)
+                    var iTower = StaticFunc.GetObjAtPosition<ITower>(mousePos);
+                    if (iTower != null)
                     {
-                        iTowerLand = ite.iTowerLand;
+                        iTowerLand = iTower.iTowerLand;
                     }
                 }
 
@@ -164,9 +164,8 @@ public class FollowObj : MonoBehaviour
     {
         if (target)
         {
-            var direct = anchor;
             // The anchor's integer value indexes offsetsDirect: 0 is left, 1 right, 2 up, 3 down.
-            var offsetDirect = offsetsDirect[(int)direct]; 
+            var offsetDirect = offsetsDirect[(int)anchor];
             if (!InCamera(offsetDirect))offsetDirect *= -1;
             transform.position = target.position + new Vector3(offsetDirect.x * (width / 2 + offset),
                 offsetDirect.y * (height / 2 + offset));

@@ -20,7 +20,7 @@ namespace soldier{
 			set {
 				base.Level = value;
 				Hp = MaxHp;
-				soldier_Display.SetSkill (value);
+				soldier_Display.SetSkin (value);
 			}
 		}
 

@@ -17,7 +17,7 @@ namespace soldier{
 		/// <summary>
 		/// Level is 1-based and picks the skin at level minus 1, so skins must cover every level.
 		/// </summary>
-		public void SetSkill(int level){
+		public void SetSkin(int level){
 			GameObject eff = CallEffect.Call(3);
 			eff.SetActive (true);
 			eff.transform.SetParent(transform);

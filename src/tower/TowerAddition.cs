@@ -30,9 +30,9 @@ public class TowerAddition : MonoBehaviour, IAddition
         {
             // When it cannot be built, a throw effect plays where the tower was and the dragged
             // copy is hidden.
-            var effectM = CallEffect.Call((int)CallEffect.TypeEffect.throwShit);
-            effectM.SetActive(true);
-            effectM.transform.position = transform.position;
+            var effect = CallEffect.Call((int)CallEffect.TypeEffect.throwShit);
+            effect.SetActive(true);
+            effect.transform.position = transform.position;
             gameObject.SetActive(false);
         }
     }
@@ -76,10 +76,10 @@ public class TowerAddition : MonoBehaviour, IAddition
         iTowerLand = StaticFunc.GetObjAtPosition<ITowerLand>(pos);
         if (iTowerLand == null)
         {
-            var ite = StaticFunc.GetObjAtPosition<ITower>(pos);
-            if (ite != null)
+            var iTower = StaticFunc.GetObjAtPosition<ITower>(pos);
+            if (iTower != null)
             {
-                iTowerLand = ite.iTowerLand;
+                iTowerLand = iTower.iTowerLand;
             }
         }
     }

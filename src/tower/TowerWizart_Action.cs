@@ -42,15 +42,15 @@ namespace tower
             Vector3 posAttack = this.posAttack.position;
 
             AudioManager.PlaySoundStatic("TowerWizart_Attack");
-            int c = countAttack;
+            int countLeft = countAttack;
             for (int i = 0; i < listCols.Count; i++)
             {
                 ICharacter_Healthy icharacter_Healthy = listCols[i].GetComponent<ICharacter_Healthy>();
-                // c limits how many enemies are struck; dead ones are skipped without using up a
-                // link.
-                if (c > 0 && icharacter_Healthy.isLife() && Vector3.Distance(listCols[i].transform.position, root) < r)
+                // countLeft limits how many enemies are struck; dead ones are skipped without using up
+                // a link.
+                if (countLeft > 0 && icharacter_Healthy.isLife() && Vector3.Distance(listCols[i].transform.position, root) < r)
                 {
-                    c--;
+                    countLeft--;
                     GameObject opponent = listCols[i].gameObject;
                     GameObject lightning = StaticFunc.PoolingObj(listLightning, lightningSource);
                     lightning.SetActive(true);

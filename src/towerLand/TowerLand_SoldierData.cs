@@ -82,16 +82,16 @@ namespace towerLand
         {
             listPoint.Clear();
             float startAngle = 45;
-            float rado = 0.3f;
+            float radius = 0.3f;
             float numberSoldier = countSoldier;
             // One soldier stands on the flag itself.
             if (numberSoldier == 1)
             {
-                rado = 0;
+                radius = 0;
             }
             if (numberSoldier == 2)
             {
-                rado = 0.3f;
+                radius = 0.3f;
             }
             // Odd counts above 3 put one soldier in the centre and ring the rest; 3 turns the ring
             // 90 degrees.
@@ -108,17 +108,17 @@ namespace towerLand
             {
                 startAngle += 45;
             }
-            float anlegTa = startAngle;
-            while (anlegTa < 360 + startAngle)
+            float angle = startAngle;
+            while (angle < 360 + startAngle)
             {
-                float radians = anlegTa * Mathf.Deg2Rad;
+                float radians = angle * Mathf.Deg2Rad;
                 float i = Mathf.Cos(radians);
                 float j = Mathf.Sin(radians);
                 j *= 0.5f;
-                listPoint.Add(new Vector3(i, j, j) * rado);
-                // Integer division: 3 soldiers give 120 degree steps from 135 degrees. Zero
-                // soldiers would divide by zero.
-                anlegTa += 360 / numberSoldier;
+                listPoint.Add(new Vector3(i, j, j) * radius);
+                // 3 soldiers give 120 degree steps from 135 degrees. Zero soldiers give an
+                // infinite step, so a single point.
+                angle += 360 / numberSoldier;
             }
         }
     }
