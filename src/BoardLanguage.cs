@@ -14,8 +14,7 @@ public class BoardLanguage : MonoBehaviour
     }
 
     public void SelectLanguage(ButtonSelectLanguage buttonSelectLanguage) {
-        Language newLanguage = buttonSelectLanguage.language;
-        ChangeLanguage(newLanguage);
+        ChangeLanguage(buttonSelectLanguage.language);
     }
 
     /// <summary>

@@ -29,8 +29,6 @@ public class BoardNational : MonoBehaviour
     /// </summary>
     public int GetIndex(SpriteRenderer spriteRenderer) {
         List<SpriteRenderer> spritesList = new List<SpriteRenderer>(spriteRenderers);
-        int index = spritesList.FindIndex(x => x == spriteRenderer);
-
-        return index;
+        return spritesList.FindIndex(x => x == spriteRenderer);
     }
 }

@@ -158,9 +158,7 @@ public class BoardProfile : MonoBehaviour
     public void SetIcon(SpriteRenderer spriteRenderer) {
         SetIcon(spriteRenderer.sprite);
 
-        int index = boardNational.GetIndex(spriteRenderer);
-
-        StaticData.iconIndex = index;
+        StaticData.iconIndex = boardNational.GetIndex(spriteRenderer);
     }
 
     public void SetIcon(Sprite sprite) {

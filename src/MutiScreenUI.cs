@@ -47,7 +47,7 @@ public class MutiScreenUI : MonoBehaviour
         #region Anchor X
         // Screen width over height; times orthographicSize it gives the half-width of the visible
         // area.
-        float horizoltalScreen = (float)Screen.width / (float)Screen.height;
+        float horizoltalScreen = (float)Screen.width / Screen.height;
         float horizoltalFixed = cameraMul.width_height.x / cameraMul.width_height.y;
         if (anchorTypeHorizoltal == AnchorType.right)
         {

@@ -160,12 +160,10 @@ public class SavePrefs : MonoBehaviour
     private static string Encrypt(string source)
     {
         // Decrypt must use the same passphrase, or every existing save file stops loading.
-        string text = EncryptStringSample.StringCipher.Encrypt(source, "YOUR_SAVE_PASSPHRASE");
-        return text;
+        return EncryptStringSample.StringCipher.Encrypt(source, "YOUR_SAVE_PASSPHRASE");
     }
     private static string Decrypt(string source)
     {
-        string text = EncryptStringSample.StringCipher.Decrypt(source, "YOUR_SAVE_PASSPHRASE");
-        return text;
+        return EncryptStringSample.StringCipher.Decrypt(source, "YOUR_SAVE_PASSPHRASE");
     }
 }

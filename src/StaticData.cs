@@ -165,8 +165,7 @@ public class StaticData {
     public static int GetStars(int level) {
         int counter = 0;
         for (int i = 0; i < maxMap; i++) {
-            int _map = i + 1;
-            counter += GetStarOfMap(_map, level);
+            counter += GetStarOfMap(i + 1, level);
         }
         return counter;
     }

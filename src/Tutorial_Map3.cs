@@ -163,7 +163,7 @@ public class Tutorial_Map3 : MonoBehaviour
         additionHellFireManager.Open = true;
         yield return new WaitForSecondsRealtime(1);
         hand.Hint(additionHellFireManager.transform.position);
-        var iAdditionManager = additionHellFireManager as IAdditionManager;
+        IAdditionManager iAdditionManager = additionHellFireManager;
         yield return new WaitUntil(() => GetObject.Instance.iAdditionManager == iAdditionManager);
         GetObject.Instance.Active = false;
         // The hint is shown on the UI camera, so the world position is converted first.

@@ -66,7 +66,7 @@ namespace UIButton
                 // upOverStay only fires for taps that stayed near where they began.
                 isUpStay = true;
                 downPos = mousePos;
-                Collider2D col = GetCol(); ;
+                Collider2D col = GetCol();
                 // Saved even when null; a press that hits nothing makes the later up and exit
                 // checks do nothing.
                 colSave = col;
