@@ -70,8 +70,8 @@ public class BoardWin : MonoBehaviour
     {
         coffer.AnimationState.SetAnimation(0, "animation", false);
         // Needs an ItemData asset named "Item" plus the type name in a Resources folder.
-        var i = Resources.Load<ItemData>("Item" + rewardEndGame.itemReward.typeItem);
-        iconItem.sprite = i.icon;
+        var itemData = Resources.Load<ItemData>("Item" + rewardEndGame.itemReward.typeItem);
+        iconItem.sprite = itemData.icon;
         textCountItem.text = "x" + rewardEndGame.itemReward.countItem;
         // The item shows in full color only for three stars and is greyed otherwise.
         iconItem.material.SetFloat("_EffectAmount", countStar == 3 ? 0 : 1);
@@ -79,8 +79,8 @@ public class BoardWin : MonoBehaviour
         // A count of zero hides both the icon and its text.
         textCountItem.enabled = rewardEndGame.itemReward.countItem > 0;
         iconItem.enabled = rewardEndGame.itemReward.countItem > 0;
-        i = Resources.Load<ItemData>("Item" + rewardEndGame.itemRewardVideo.typeItem);
-        iconItemVideo.sprite = i.icon;
+        itemData = Resources.Load<ItemData>("Item" + rewardEndGame.itemRewardVideo.typeItem);
+        iconItemVideo.sprite = itemData.icon;
         textCountItemVideo.text = "x" + rewardEndGame.itemRewardVideo.countItem;
         textCountGems.text = "x" + rewardEndGame.countGems;
         AudioManager.PlaySoundStatic("BoardWin_Bonus");
@@ -100,8 +100,8 @@ public class BoardWin : MonoBehaviour
             WatchAds.WatchRewardVideo(() =>
             {
                 // Adds the video reward to the stored count, so 5 owned plus 2 gives 7.
-                int a = StaticData.GetOwnItem(_rewardEndGame.itemRewardVideo.typeItem) + _rewardEndGame.itemRewardVideo.countItem;
-                StaticData.SetOwnItem(rewardEndGame.itemRewardVideo.typeItem, a);
+                int ownCount = StaticData.GetOwnItem(_rewardEndGame.itemRewardVideo.typeItem) + _rewardEndGame.itemRewardVideo.countItem;
+                StaticData.SetOwnItem(rewardEndGame.itemRewardVideo.typeItem, ownCount);
                 // "@" in the text becomes the count, and the item type name is appended.
                 showInfoItem.ShowInfo(LanguageManager.GetText("receiveBonus").Replace("@",rewardEndGame.itemRewardVideo.countItem.ToString()) + _rewardEndGame.itemRewardVideo.typeItem.ToString());
             });

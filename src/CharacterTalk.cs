@@ -20,21 +20,21 @@ public class CharacterTalk : MonoBehaviour
         // Turning it off then on restarts it even if it was showing.
         gameObject.SetActive(false);
         gameObject.SetActive(true);
-        string s = string.Empty;
+        string stateName = string.Empty;
         // An index other than 0, 1 or 2 plays an empty state name.
         if (this.index == 0)
         {
-            s = "apear";
+            stateName = "apear";
         }
         else if (this.index == 1)
         {
-            s = "apear1";
+            stateName = "apear1";
         }
         else if (this.index == 2)
         {
-            s = "apear2";
+            stateName = "apear2";
         }
-        anim.Play(s);
+        anim.Play(stateName);
         describeText.text = describe;
         this.onContinue = onContinue;
         closeTalk = false;
@@ -52,20 +52,20 @@ public class CharacterTalk : MonoBehaviour
         // An inactive bubble skips the animation but is still marked closed.
         if (gameObject.activeSelf)
         {
-            string s = string.Empty;
+            string stateName = string.Empty;
             if (index == 0)
             {
-                s = "disapear";
+                stateName = "disapear";
             }
             else if (index == 1)
             {
-                s = "disapear1";
+                stateName = "disapear1";
             }
             else if (index == 2)
             {
-                s = "disapear2";
+                stateName = "disapear2";
             }
-            anim.Play(s);
+            anim.Play(stateName);
         }
         closeTalk = true;
     }

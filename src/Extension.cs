@@ -19,8 +19,8 @@ public static class Extension
     {
         Vector3 pos = g.transform.position;
         posLookAt.z = pos.z;
-        Vector2 nor = posLookAt - pos;
-        float newAngle = Vector2.Angle(nor, Vector2.right);
+        Vector2 direction = posLookAt - pos;
+        float newAngle = Vector2.Angle(direction, Vector2.right);
         // Vector2.Angle is unsigned (0 to 180), so the sign comes from whether the target lies
         // below.
         if (posLookAt.y < pos.y)
@@ -47,7 +47,7 @@ public static class Extension
     /// </summary>
     public static bool CompareLayer(this GameObject g, LayerMask layerMask)
     {
-        return (int)layerMask == (layerMask | 1 << g.layer);
+        return layerMask == (layerMask | 1 << g.layer);
     }
     public static LayerMask layerMask(this GameObject g)
     {

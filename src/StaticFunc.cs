@@ -65,15 +65,14 @@ public class StaticFunc : MonoBehaviour
     }
     public static Vector3 GetOutSide(Vector3 position, Vector3 positionTarget, float distance)
     {
-        float distances = Vector3.Distance(position, positionTarget);
-        Vector3 outSide = (positionTarget - position) * (distances + distance) / distances + position;
-        return outSide;
+        float distanceToTarget = Vector3.Distance(position, positionTarget);
+        return (positionTarget - position) * (distanceToTarget + distance) / distanceToTarget + position;
     }
     public static float LookAt(Vector3 posCurrent, Vector3 posLookAt)
     {
         posLookAt.z = posCurrent.z;
-        Vector2 vector2 = posLookAt - posCurrent;
-        float angle = Vector2.Angle(vector2, Vector2.right);
+        Vector2 direction = posLookAt - posCurrent;
+        float angle = Vector2.Angle(direction, Vector2.right);
         if (posLookAt.y < posCurrent.y)
             angle = -angle;
         return angle;

@@ -18,12 +18,12 @@ public class TipsChooseMap : MonoBehaviour
     {
         gameObject.SetActive(true);
 
-        var _offset = offset;
+        var followOffset = offset;
         // If the hint would pass the right edge of the view, it is mirrored to the left of the
         // target and the background flipped.
         if (target.position.x + 12f > cameraView.transform.position.x + camWidth)
         {
-            _offset.x = -offset.x;
+            followOffset.x = -offset.x;
             bg.flipX = true;
         }
         else
@@ -31,7 +31,7 @@ public class TipsChooseMap : MonoBehaviour
             bg.flipX = false;
         }
 
-        transform.position = target.position + _offset;
+        transform.position = target.position + followOffset;
     }
 
     void Update()

@@ -167,9 +167,9 @@ namespace ValnoTec
         /// <summary>
         /// Edges count as inside.
         /// </summary>
-        bool InBound(Vector3 push)
+        bool InBound(Vector3 point)
         {
-            return push.x <= bound.center.x + bound.extents.x && push.x >= bound.center.x - bound.extents.x && push.y <= bound.center.y + bound.extents.y && push.y >= bound.center.y - bound.extents.y;
+            return point.x <= bound.center.x + bound.extents.x && point.x >= bound.center.x - bound.extents.x && point.y <= bound.center.y + bound.extents.y && point.y >= bound.center.y - bound.extents.y;
         }
         [HeaderAttribute("Settings")]
         [SerializeField] TypeScroll type = TypeScroll.horizoltal;
@@ -177,8 +177,7 @@ namespace ValnoTec
         {
             // vertical is 0 and horizoltal is 1, so horizontal gives (1,0) and vertical gives
             // (0,1).
-            Vector2 direction = new Vector2((int)type, 1 - (int)type);
-            return direction;
+            return new Vector2((int)type, 1 - (int)type);
         }
         [SerializeField] bool fixedStep = default;
         [SerializeField] float distanceStep = default;

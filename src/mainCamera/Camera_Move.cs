@@ -194,12 +194,12 @@ namespace mainCamera
 
             // Aspect ratio. For example, 1920x1080 gives about 1.78, so size 5 gives a half width
             // of about 8.9.
-            float a = Screen.width * 1.0f / Screen.height;
-            if (position.x + cameraView.orthographicSize * a > bounds.center.x + bounds.extents.x)
-                position.x = bounds.center.x + bounds.extents.x - cameraView.orthographicSize * a;
+            float aspect = Screen.width * 1.0f / Screen.height;
+            if (position.x + cameraView.orthographicSize * aspect > bounds.center.x + bounds.extents.x)
+                position.x = bounds.center.x + bounds.extents.x - cameraView.orthographicSize * aspect;
 
-            if (position.x - cameraView.orthographicSize * a < bounds.center.x - bounds.extents.x)
-                position.x = bounds.center.x - bounds.extents.x + cameraView.orthographicSize * a;
+            if (position.x - cameraView.orthographicSize * aspect < bounds.center.x - bounds.extents.x)
+                position.x = bounds.center.x - bounds.extents.x + cameraView.orthographicSize * aspect;
 
             return position;
         }
@@ -220,22 +220,22 @@ namespace mainCamera
         private Vector3 GetPosCameraAnchorBounds(Bounds bounds)
         {
             Vector3 p = transform.position;
-            Vector2 ps = Vector2.zero;
+            Vector2 halfSize = Vector2.zero;
 
-            ps.y = cameraView.orthographicSize;
-            ps.x = ps.y * Screen.width * 1.0f / Screen.height;
+            halfSize.y = cameraView.orthographicSize;
+            halfSize.x = halfSize.y * Screen.width * 1.0f / Screen.height;
 
-            if (bounds.center.x - bounds.extents.x < p.x - ps.x)
-                p.x = bounds.center.x - bounds.extents.x + ps.x;
+            if (bounds.center.x - bounds.extents.x < p.x - halfSize.x)
+                p.x = bounds.center.x - bounds.extents.x + halfSize.x;
 
-            if (bounds.center.x + bounds.extents.x > p.x + ps.x)
-                p.x = bounds.center.x + bounds.extents.x - ps.x;
+            if (bounds.center.x + bounds.extents.x > p.x + halfSize.x)
+                p.x = bounds.center.x + bounds.extents.x - halfSize.x;
 
-            if (bounds.center.y - bounds.extents.y < p.y - ps.y)
-                p.y = bounds.center.y - bounds.extents.y + ps.y;
+            if (bounds.center.y - bounds.extents.y < p.y - halfSize.y)
+                p.y = bounds.center.y - bounds.extents.y + halfSize.y;
 
-            if (bounds.center.y + bounds.extents.y > p.y + ps.y)
-                p.y = bounds.center.y + bounds.extents.y - ps.y;
+            if (bounds.center.y + bounds.extents.y > p.y + halfSize.y)
+                p.y = bounds.center.y + bounds.extents.y - halfSize.y;
 
             return p;
         }
