@@ -73,8 +73,8 @@ namespace mainCamera
 					float size = (startSize * (dPush / sumDistance) - startSize) * zoomScale + startSize;
 					size = Mathf.Min(size, zoomSize.max);
 					size = Mathf.Max(size, zoomSize.min);
-					// Each frame eases toward the target by deltaTime*5, then the size is clamped
-					// to the min and max limits.
+					// The target is clamped to the min and max limits above; each frame eases
+					// toward it by deltaTime*5.
 					cameraView.orthographicSize = Mathf.Lerp(cameraView.orthographicSize, size, Time.deltaTime * 5);
 				}
 			}
