@@ -1,5 +1,6 @@
 // Stand-in for the GameMenu scene file: the world map (map nodes, path dots, star flags, three worlds), the level
-// board, the menu's HUD and its buttons, and the boards behind them, empty here until their own issues fill them.
+// board, the menu's HUD and its buttons, and the boards behind them (filled in the other SceneMenu files; the wiki
+// board holds only its Close button).
 using System.Linq;
 using TMPro;
 using UIButton;
@@ -32,7 +33,8 @@ static partial class SceneMenu
         GameObject map = Build.Obj("WorldMap");
         var worldMap = map.Add<WorldMap>();
 
-        // The boards behind the HUD's buttons, seen by the board camera: empty Boards that their own issues fill.
+        // The boards behind the HUD's buttons, seen by the board camera, each with its Close button: ShopAndSettings and
+        // HeroAndTowerBoards fill four of them, the notice board gets its text here and the wiki board stays bare.
         Board boardHero = EmptyBoard("BoardHero");
         Board boardTower = EmptyBoard("BoardTower");
         Board boardShop = EmptyBoard("BoardShop");
@@ -64,32 +66,32 @@ static partial class SceneMenu
         };
 
         // The level board, seen by the board camera.
-        GameObject b = Build.Obj("BoardSelectMap", null, 200, 0).Off();
-        b.Add<BoardSelectMap_Control>();
-        var setup = b.Add<BoardSelectMap_Setup>();
-        var handle = b.Add<BoardSelectMap_Handle>();
-        TextMeshPro description = Build.Text(b.transform, "Description", "", 0, 2);
+        GameObject boardSelectMap = Build.Obj("BoardSelectMap", null, 200, 0).Off();
+        boardSelectMap.Add<BoardSelectMap_Control>();
+        var setup = boardSelectMap.Add<BoardSelectMap_Setup>();
+        var handle = boardSelectMap.Add<BoardSelectMap_Handle>();
+        TextMeshPro description = Build.Text(boardSelectMap.transform, "Description", "", 0, 2);
         Build.Clips<Animator>(description.gameObject, Build.Clip("LiftOut", 0.3f));
         var icons = new ButtonAvatar[3];
         var locks = new GameObject[3];
         var stars = new GameObject[3];
         for (int i = 0; i < 3; i++)
         {
-            icons[i] = Build.Button("Level" + (i + 1), b.transform, 2 * i - 2, 0, setup, "set_level", i + 1, "Level " + (i + 1));
+            icons[i] = Build.Button("Level" + (i + 1), boardSelectMap.transform, 2 * i - 2, 0, setup, "set_level", i + 1, "Level " + (i + 1));
             locks[i] = Build.Text(icons[i].transform, "Lock", "locked").gameObject;
-            stars[i] = Build.Obj("StarsLevel" + (i + 1), b.transform, 2 * i - 2, -1);
+            stars[i] = Build.Obj("StarsLevel" + (i + 1), boardSelectMap.transform, 2 * i - 2, -1);
             stars[i].Add<BoardSelectMap_StarSetup>("stars", Enumerable.Range(1, 3).Select(k => Build.Text(stars[i].transform, "Star" + k, "*").gameObject).ToArray());
         }
-        Build.Set(setup, "mapPreview", Build.Art(b.transform, "Preview"), "titleText", Build.Text(b.transform, "Title", "", 0, 3),
+        Build.Set(setup, "mapPreview", Build.Art(boardSelectMap.transform, "Preview"), "titleText", Build.Text(boardSelectMap.transform, "Title", "", 0, 3),
             "descriptionText", description, "lockLevels", locks, "starLevel", stars, "iconButtonSelectLevel", icons);
-        Build.Button("Play", b.transform, 0, -3, handle, "PlayGame", null, "Play");
+        Build.Button("Play", boardSelectMap.transform, 0, -3, handle, "PlayGame", null, "Play");
         // Closing the board gives the HUD's buttons back, as the scene's click does.
         var close = new UnityEvent();
-        close.AddPersistentListener(b, "SetActive", false);
+        close.AddPersistentListener(boardSelectMap, "SetActive", false);
         foreach (GameObject button in buttons) close.AddPersistentListener(button, "SetActive", true);
-        Build.Set(Build.Button("Close", b.transform, 4, 3, null, null, null, "Close"), "onClick", close);
+        Build.Set(Build.Button("Close", boardSelectMap.transform, 4, 3, null, null, null, "Close"), "onClick", close);
 
-        Build.Set(boards, "boardHero", boardHero.gameObject, "boardSettings", boardSettings.gameObject, "boardSelectMap", b, "buttons", buttons,
+        Build.Set(boards, "boardHero", boardHero.gameObject, "boardSettings", boardSettings.gameObject, "boardSelectMap", boardSelectMap, "buttons", buttons,
             "boardShop", boardShop.gameObject, "boardTower", boardTower.gameObject, "boardWiki", boardWiki);
 
         // The world map, seen by the main camera: three worlds side by side in a scroll view, one step apart.
@@ -144,7 +146,7 @@ static partial class SceneMenu
                 "tipsChooseMap", tipsChooseMap, "menu_BoardManager", boards);
             Build.Button(node, target, "OnChoose");
         }
-        TutorialMenu(uiMenu, maps, b, buttons);
+        TutorialMenu(uiMenu, maps, boardSelectMap, buttons);
     }
 
     /// <summary>A node's flag for one level: its three stars, each with the clip that StarLevel enables.</summary>

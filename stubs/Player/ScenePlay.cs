@@ -1,6 +1,6 @@
 // Stand-in for the GamePlay scene file: cameras, the GamePlay object with its parts, the HUD, the next-wave
-// settings, effects, the upgrade ring, the boards and map 1's tutorial. The map, enemies and other prefabs it
-// uses are built in ScenePlayPrefabs.
+// settings, effects, the upgrade ring, the boards and the tutorials of maps 1 to 3. The maps, enemies and other
+// prefabs it uses are registered by RegisterPrefabs in ScenePlayPrefabs.
 using buttonNextWave;
 using mainCamera;
 using TMPro;

@@ -1,5 +1,6 @@
 // Stand-in for the prefab files the GamePlay scene loads or references: map 1 (roads, tower lands, hero
-// point), the enemies in Resources "Enemies", the next-wave marker and the bonus effect. Art is blank.
+// point), the goblin and the orc in Resources "Enemies" (the other enemies in ScenePlayEnemies), the next-wave
+// marker and the bonus effect. Art is blank.
 using System.Collections.Generic;
 using buttonNextWave;
 using enemy;

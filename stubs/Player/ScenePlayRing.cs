@@ -68,8 +68,7 @@ static partial class ScenePlay
 
         Build.Set(handle, "showInfoSell", info.Add<ShowInfoSell>("textDescription", Build.Text(info.transform, "Text")),
             "extraUpradeObj", extra, "itemsUpgradeTowerExtra", extras, "towersUpgradeObj", System.Array.ConvertAll(towers, t => t.transform));
-        var all = items.ConvertAll(item => item.gameObject).ToArray();
-        Build.Set(setup, "allItemUpgrade", all, "itemMoveSoldier", move.gameObject, "towers", towers, "itemSellTower", sell,
+        Build.Set(setup, "allItemUpgrade", items.ConvertAll(item => item.gameObject).ToArray(), "itemMoveSoldier", move.gameObject, "towers", towers, "itemSellTower", sell,
             "itemUpgradeTowers", items.ToArray());
         return setup;
     }

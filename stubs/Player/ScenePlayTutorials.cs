@@ -1,6 +1,6 @@
 // Stand-in for the GamePlay scene's tutorial parts: map 1's intro clip and boss scene (the boss and his flag on Spine
-// skeletons, the door and trap animators, the girls who walk out of the door and their points), the talk bubbles and
-// the hand. Art is blank.
+// skeletons, the door and trap animators, the girls who walk out of the door and their points), the tutorials of maps
+// 2 and 3, the talk bubbles and the hand. Art is blank.
 using System.Collections.Generic;
 using getTower;
 using soldier;
