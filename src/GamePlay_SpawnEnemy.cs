@@ -220,14 +220,14 @@ public class GamePlay_SpawnEnemy : MonoBehaviour
         return enemy;
     }
 
-    public GameObject fistNextWave {
+    public GameObject lastNextWave {
         set; get;
     }
     void CallNextWave(TypeCharacterMove typeRoad, int indexRoad, bool fill)
     {
         GameObject nextWave = StaticFunc.PoolingObj(listNextWave, nextWaveSource);
         nextWave.SetActive(true);
-        fistNextWave = nextWave;
+        lastNextWave = nextWave;
         INextWave iNextWave = nextWave.GetComponent<INextWave>();
         listINextWaves.Add(iNextWave);
         List<Vector3> listPoint = Extension.map_Sub(this).GetPointsInRoad(typeRoad, indexRoad, 0);

@@ -311,8 +311,8 @@ public class Tutorial_Map1 : MonoBehaviour
     {
         this.gamePlay_Control().gameState = GameState.free;
         gamePlay_SpawnEnemy.canCallEnemies = true;
-        yield return new WaitUntil(() => gamePlay_SpawnEnemy.fistNextWave);
-        hand.Hint(gamePlay_SpawnEnemy.fistNextWave.transform.position);
+        yield return new WaitUntil(() => gamePlay_SpawnEnemy.lastNextWave);
+        hand.Hint(gamePlay_SpawnEnemy.lastNextWave.transform.position);
         // The hand stays until the player starts the wave; spawning is then closed again so no
         // extra wave can be called.
         yield return new WaitUntil(() => gamePlay_SpawnEnemy.canCallWave);

@@ -216,10 +216,10 @@ public class Tutorial_Map2 : MonoBehaviour
     IEnumerator CallNextWave()
     {
         gamePlay_SpawnEnemy.canCallEnemies = true;
-        yield return new WaitUntil(() => gamePlay_SpawnEnemy.fistNextWave);
+        yield return new WaitUntil(() => gamePlay_SpawnEnemy.lastNextWave);
         // The hand points at the first next-wave button once it exists and stays until a wave is
         // called.
-        hand.Hint(gamePlay_SpawnEnemy.fistNextWave.transform.position);
+        hand.Hint(gamePlay_SpawnEnemy.lastNextWave.transform.position);
         yield return new WaitUntil(() => gamePlay_SpawnEnemy.canCallWave);
         hand.Off();
 

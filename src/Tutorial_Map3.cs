@@ -95,8 +95,8 @@ public class Tutorial_Map3 : MonoBehaviour
     IEnumerator CallNextWave()
     {
         gamePlay_SpawnEnemy.canCallEnemies = true;
-        yield return new WaitUntil(() => gamePlay_SpawnEnemy.fistNextWave);
-        hand.Hint(gamePlay_SpawnEnemy.fistNextWave.transform.position);
+        yield return new WaitUntil(() => gamePlay_SpawnEnemy.lastNextWave);
+        hand.Hint(gamePlay_SpawnEnemy.lastNextWave.transform.position);
         // This waits on the same condition twice in a row, so the second wait passes at once
         // whenever the first one has.
         yield return new WaitUntil(() => gamePlay_SpawnEnemy.canCallWave);
