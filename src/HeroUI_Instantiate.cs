@@ -32,7 +32,7 @@ public class HeroUI_Instantiate : MonoBehaviour
             heroUI_Control.SetDisplay(heroDatabase.iconHero , heroDatabase.iconSkill1 , heroDatabase.iconSkill2);
         }
         hero.SetActive(true);
-        hero.transform.position = Map_Sub.Instance.PosIntHero.position;
+        hero.transform.position = Map_Sub.Instance.PosInitHero.position;
         IHero iHero = hero.GetComponent<IHero>();
         // Listeners are added on every call, including each respawn.
         iHero.AddEventOnChangeHp(SetpercentBlood);

@@ -38,6 +38,6 @@ namespace map
 
         public void HintHellFire(bool hint) => map_Control.HintHellFire(hint);
 
-        public Transform PosIntHero => map_Control.PosInitHero;
+        public Transform PosInitHero => map_Control.PosInitHero;
     }
 }
