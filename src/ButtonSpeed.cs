@@ -3,9 +3,9 @@ using UnityEngine;
 public class ButtonSpeed : MonoBehaviour
 {
     [SerializeField] SpriteRenderer spriteRenderer;
-    [SerializeField] Collider2D c;
+    [SerializeField] Collider2D col;
 
-    bool Active { set { spriteRenderer.enabled = value; c.enabled = value; } }
+    bool Active { set { spriteRenderer.enabled = value; col.enabled = value; } }
 
     void Awake()
     {

@@ -14,7 +14,7 @@ static partial class ScenePlay
         ButtonAvatar speed = Build.Button("Speed", hud.transform, 6, 4.3f, speedControl, "ChangeSpeed");
         speed.gameObject.layer = UI;
         Build.Set(speedControl, "buttonSpeed", speed);
-        speed.gameObject.Add<ButtonSpeed>("spriteRenderer", speed.GetComponentInChildren<SpriteRenderer>(), "c", speed.GetComponent<Collider2D>());
+        speed.gameObject.Add<ButtonSpeed>("spriteRenderer", speed.GetComponentInChildren<SpriteRenderer>(), "col", speed.GetComponent<Collider2D>());
     }
 
     /// <summary>The settings board: sound and music with their mute icons, Replay and Map through the confirm, Resume.</summary>
